@@ -1,0 +1,28 @@
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using JalneMex.Common;
+using JalneMex.Web.Data;
+using Lion.Web.WebHtmlEditor;
+using JalneMex.Web.Service ;
+using JalneMex.Web.Data.DataAccess ;
+using JalneMex.Web.Validation;
+using JalneMex.Web.UI.EzBaseControl;
+using System.Security.Permissions;
+using System.Security.Principal;
+
+
+namespace JalneMex.Web.UI.WebControls
+{
+	/// <summary>
+	/// Adds no members, so it renders and behaves as WebControl does.
+	/// </summary>
+	public class EzBaseControl:WebControl 
+	{		
+
+		public EzBaseControl() 
+		{			
+		}		
+	}
+
+}

@@ -1,0 +1,7 @@
+namespace PelviLin.UserControl
+{
+    public partial class RecommendCompany
+    {
+        protected System.Web.UI.WebControls.Repeater Repeater1;
+    }
+}

@@ -1,0 +1,19 @@
+namespace PelviLin.admin.system_tool
+{
+    public partial class Login_Record
+    {
+        protected global::JalneMex.Web.UI.WebControls.EzDataGrid.EzBaseDataGrid EzBaseDataGrid1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlHead head1;
+
+        protected global::System.Web.UI.WebControls.Label Label6;
+
+        protected global::Quatalin.SystemManage.Controls.MyButton MyButton2;
+
+        protected global::System.Web.UI.WebControls.Panel Panel1;
+
+        protected global::Quatalin.SystemManage.Controls.SystemPanel SystemPanel1;
+    }
+}
