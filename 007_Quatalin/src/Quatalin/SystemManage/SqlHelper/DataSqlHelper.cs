@@ -18,7 +18,7 @@ namespace Quatalin.SystemManage.SqlHelper
 			{
 				if(instance==null)
 				{
-					instance=DataHelperFactory.CreateDataHelper(DataHelperPropery.SQL);
+					instance=DataHelperFactory.CreateDataHelper(DataHelperPropery.MSSQLServer);
 					instance.ConnnectString = ConfigurationSettings.AppSettings.GetValues("MSqlDSN")[0].ToString();
 				}
 				return instance;
