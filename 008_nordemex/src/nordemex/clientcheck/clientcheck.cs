@@ -39,7 +39,7 @@ namespace nordemex.clientcheck
 		public bool check_personcode(string str_source)
 		{
 			//检查源值是否符合身份证格式，是为TRUE，不是为FALSE
-			if(check_number(str_source)) return false;
+			if(!check_number(str_source)) return false;
 			if(str_source.Length < 15 || str_source.Length > 18) return false;
 			return true;
 		}
