@@ -2,12 +2,8 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using JalneMex.Common;
-using JalneMex.Web.Data;
 using Lion.Web.WebHtmlEditor;
 using JalneMex.Web.Service ;
-using JalneMex.Web.Data.DataAccess ;
-using JalneMex.Web.Validation;
-using JalneMex.Web.UI.EzBaseControl;
 using System.Security.Permissions;
 using System.Security.Principal;
 

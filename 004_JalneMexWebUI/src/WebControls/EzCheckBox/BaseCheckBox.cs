@@ -1,7 +1,6 @@
 using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using JalneMex.Web.Data ;
 
 
 namespace JalneMex.Web.UI.WebControls.EzCheckBox

@@ -442,14 +442,14 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
         /// <summary>
         /// An unset type reads as DataType.STR.
         /// </summary>
-        public JalneMex.Common.DataType ColumnType
+        public JalneMex.DataType ColumnType
         {
             set { ViewState["ColumnType"] = value; }
             get
             {
                 if (ViewState["ColumnType"] == null)
-                    return JalneMex.Common.DataType.STR;
-                return (JalneMex.Common.DataType)ViewState["ColumnType"];
+                    return JalneMex.DataType.STR;
+                return (JalneMex.DataType)ViewState["ColumnType"];
             }
         }
 

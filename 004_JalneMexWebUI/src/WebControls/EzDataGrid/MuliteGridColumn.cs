@@ -55,7 +55,7 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
         /// </summary>
         private void cell_DataBinding(object sender, EventArgs e)
         {
-            Service.JudgeFunction judgeFunction = new JalneMex.Service.JudgeFunction();
+            JalneMex.Service.JudgeFunction judgeFunction = new JalneMex.Service.JudgeFunction();
             TableCell cell = (TableCell)sender;
             cell.Text = judgeFunction.ReplaceHtmlEncode(cell.Text);
         }

@@ -8,7 +8,6 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
 	using System.Web.UI.HtmlControls;
 	using System.Collections;
 	using System.Xml;
-	using JalneMex.Web.Control;
 	using JalneMex.XML;
 
 	/// <summary>

@@ -161,7 +161,7 @@ namespace JalneMex.Web.UI.WebControls.EzDateTimeControl
 			get{EnsureChildControls();TextBox tbx=(TextBox)this.Controls[0];return tbx.Text;}
 			// The setter stores the text returned by JudgeFunction.FormatDate. The getter returns
 			// that displayed text, not the value passed in, and ControlValue is not updated.
-			set{EnsureChildControls();Service.JudgeFunction jpbFunction=new JalneMex.Service.JudgeFunction();TextBox tbx=(TextBox)this.Controls[0];tbx.Text=jpbFunction.FormatDate(value);}
+			set{EnsureChildControls();JalneMex.Service.JudgeFunction jpbFunction=new JalneMex.Service.JudgeFunction();TextBox tbx=(TextBox)this.Controls[0];tbx.Text=jpbFunction.FormatDate(value);}
 		}
 	
 		/// <summary>

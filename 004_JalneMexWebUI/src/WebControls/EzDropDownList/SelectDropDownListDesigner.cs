@@ -8,9 +8,6 @@ using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using JalneMex.Common;
-using JalneMex.Web.Data;
-using JalneMex.Web.Common;
-using JalneMex.Web.Common.Attributes;
 
 namespace JalneMex.Web.UI.WebControls.EzDropDownList
 {

@@ -4,7 +4,6 @@ namespace JalneMex.Web.UI.WebControls.EzLabel
 	using System.Web;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
-    using JalneMex.Web.Control;
 	/// <summary>
 	///		ColumnLabel 的摘要说明。
 	/// </summary>

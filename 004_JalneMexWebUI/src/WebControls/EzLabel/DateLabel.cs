@@ -3,7 +3,6 @@ namespace JalneMex.Web.UI.WebControls.EzLabel
 	using System.Web;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
-    using JalneMex.Web.Control;
 	using JalneMex.Common;
 	using JalneMex.Service;
 	/// <summary>

@@ -3,7 +3,6 @@ namespace JalneMex.Web.UI.WebControls.EzListBox
 	using System.Web;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
-	using JalneMex.Web.Control;
 
 	/// <summary>
 	/// FindBaseListBox”用来实现查找功能”

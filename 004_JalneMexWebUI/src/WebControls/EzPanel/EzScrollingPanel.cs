@@ -10,13 +10,6 @@ using System.Web.UI;
 using System.Web.UI.Design;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using Common.Components;
-using JalneMex.Xml;
-using JalneMex.Web.Common;
-using JalneMex.Web.Common.Attributes;
-using JalneMex.Web.Data;
-using JalneMex.Web.Data.DataAccess;
-using JalneMex.Web.Validation;
 using JalneMex.Web.Service;
 
 

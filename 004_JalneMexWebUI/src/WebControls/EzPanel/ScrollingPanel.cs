@@ -11,10 +11,7 @@ using System.Xml.Serialization;
 using System.IO;
 using System.Reflection;
 using JalneMex.Common;
-using JalneMex.Xml;
 using JalneMex.Web.Service ; 
-using JalneMex.Web.Data ;
-using JalneMex.Web.Common ;
 
 namespace JalneMex.Web.UI.WebControls.EzPanel
 {

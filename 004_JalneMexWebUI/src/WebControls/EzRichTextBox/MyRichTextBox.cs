@@ -10,7 +10,6 @@ namespace JalneMex.Web.UI.WebControls.EzRichTextBox
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
     using Lion.Web.WebHtmlEditor;
-    using JalneMex.Web.Control;
 
     /// <summary>
     /// 多行文本

@@ -4,7 +4,6 @@ namespace JalneMex.Web.UI.WebControls.EzTextBox
 	using System.Web;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
-    using JalneMex.Web.Control;
 
 	/// <summary>
 	///		MuliteTextBox 的摘要说明。

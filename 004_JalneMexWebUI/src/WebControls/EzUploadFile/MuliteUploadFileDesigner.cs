@@ -5,8 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.Design;
 using System.Security.Principal;
-using JalneMex.Web.Data;
-using JalneMex.Web.Common;
 
 
 namespace JalneMex.Web.UI.WebControls.EzUploadFile

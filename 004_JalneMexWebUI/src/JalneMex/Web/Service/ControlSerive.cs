@@ -6,7 +6,6 @@ namespace JalneMex.Web.Service
 	using System.Web;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
-	using JalneMex.Web.Control ;
 	using JalneMex.Common;
 	/// <summary>
 	/// ControlSerive 的摘要说明。
