@@ -88,7 +88,7 @@ namespace PelviLin.Member
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            Ajax.Utility.RegisterTypeForAjax(typeof(SystemAjax.ShowInforManage));
+            Ajax.Utility.RegisterTypeForAjax(typeof(PririVik_Base.SystemAjax.ShowInforManage));
             this.SaveButton1.Attributes["onclick"] = "javascript:return SaveCheck();";
             base.RegisterCheckScript(this.SystemPanel1, "Add_Product", "../Js/CheckFunction.js");
             this.TextBox1.Text = SystemControls.SystemService.Instance.GetUploadImageType();

@@ -59,7 +59,7 @@ namespace PelviLin.Member
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            Ajax.Utility.RegisterTypeForAjax(typeof(HRb2b_Base.SystemAjax.ShowInforManage));
+            Ajax.Utility.RegisterTypeForAjax(typeof(PririVik_Base.SystemAjax.ShowInforManage));
             SaveButton1.Attributes["onclick"] = "javascript:return SaveCheck();";
             SaveButton2.Attributes["onclick"] = "javascript:return SaveCheck2();";
             if (!IsPostBack)

@@ -12,6 +12,7 @@ using JalneMex.Web.UI.WebControls;
 using JalneMex.Web.UI.WebControls.EzDropDownList;
 using JalneMex.Web.UI.WebControls.EzPager;
 using Quatalin.SystemManage.SqlHelper;
+using SqlHelper = Quatalin.SystemManage.SqlHelper;
 using SystemControls.SqlHelper;
 
 

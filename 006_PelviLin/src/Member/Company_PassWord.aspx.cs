@@ -28,7 +28,7 @@ namespace PelviLin.Member
 			// script.
 			this.RegisterCheckScript(SystemPanel1,"UpdatePassword","../Js/CheckFunction.js");
 			// Registers the login Ajax type so page script can call its server methods.
-			Utility.RegisterTypeForAjax(typeof(PelviLin.PririVik_Base.SystemAjax.UserLoginM));
+			Utility.RegisterTypeForAjax(typeof(PelviLin.HRb2b_Base.SystemAjax.UserLoginM));
 			Label1.Text=UserName;
 		}
 	}

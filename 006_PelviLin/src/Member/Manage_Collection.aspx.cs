@@ -8,6 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using JalneMex.Service;
 using Quatalin.SystemManage.SqlHelper;
+using SqlHelper = Quatalin.SystemManage.SqlHelper;
 
 
 

@@ -415,7 +415,7 @@ namespace PelviLin.news
                 
                 if (dv.Count > 0)
                 {
-                    if (dv[0]["Password"].ToString() == pwd)
+                    if (dv[0]["Password"].ToString() == HashCryptString(pwd + "{PASSWORD_SALT}", "MD5"))
                     {
                         //写入评论信息
                         DataRow newDr = WebDataService.CreateNewDr(SystemPanel1);

@@ -2,7 +2,7 @@ namespace PelviLin.zhidao
 {
     public partial class Resolved
     {
-        protected global::AskHeader AskHeader1;
+        protected global::PelviLin.zhidao.AskHeader AskHeader1;
         protected global::PelviLin.Include.Footer Footer1;
         protected global::System.Web.UI.HtmlControls.HtmlForm form1;
         protected global::System.Web.UI.HtmlControls.HtmlHead Head1;

@@ -39,7 +39,7 @@ namespace PelviLin.zhidao
 			Button1.Attributes["onclick"]="javascript:return LoginCheck();";
 
 			Ajax.Utility.RegisterTypeForAjax(typeof(PelviLin.PririVik_Base.SystemAjax.UserRegister));
-			Ajax.Utility.RegisterTypeForAjax(typeof(PelviLin.PririVik_Base.SystemAjax.UserLoginM));
+			Ajax.Utility.RegisterTypeForAjax(typeof(PelviLin.HRb2b_Base.SystemAjax.UserLoginM));
 			SetFoucs(TextBox1);
 			
 		}

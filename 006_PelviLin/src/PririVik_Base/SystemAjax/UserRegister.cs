@@ -77,7 +77,7 @@ namespace PelviLin.PririVik_Base.SystemAjax
         [AjaxMethod]
         public string CheckIsPersonUser(string userName)
         {
-            if (CommonService.Instance.GetNum("SMT_PersonUser", "where userName='" + (userName ?? "").Replace("'", "''") + "'") > 0)
+            if (CommonService.Instance.GetNum("HR_PersonUser", "where userName='" + (userName ?? "").Replace("'", "''") + "'") > 0)
             {
                 return "用户名重复！";
             }
@@ -171,7 +171,7 @@ namespace PelviLin.PririVik_Base.SystemAjax
 
             command5.Parameters["@HRUserName"].Value = HRUserName;
 
-            HRPassWord = HashCryptString(HRPassWord + "PASSWORD_SALT_PLACEHOLDER", "MD5");
+            HRPassWord = HashCryptString(HRPassWord + "{PASSWORD_SALT}", "MD5");
             command5.Parameters["@HRPassWord"].Value = HRPassWord;
 
 
@@ -207,7 +207,7 @@ namespace PelviLin.PririVik_Base.SystemAjax
             nowdate = nowdate.AddDays(365);
             string nowdateString = nowdate.ToString();
             int UserKey = DataSqlHelper.Instance.GetMaxNo("UserId", "HR_CompanyInfor") + 1;
-            string passstring = HashCryptString(Infor[20] + "PASSWORD_SALT_PLACEHOLDER", "MD5");
+            string passstring = HashCryptString(Infor[20] + "{PASSWORD_SALT}", "MD5");
 
             int state = 1;
             DataView defaultset10 = DataSqlHelper.Instance.ExecuteDataView("select * from HR_OperateInfor", "HR_OperateInfor");
@@ -289,7 +289,7 @@ namespace PelviLin.PririVik_Base.SystemAjax
             command5.Parameters.Add("@HRUserName", SqlDbType.NVarChar, 50);
             command5.Parameters.Add("@HRPassWord", SqlDbType.NVarChar, 100);
 
-            HRPassWord = HashCryptString(HRPassWord + "PASSWORD_SALT_PLACEHOLDER", "MD5");
+            HRPassWord = HashCryptString(HRPassWord + "{PASSWORD_SALT}", "MD5");
             command5.Parameters["@HRUserName"].Value = HRUserName;
             command5.Parameters["@HRPassWord"].Value = HRPassWord;
 

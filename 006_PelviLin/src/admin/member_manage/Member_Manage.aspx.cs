@@ -354,7 +354,7 @@ namespace PelviLin.admin.member_manage
         protected void SaveButton2_Click(object sender, EventArgs e)
         {
            int cid= int.Parse(BaseLabel4.Text);
-           string StrPwd = this.HashCryptString("RESET_PASSWORD_PLACEHOLDER", "MD5");
+           string StrPwd = this.HashCryptString("123456" + "{PASSWORD_SALT}", "MD5");
            string StrPwdSql = "update HR_CompanyUser set Password='" + StrPwd + "' where UserId="+cid.ToString();
             DataSqlHelper.Instance.BeginTransaction();      //开始事务
             try
@@ -367,7 +367,7 @@ namespace PelviLin.admin.member_manage
                 DataSqlHelper.Instance.RollBackTransaction();    //回滚事务，更新数据
                 Response.Write(exp);
             }
-            RegisterMessageBox("修改成功");
+            RegisterMessageBox("修改成功，密码已重置为123456");
         }
 
         protected void SaveButton3_Click(object sender, EventArgs e)

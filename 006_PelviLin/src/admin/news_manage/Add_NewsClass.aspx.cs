@@ -265,12 +265,12 @@ namespace PelviLin.admin.news_manage
         {
             string sql = "";
             
-            // Without a ParentId the sql stays empty and is still passed to ExecuteDataView.
+            ParentId = "0";
             if (ContactKey(Request.QueryString.AllKeys, "ParentId"))
             {
                 ParentId = int.Parse(Request.QueryString["ParentId"].ToString()).ToString();
-                sql = "select * from  HR_NewsClass  where  ParentID=" + ParentId + " order by ClassSort "; //级次
             }
+            sql = "select * from  HR_NewsClass  where  ParentID=" + ParentId + " order by ClassSort "; //级次
             DataView dv = DataSqlHelper.Instance.ExecuteDataView(sql, "HR_NewsClass");
             this.EzBaseDataGrid1.DataSource = dv;
             this.EzBaseDataGrid1.DataBind();

@@ -88,7 +88,7 @@ namespace PelviLin.admin.other_setting
             string findWord = this.TextBox1.Text.Trim();
             if (findWord != "")
             {
-                FindCondition = FindCondition + " where  Name like '%" + findWord.Replace("'", "''") + "%'";
+                FindCondition = " where  Name like '%" + findWord.Replace("'", "''") + "%'";
                 GridDataBind(FindCondition);
             }
         }

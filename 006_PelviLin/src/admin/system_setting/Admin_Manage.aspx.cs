@@ -43,7 +43,7 @@ namespace PelviLin.admin.system_setting {
 
             if (e.CommandName == "Change") {   //重置密码
                 Label2 = (Label)this.EzBaseDataGrid1.Items[i].FindControl("Label2");
-                string Psd = HashCryptString("123456" + "PASSWORD_SALT_PLACEHOLDER", "MD5");
+                string Psd = HashCryptString("123456" + "{PASSWORD_SALT}", "MD5");
                 strsql = "update HR_SysUser set Password='" + Psd + "' where UserId=" + Label2.Text.ToString() + "";
 
                 Quatalin.SystemManage.SqlHelper.DataSqlHelper.Instance.BeginTransaction();
@@ -56,7 +56,7 @@ namespace PelviLin.admin.system_setting {
                     Response.Write(ex);
                 }
 
-                RegisterMessageBox("修改成功");
+                RegisterMessageBox("修改成功，密码已重置为123456");
             }
         }
 
@@ -119,7 +119,7 @@ namespace PelviLin.admin.system_setting {
             DataRow newDr = JalneMex.Web.Service.WebDataService.CreateNewDr(SystemPanel1);
             int MaxNo = Quatalin.SystemManage.SqlHelper.DataSqlHelper.Instance.GetMaxNo("UserId", SystemPanel1.TableName) + 1;
             newDr["UserId"] = MaxNo;
-            string PassWord = HashCryptString(BaseTextBox2.Text.Trim() + "PASSWORD_SALT_PLACEHOLDER", "MD5");
+            string PassWord = HashCryptString(BaseTextBox2.Text.Trim() + "{PASSWORD_SALT}", "MD5");
             newDr["PassWord"] = PassWord;
             SystemPanel1.SaveDataUseMaxNo(newDr, "UserId");
 

@@ -27,7 +27,7 @@ namespace PelviLin.admin.system_setting
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            Ajax.Utility.RegisterTypeForAjax(typeof(PririVik_Base.SystemAjax.BillManageM));
+            Ajax.Utility.RegisterTypeForAjax(typeof(HRb2b_Base.SystemAjax.BillManageM));
             if (!Page.IsPostBack)
             {
                 // Rights are checked only on the first request. A result of 0 sends the user to

@@ -83,7 +83,7 @@ namespace PelviLin.template.bluesky
                 {
                     //对会员进行发送邮件通知
 
-                    HRb2b_Base.SendMail.Instance.SendCompanyMail(int.Parse(CompanyId.ToString()));
+                    PririVik_Base.SendMail.Instance.SendCompanyMail(int.Parse(CompanyId.ToString()));
                 }
             }
             

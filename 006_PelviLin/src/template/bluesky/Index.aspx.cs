@@ -19,7 +19,7 @@ using Quatalin.SystemManage;
 
 namespace PelviLin.template.bluesky
 {
-    public class Index : PelviLin.PririVik_Base.Page01
+    public class Index : PelviLin.template.bluesky.Page01
     {
 
         private void FormatData(DataList datalist)
@@ -111,7 +111,7 @@ namespace PelviLin.template.bluesky
             DataView m_dv = DataSqlHelper.Instance.ExecuteDataView(strSql, "HR_companyInfor");
             if (m_dv.Count > 0)
             {
-                MuliteLabel1.Text = PelviLin.PririVik_Base.Page01.subStringHTML((string)m_dv[0]["ComanyIntro"].ToString(), 800, "");
+                MuliteLabel1.Text = PelviLin.template.bluesky.Page01.subStringHTML((string)m_dv[0]["ComanyIntro"].ToString(), 800, "");
                 if (m_dv[0]["CompanyImageName"] != System.DBNull.Value && m_dv[0]["CompanyImageName"].ToString() != "")
                 {
                     Image1.ImageUrl = "/UploadFiles/Company/" + m_dv[0]["CompanyImageName"].ToString();
