@@ -90,68 +90,7 @@ namespace PelviLin.template.bluesky
         /// <returns></returns>
         public static string subStringHTML(string param, int length, string end)
         {
-            string pattern = null;
-            System.Text.RegularExpressions.MatchCollection m = null;
-            int t = 0;
-            int i = 0;
-            System.Text.StringBuilder sb = new System.Text.StringBuilder();
-            bool b = false;//不含html
-            bool bhtml = false;
-            char[] ch = param.ToCharArray();
-            for (i = 0; i < ch.Length; i++)
-            {
-                char c = ch[i];
-                if (c == '<')
-                {
-                    b = true;
-                }
-                else if (c == '&')
-                {
-                    bhtml = true;
-                }
-                else if (c == '>' && b == true)
-                {
-                    t = t - 1;
-                    b = false;
-                }
-                else if (c == ';' && bhtml == true)
-                {
-                    bhtml = false;
-                }
-
-                if (b == false && bhtml == false)
-                {
-                    t = t + 1;
-                    if (System.Text.Encoding.Default.GetBytes(c.ToString()).Length > 1)
-                    {
-                        t = t + 1;
-                    }
-                }
-                sb.Append(c);
-
-                if (t >= length)
-                {
-                    break;
-                }
-            }
-            sb.Append(end);
-            string tagval = System.Text.RegularExpressions.Regex.Replace(System.Text.RegularExpressions.Regex.Replace(System.Text.RegularExpressions.Regex.Replace(sb.ToString(), "(>)[^<>]*(<?)", "$1$2", System.Text.RegularExpressions.RegexOptions.IgnoreCase), @"</?(area|base|basefont|body|br|col|colgroup|dd|dt|frame|head|hr|html|img|input|isindex|li|link|meta|option|p|param|tbody|td|tfoot|th|thead|tr)[^<>]*/?>", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase), @"<([a-zA-Z]+)[^<>]*>(.*?)</\1>", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-            pattern = @"<([a-zA-Z]+)[^<>]*>";
-            m = System.Text.RegularExpressions.Regex.Matches(tagval, pattern);
-            System.Collections.ArrayList al = new System.Collections.ArrayList();
-
-            foreach (System.Text.RegularExpressions.Match ma in m)
-            {
-                al.Add(ma.Result("$1"));
-            }
-            for (i = al.Count - 1; i >= 0; i = i - 1)
-            {
-                sb.Append("</");
-                sb.Append(al[i]);
-                sb.Append(">");
-            }
-
-            return sb.ToString();
+            return SystemControls.SqlHelper.CommonService.Instance.subStringHTML(param, length, end);
         }
 
     }

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 
 using JalneMex.Web;
 using JalneMex.Data;
-using JalneMex.Web.UI.WebControls.EzForumDataGrid;
 using JalneMex.Web.UI.WebControls.EzDataGrid;
 
 namespace SystemControls.Controls

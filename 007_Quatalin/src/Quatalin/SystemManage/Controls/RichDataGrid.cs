@@ -6,7 +6,6 @@ using System.Web.UI.HtmlControls;
 
 using JalneMex.Web;
 using JalneMex.Data;
-using JalneMex.Web.UI.WebControls.EzForumDataGrid;
 using JalneMex.Web.UI.WebControls.EzDataGrid;
 
 namespace Quatalin.SystemManage.Controls
