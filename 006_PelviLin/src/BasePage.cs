@@ -7,8 +7,6 @@ using System.Web.UI.WebControls;
 using JalneMex.Web.UI.EzPage;
 using JalneMex.Web.UI.WebControls;
 using JalneMex.Web.UI;
-using JalneMex.Http;
-using JalneMex.Cache;
 using JalneMex.Service;
 
 public class BasePage : JalneMex.Web.UI.EzPage.BasePage

@@ -10,15 +10,10 @@ using Quatalin.SystemManage.Controls;
 using JalneMex.Web.UI.WebControls.EzButton;
 using JalneMex.Web.UI.WebControls.EzCheckBox;
 using JalneMex.Web.UI.WebControls.EzDropDownList;
-using JalneMex.Web.UI.WebControls.EzFCKeditor;
-using JalneMex.Web.UI.WebControls.EzGridView;
-using JalneMex.Web.UI.WebControls.EzGroupGridView;
 using JalneMex.Web.UI.WebControls.EzLabel;
 using JalneMex.Web.UI.WebControls.EzListBox;
-using JalneMex.Web.UI.WebControls.EzPage;
 using JalneMex.Web.UI.WebControls.EzRadioButton;
 using JalneMex.Web.UI.WebControls.EzTextBox;
-using JalneMex.Web.UI.WebControls.EzValidated;
 using PelviLin.PririVik_Base;
 
 namespace PelviLin.Foot

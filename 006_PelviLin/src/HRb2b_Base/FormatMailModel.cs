@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using System.Configuration;
+using PelviLin.PririVik_Base;
 
 
 namespace PelviLin.HRb2b_Base

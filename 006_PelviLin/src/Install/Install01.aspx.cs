@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Ajax;
-using Quatalin.SystemManage.Systemclass;
 using Quatalin.SystemManage.SqlHelper;
 using Quatalin.SystemManage.Controls;
 using PelviLin.HRb2b_Base;

@@ -14,7 +14,7 @@ namespace PelviLin.Member
     /// <summary>
     /// Add_CompanyImages 的摘要说明。
     /// </summary>
-    public class Add_CompanyImages:MemberPage
+    public class Add_CompanyImages:PelviLin.PririVik_Base.MemberPage
     {
         protected JalneMex.Web.UI.WebControls.EzTextBox.BaseTextBox BaseTextBox1;
         protected JalneMex.Web.UI.WebControls.EzUploadFile.BaseUploadFile BaseUploadFile1;

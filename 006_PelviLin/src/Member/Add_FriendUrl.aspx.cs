@@ -8,7 +8,7 @@ using System.Web.UI.HtmlControls;
 
 namespace PelviLin.Member
 {
-	public class Add_FriendUrl : PelviLin.HRb2b_Base.MemberPage
+	public class Add_FriendUrl : PelviLin.PririVik_Base.MemberPage
 	{
 		protected JalneMex.Web.UI.WebControls.EzLabel.BaseLabel BaseLabel1;
 		protected JalneMex.Web.UI.WebControls.EzLabel.BaseLabel BaseLabel2;

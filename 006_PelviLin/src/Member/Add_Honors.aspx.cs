@@ -14,12 +14,11 @@ using Quatalin.SystemManage.SqlHelper;
 using Ajax;
 using PelviLin.HRb2b_Base.SystemAjax;
 using PelviLin.HRb2b_Base;
-using PelviLin.HRb2b_Base.UserSpace;
 using PelviLin.Member;
 
 namespace PelviLin.Member
 {
-    public class Add_Honors : MemberPage
+    public class Add_Honors : PelviLin.PririVik_Base.MemberPage
     {
         protected JalneMex.Web.UI.WebControls.EzDropDownList.BaseDropDownList BaseDropDownList1;
         protected JalneMex.Web.UI.WebControls.EzLabel.BaseLabel BaseLabel1;
@@ -43,7 +42,7 @@ namespace PelviLin.Member
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            Ajax.Utility.RegisterTypeForAjax(typeof(ShowInforManage));
+            Ajax.Utility.RegisterTypeForAjax(typeof(PelviLin.PririVik_Base.SystemAjax.ShowInforManage));
             SaveButton1.Attributes["onclick"] = "javascript:return SaveCheck();";
             RegisterCheckScript(SystemPanel1, "CompanyHonor", "../js/CheckFunction.js");
             //允许上传的图片格式

@@ -190,7 +190,7 @@ namespace PelviLin.Member
                 //修改广告积分
                 DataSqlHelper.Instance.ExecuteNonQuery("Update HR_CompanyUser set AccountCent=isnull(AccountCent,0) +(select isnull(AddJob,0) from HR_AddCents) where UserId=" + this.Session["FrontUserId"].ToString());
 				
-				NavigateManage.Instance.RedirectionS("已经提交成功！","SaveJob",this.Response);
+				PelviLin.HRb2b_Base.NavigateManage.Instance.RedirectionS("已经提交成功！","SaveJob",this.Response);
 				
 			}			
 							

@@ -14,12 +14,11 @@ using PelviLin.HRb2b_Base.SystemAjax;
 using SystemControls;
 using SystemControls.SqlHelper;
 using PelviLin.HRb2b_Base;
-using PelviLin.HRb2b_Base.UserSpace;
 using PelviLin.Member;
 
 namespace PelviLin.Member
 {
-    public class Add_News : MemberPage
+    public class Add_News : PelviLin.PririVik_Base.MemberPage
     {
         protected JalneMex.Web.UI.WebControls.EzDropDownList.BaseDropDownList BaseDropDownList1;
         protected JalneMex.Web.UI.WebControls.EzLabel.BaseLabel BaseLabel1;
@@ -50,8 +49,8 @@ namespace PelviLin.Member
         }
         protected void Page_Load(object sender, EventArgs e)
         {
-            Ajax.Utility.RegisterTypeForAjax(typeof(ShowInforManage));
-            Ajax.Utility.RegisterTypeForAjax(typeof(UserRegister));
+            Ajax.Utility.RegisterTypeForAjax(typeof(PelviLin.PririVik_Base.SystemAjax.ShowInforManage));
+            Ajax.Utility.RegisterTypeForAjax(typeof(PelviLin.PririVik_Base.SystemAjax.UserRegister));
             SaveButton1.Attributes["onclick"] = "javascript:return SaveCheck();";
             RegisterCheckScript(SystemPanel1, "NewsInfor", "../js/CheckFunction.js");
             //允许上传的图片格式

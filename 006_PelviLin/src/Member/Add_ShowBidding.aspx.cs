@@ -16,12 +16,11 @@ using JalneMex.Web.UI.WebControls.EzRadioButton;
 using JalneMex.Web.UI.WebControls.EzTextBox;
 using Quatalin.SystemManage.Controls;
 using Quatalin.SystemManage.SqlHelper;
-using Quatalin.SystemManage.StringUtil;
 using SystemControls.SqlHelper;
 
 namespace PelviLin.Member
 {
-    public class Add_ShowBidding : MemberPage
+    public class Add_ShowBidding : PelviLin.PririVik_Base.MemberPage
 
     {
         protected BaseLabel BaseLabel1;

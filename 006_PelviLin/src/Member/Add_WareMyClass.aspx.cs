@@ -10,7 +10,6 @@ using JalneMex.Service;
 using JalneMex.Web.Service;
 using JalneMex.Web.UI.WebControls;
 using JalneMex.Web.UI.WebControls.EzDropDownList;
-using JalneMex.Web.UI.WebControls.EzPager;
 using Quatalin.SystemManage.SqlHelper;
 using SqlHelper = Quatalin.SystemManage.SqlHelper;
 using SystemControls.SqlHelper;

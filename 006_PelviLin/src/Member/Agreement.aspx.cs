@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using Quatalin.SystemManage.SqlHelper;
 
 namespace PelviLin.Member{
-    public partial class Agreement : PelviLin.HRb2b_Base.FrontPage{
+    public partial class Agreement : PelviLin.PririVik_Base.FrontPage{
         protected void Page_Load(object sender, EventArgs e){
             if(!Page.IsPostBack){
                 DataView dv = DataSqlHelper.Instance.ExecuteDataView("select AdContent From HR_BaseInfor", "HR_BaseInfor");

@@ -1,7 +1,7 @@
 namespace PelviLin.Member {
     
     
-    public partial class Agreement : PelviLin.HRb2b_Base.FrontPage {
+    public partial class Agreement : PelviLin.PririVik_Base.FrontPage {
         
         /// <summary>
         /// form1 control.

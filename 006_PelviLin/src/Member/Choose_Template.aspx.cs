@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using JalneMex.Web.UI.WebControls.EzPager;
 using Quatalin.SystemManage.SqlHelper;
 using SqlHelper = Quatalin.SystemManage.SqlHelper;
 using JalneMex.Service;

@@ -11,7 +11,7 @@ using System.IO;
 
 namespace PelviLin.Member
 {
-    public partial class Company_Banner : PelviLin.HRb2b_Base.MemberPage
+    public partial class Company_Banner : PelviLin.PririVik_Base.MemberPage
     {
         protected void EzBaseButton2_Click(object sender, EventArgs e)
         {

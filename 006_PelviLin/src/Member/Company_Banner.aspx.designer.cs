@@ -1,7 +1,7 @@
 namespace PelviLin.Member {
     
     
-    public partial class Company_Banner : PelviLin.HRb2b_Base.MemberPage {
+    public partial class Company_Banner : PelviLin.PririVik_Base.MemberPage {
         
         /// <summary>
         /// form1 control.

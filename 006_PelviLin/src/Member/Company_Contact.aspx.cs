@@ -13,12 +13,11 @@ using System.Linq.Expressions;
 using Ajax;
 using PelviLin.HRb2b_Base.SystemAjax;
 using PelviLin.HRb2b_Base;
-using PelviLin.HRb2b_Base.UserSpace;
 using PelviLin.Member;
 
 namespace PelviLin.Member
 {
-    public class Company_Contact : MemberPage
+    public class Company_Contact : PelviLin.PririVik_Base.MemberPage
     {
         protected JalneMex.Web.UI.WebControls.EzDropDownList.BaseDropDownList BaseDropDownList1;
         protected JalneMex.Web.UI.WebControls.EzDropDownList.BaseDropDownList BaseDropDownList2;
@@ -82,7 +81,7 @@ namespace PelviLin.Member
         #endregion
         protected void Page_Load(object sender, EventArgs e)
         {
-            Ajax.Utility.RegisterTypeForAjax(typeof(ShowInforManage));
+            Ajax.Utility.RegisterTypeForAjax(typeof(PelviLin.PririVik_Base.SystemAjax.ShowInforManage));
             SaveButton1.Attributes["onclick"] = "javascript:return SaveCheck();";
             RegisterCheckScript(SystemPanel1, "Add_Product", "../Js/CheckFunction.js");
             DataView dv = DataSqlHelper.Instance.ExecuteDataView("select * from HR_CompanyInfor where userId=" + Session["FrontUserId"].ToString(), "HR_CompanyInfor");

@@ -8,11 +8,10 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using PelviLin.HRb2b_Base;
 using Quatalin.SystemManage.SqlHelper;
-using PelviLin.HRb2b_HelpClass.Log;
 
 namespace PelviLin.Member
 {
-    public class Manage_Job : MemberPage
+    public class Manage_Job : PelviLin.PririVik_Base.MemberPage
     {
         protected JalneMex.Web.UI.WebControls.EzDataGrid.EzBaseDataGrid EzBaseDataGrid1;
         protected HtmlForm form1;

@@ -15,7 +15,7 @@ using PelviLin.HRb2b_Base;
 using Quatalin.SystemManage.SqlHelper;
 namespace PelviLin.Member
 {
-    public class Manage_MyPay : PelviLin.HRb2b_Base.MemberPage
+    public class Manage_MyPay : PelviLin.PririVik_Base.MemberPage
     {
         protected JalneMex.Web.UI.WebControls.EzDataGrid.EzBaseDataGrid EzBaseDataGrid1;
         protected HtmlForm form1;

@@ -8,8 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
 using SystemControls.SqlHelper;
-using SystemControls.Helper;
-using SystemControls.Services.User.AuthorityProvider;
 using JalneMex.Web.Service;
 using JalneMex.Web.UI;
 using JalneMex.Web.UI.WebControls;
@@ -19,15 +17,13 @@ using JalneMex.Web.UI.WebControls.EzTextBox;
 using JalneMex.Web.UI.WebControls.EzDropDownList;
 using JalneMex.Web.UI.WebControls.EzListBox;
 using JalneMex.Web.UI.WebControls.EzDataGrid;
-using JalneMex.Web.UI.HtmlControls;
-using JalneMex.Web.UI.HtmlControls.EzInput;
 
 namespace PelviLin.Member
 {
 	/// <summary>
 	/// Message_Reply 的摘要说明。
 	/// </summary>
-	public class Message_Reply : HRb2b_Base.MemberPage
+	public class Message_Reply : PelviLin.PririVik_Base.MemberPage
 	{
 		protected JalneMex.Web.UI.WebControls.EzLabel.BaseLabel BaseLabel1;
 		protected JalneMex.Web.UI.WebControls.EzLabel.BaseLabel BaseLabel2;

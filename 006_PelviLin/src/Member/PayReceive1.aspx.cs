@@ -6,7 +6,7 @@ using System.Web.UI;
 using Quatalin.SystemManage.SqlHelper;
 
 namespace PelviLin.Member{
-    public partial class PayReceive1 : PelviLin.HRb2b_Base.FrontPage{
+    public partial class PayReceive1 : PelviLin.PririVik_Base.FrontPage{
         protected void Page_Load(object sender, EventArgs e){
             if(!Page.IsPostBack){
                 string v_key1 = Key1;

@@ -1,7 +1,7 @@
 namespace PelviLin.Member {
     
     
-    public partial class PayReceive1 : PelviLin.HRb2b_Base.FrontPage {
+    public partial class PayReceive1 : PelviLin.PririVik_Base.FrontPage {
         
         /// <summary>
         /// form1 control.

@@ -16,12 +16,12 @@ namespace PelviLin.Member
     {
         protected void LinkButton1_Click(object sender, EventArgs e)
         {
-            NavigateManage.Instance.RedirectionT("CompanyLogin", Response);
+            PelviLin.HRb2b_Base.NavigateManage.Instance.RedirectionT("CompanyLogin", Response);
         }
 
         protected void MyImageButton1_Click(object sender, System.Web.UI.ImageClickEventArgs e)
         {
-            UserLoginM UserLoginM1 = new UserLoginM();
+            PelviLin.HRb2b_Base.SystemAjax.UserLoginM UserLoginM1 = new PelviLin.HRb2b_Base.SystemAjax.UserLoginM();
             string strTemp = "";
             strTemp = UserLoginM1.MemberLogin((BaseTextBox1.Text).Trim(), (BaseTextBox2.Text).Trim());
             if (strTemp == "")
@@ -84,7 +84,7 @@ namespace PelviLin.Member
 
                 }
                 Ajax.Utility.RegisterTypeForAjax(typeof(UserRegister));
-                Ajax.Utility.RegisterTypeForAjax(typeof(UserLoginM));
+                Ajax.Utility.RegisterTypeForAjax(typeof(PelviLin.HRb2b_Base.SystemAjax.UserLoginM));
                 SetFoucs(BaseTextBox1);
 
             }

@@ -84,12 +84,12 @@ namespace PelviLin.Member
                         if (this.Session["FrontMemberType"].ToString() == "2")
                         {
                             Msgbox = "您发布商机的权限为" + ComResult.ToString() + "条，您已经发布了" + dv_open[0][0].ToString() + "条，不能再发布新的商机,请删除已经过期的信息";
-                            NavigateManage.Instance.RedirectionS(Msgbox, "Manage_WarePassed", Response);
+                            PelviLin.HRb2b_Base.NavigateManage.Instance.RedirectionS(Msgbox, "Manage_WarePassed", Response);
                         }
                         else
                         {
                             Msgbox = "您发布商机的权限为" + ComResult.ToString() + "条，您已经发布了" + dv_open[0][0].ToString() + "条，不能再发布新的商机,请删除已经过期的信息或申请加入诚信商会员";
-                            NavigateManage.Instance.RedirectionS(Msgbox, "Apply_Trust", Response);
+                            PelviLin.HRb2b_Base.NavigateManage.Instance.RedirectionS(Msgbox, "Apply_Trust", Response);
                         }
                         return;
                     }

@@ -7,11 +7,10 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Quatalin.SystemManage.SqlHelper;
 using PelviLin.HRb2b_Base;
-using PelviLin.HRb2b_HelpClass.Log;
 
 namespace PelviLin.Member
 {
-    public class WebForm1 : FrontPage
+    public class WebForm1 : PelviLin.PririVik_Base.FrontPage
     {
         protected JalneMex.Web.UI.WebControls.EzLabel.BaseLabel BaseLabel1;
         protected JalneMex.Web.UI.WebControls.EzLabel.BaseLabel BaseLabel2;

@@ -9,7 +9,6 @@ using JalneMex.Web.UI.WebControls.EzPanel;
 using JalneMex.Web.UI.WebControls.EzCheckBox;
 using JalneMex.Service;
 using Quatalin.SystemManage.SqlHelper;
-using Quatalin.SystemManage.ServiceManage;
 using PelviLin.PririVik_Base;
 
 namespace PelviLin.Member

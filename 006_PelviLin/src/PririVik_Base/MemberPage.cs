@@ -137,17 +137,17 @@ namespace PelviLin.PririVik_Base
 						if(Session["FrontMemberType"].ToString()=="2")
 						{
 							Message="您发布商机的权限为"+Count.ToString()+"条，您已经发布了"+dvRight[0][0].ToString()+"条，不能再发布新的商机,请删除已经过期的信息";
-							NavigateManage.Instance.RedirectionS(Message,"Manage_WarePassed",Response);
+							PelviLin.HRb2b_Base.NavigateManage.Instance.RedirectionS(Message,"Manage_WarePassed",Response);
 						}
 						else
 						{
 							Message="您发布商机的权限为"+Count.ToString()+"条，您已经发布了"+dvRight[0][0].ToString()+"条，不能再发布新的商机,请删除已经过期的信息或申请加入诚信商会员";
-							NavigateManage.Instance.RedirectionS(Message,"Apply_Trust",Response);
+							PelviLin.HRb2b_Base.NavigateManage.Instance.RedirectionS(Message,"Apply_Trust",Response);
 						}
 					}
 					else
 					{
-						NavigateManage.Instance.RedirectionS("已经提交成功！",UrlStyle,Response);
+						PelviLin.HRb2b_Base.NavigateManage.Instance.RedirectionS("已经提交成功！",UrlStyle,Response);
 					}
 				}
 				if (dvRight!=null)

@@ -75,8 +75,8 @@ namespace PelviLin.PririVik_Base
 							System.Text.StringBuilder headBuilder=new System.Text.StringBuilder();
 							headBuilder.Append(dv[0]["Name"].ToString()+"系统站内留言通知！");
 							string site="<a href='"+dv[0]["url"].ToString()+"' target='_blank'>"+dv[0]["name"].ToString()+"</a>";
-							ModelInfor[] modelInfor=FormatMailModel.Instance.InstanceModelInfor(new string[]{"[CompanyInfor]","[AddDate]","[SiteContent]"},new string[]{dv1[0]["CompanyName"].ToString(),DateTime.Now.ToString(),site});
-							string bodyBuilder=FormatMailModel.Instance.FillCompanyLanguageModel(modelInfor);
+							ModelInfor[] modelInfor=PelviLin.HRb2b_Base.FormatMailModel.Instance.InstanceModelInfor(new string[]{"[CompanyInfor]","[AddDate]","[SiteContent]"},new string[]{dv1[0]["CompanyName"].ToString(),DateTime.Now.ToString(),site});
+							string bodyBuilder=PelviLin.HRb2b_Base.FormatMailModel.Instance.FillCompanyLanguageModel(modelInfor);
 							MailSend(headBuilder.ToString(),bodyBuilder,dv[0]["Email"].ToString(),dv1[0]["Email"].ToString());
 						}
 					}
@@ -103,8 +103,8 @@ namespace PelviLin.PririVik_Base
 							System.Text.StringBuilder headBuilder=new System.Text.StringBuilder();
 							headBuilder.Append(dv1[0]["Name"].ToString()+"系统注册通知！");
 							string site="<a href='"+dv1[0]["url"].ToString()+"' target='_blank'>"+dv1[0]["Name"].ToString()+"</a>";
-							ModelInfor[] modelInfor=FormatMailModel.Instance.InstanceModelInfor(new string[]{"[MailBody]","[UserName]","[Password]","[SiteContent]"},new string[]{companyName,userName,password,site});
-							string bodyBuilder=FormatMailModel.Instance.FillRegisterModel(modelInfor);
+							ModelInfor[] modelInfor=PelviLin.HRb2b_Base.FormatMailModel.Instance.InstanceModelInfor(new string[]{"[MailBody]","[UserName]","[Password]","[SiteContent]"},new string[]{companyName,userName,password,site});
+							string bodyBuilder=PelviLin.HRb2b_Base.FormatMailModel.Instance.FillRegisterModel(modelInfor);
 							MailSend(headBuilder.ToString(),bodyBuilder,dv1[0]["Email"].ToString(),toEmail);
 						}
 					}
@@ -146,8 +146,8 @@ namespace PelviLin.PririVik_Base
 							headBuilder.Append(dv[0]["Name"].ToString()+"系统商机留言通知！");
 							string url="<a href='"+dv[0]["url"].ToString()+"SellDetail/"+wareId.ToString()+houzhui+"' target=_blank>"+dv1[0]["Subject"].ToString()+"</a>";
 							string site="<a href='"+dv[0]["url"].ToString()+"' target='_blank'>"+dv[0]["name"].ToString()+"</a>";
-							ModelInfor[] modelInfor=FormatMailModel.Instance.InstanceModelInfor(new string[]{"[CompanyInfor]","[WareInfor]","[AddDate]","[SiteContent]"},new string[]{dv1[0]["CompanyName"].ToString(),url,DateTime.Now.ToString(),site});
-							string bodyBuilder=FormatMailModel.Instance.FillWareLanguageModel(modelInfor);
+							ModelInfor[] modelInfor=PelviLin.HRb2b_Base.FormatMailModel.Instance.InstanceModelInfor(new string[]{"[CompanyInfor]","[WareInfor]","[AddDate]","[SiteContent]"},new string[]{dv1[0]["CompanyName"].ToString(),url,DateTime.Now.ToString(),site});
+							string bodyBuilder=PelviLin.HRb2b_Base.FormatMailModel.Instance.FillWareLanguageModel(modelInfor);
 							MailSend(headBuilder.ToString(),bodyBuilder,dv[0]["Email"].ToString(),dv1[0]["Email"].ToString());
 						}
 					}

@@ -5,7 +5,7 @@ using System.Web.UI.HtmlControls;
 
 namespace PelviLin.Service
 {
-	public class Service : PelviLin.HRb2b_Base.FrontPage 
+	public class Service : PelviLin.PririVik_Base.FrontPage 
 	{
 		protected PelviLin.UserControl.Ad Ad24;
 		protected PelviLin.UserControl.AutoNews AutoNews1;

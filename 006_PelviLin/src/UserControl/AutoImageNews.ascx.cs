@@ -4,9 +4,7 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Quatalin.SystemManage.SqlHelper;
-using Quatalin.Function;
 using SystemControls.SqlHelper;
-using SystemControls.ControlComponent;
 using JalneMex.Service;
 namespace PelviLin.UserControl
 {

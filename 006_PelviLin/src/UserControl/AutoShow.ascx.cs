@@ -9,7 +9,6 @@ namespace PelviLin.UserControl
 	using Quatalin.SystemManage.SqlHelper;
 	using System.Data.Common;
 	using System.Data.SqlClient;
-	using Quatalin.SystemManage.Service;
 	using SystemControls;
 	
 	/// <summary>

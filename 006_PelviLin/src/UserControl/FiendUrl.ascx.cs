@@ -10,7 +10,6 @@ namespace PelviLin.UserControl
 	using Quatalin.SystemManage.SqlHelper;
 	using System.Data.Common;
 	using System.Data.SqlClient;
-	using Quatalin.SystemManage.Service;
 	
 	/// <summary>
 	///		FiendUrl 的摘要说明。

@@ -36,7 +36,7 @@ namespace PelviLin.admin
 
         protected void Page_Load(object sender, System.EventArgs e)
         {
-            Utility.RegisterTypeForAjax(typeof(UserRegister));
+            Utility.RegisterTypeForAjax(typeof(PelviLin.PririVik_Base.SystemAjax.UserRegister));
             Utility.RegisterTypeForAjax(typeof(UserLoginM));
 
             this.SetFocus(BaseTextBox1);

@@ -14,7 +14,7 @@ using Quatalin.SystemManage.SqlHelper;
 using PelviLin.HRb2b_Base;
 namespace PelviLin.admin
 {
-    public class _default : AdminPage
+    public class _default : PelviLin.PririVik_Base.AdminPage
     {
         protected HtmlForm form1;
         protected Label Label1;

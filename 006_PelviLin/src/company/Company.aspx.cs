@@ -13,7 +13,7 @@ using PelviLin.HRb2b_Base;
 
 namespace PelviLin.company
 {
-    public class Company : FrontPage
+    public class Company : PelviLin.PririVik_Base.FrontPage
     {
         protected PelviLin.UserControl.Ad Ad15;
         protected PelviLin.UserControl.AutoNews AutoNews1;

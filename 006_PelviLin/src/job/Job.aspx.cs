@@ -5,7 +5,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 namespace PelviLin.job
 {
-    public partial class Job : PelviLin.HRb2b_Base.FrontPage
+    public partial class Job : PelviLin.PririVik_Base.FrontPage
     {
         /// <summary>
         /// GridDataBind reloads both grids, so paging either grid also rebinds the other.

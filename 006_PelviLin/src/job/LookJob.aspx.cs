@@ -15,7 +15,7 @@ namespace PelviLin.job
     /// <summary>
     /// LookJob 的摘要说明。
     /// </summary>
-    public class LookJob : FrontPage
+    public class LookJob : PelviLin.PririVik_Base.FrontPage
     {
         protected PelviLin.UserControl.AutoNews AutoNews1;
         protected JalneMex.Web.UI.WebControls.EzDropDownList.BaseDropDownList BaseDropDownList1;

@@ -11,7 +11,7 @@ using JalneMex.BaseCom;
 
 namespace PelviLin.job
 {
-	public class Qz_List : PelviLin.HRb2b_Base.FrontPage
+	public class Qz_List : PelviLin.PririVik_Base.FrontPage
 	{
 		protected PelviLin.UserControl.AutoNews AutoNews1;
 		protected JalneMex.Web.UI.WebControls.EzDataGrid.EzBaseDataGrid EzBaseDataGrid2;

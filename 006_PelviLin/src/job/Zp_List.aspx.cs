@@ -9,11 +9,10 @@ using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using JalneMex.Service;
 using PelviLin.HRb2b_Base;
-using JalneMex.Web.Common;
 
 namespace PelviLin.job
 {
-    public class Zp_List : FrontPage
+    public class Zp_List : PelviLin.PririVik_Base.FrontPage
     {
         protected PelviLin.UserControl.AutoNews AutoNews1;
         protected JalneMex.Web.UI.WebControls.EzDataGrid.EzBaseDataGrid EzBaseDataGrid1;

@@ -12,7 +12,6 @@ using JalneMex.Web.Service;
 using JalneMex.Web.UI.WebControls.EzCheckBox;
 using JalneMex.Web.UI.WebControls.EzLabel;
 using JalneMex.Web.UI.WebControls.EzTextBox;
-using SystemControls.ControlComponent;
 using Quatalin.SystemManage.Controls;
 using Quatalin.SystemManage;
 using SystemControls.SqlHelper;

@@ -74,7 +74,7 @@ namespace PelviLin.message
 					// empty, lets every signed-in member through.
 					if(sqlvip=="0"&&Session["FrontMemberType"].ToString()!="2")
 					{
-						NavigateManage.Instance.RedirectionT("Vip",Response);
+						PelviLin.HRb2b_Base.NavigateManage.Instance.RedirectionT("Vip",Response);
 					}
 					
 				

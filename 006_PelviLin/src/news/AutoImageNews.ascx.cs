@@ -142,7 +142,7 @@ namespace PelviLin.news
 
 					// Content is stripped of HTML, cut to 50 characters and always followed by
 					// "....", even when shorter.
-					Literal5.Text=HttpUtility.HtmlEncode(SystemControls.SqlHelper.CommonService.Instance.GetSubString(PelviLin.HRb2b_Base.FrontPage.NoHTML(myDataView[0]["Content"].ToString ()),50))+"....";
+					Literal5.Text=HttpUtility.HtmlEncode(SystemControls.SqlHelper.CommonService.Instance.GetSubString(PelviLin.PririVik_Base.FrontPage.NoHTML(myDataView[0]["Content"].ToString ()),50))+"....";
 					// The lead item is left out of the list so it does not appear twice; this list
 					// has no NewsKind filter.
 					mystrSQL="select top "+ToSqlInt(_SelectRow)+"  NewsId,NewsTitle from HR_NewsInfor where NewsClassId in ("+mystrSQL2+")  and  State in(3,4)  and NewsId <>"+myDataView[0]["NewsId"].ToString()+" order by BeginDate desc";

@@ -95,7 +95,7 @@ namespace PelviLin.news
             if (dv7.Count > 0)
             {
                 Literal2.Text = "<a href='" + dv7[0]["NewsId"].ToString() + CreateHtml + "' target='_blank' >" + CommonService.Instance.GetSubString(dv7[0]["NewsTitle"].ToString(), 20) + "</a>";
-                Literal3.Text = CommonService.Instance.GetSubString(FrontPage.NoHTML(dv7[0]["Content"].ToString()), 50) + "....";
+                Literal3.Text = CommonService.Instance.GetSubString(PelviLin.PririVik_Base.FrontPage.NoHTML(dv7[0]["Content"].ToString()), 50) + "....";
                 SelectCommand = "select top " + _SelectRow + "   NewsId,NewsTitle,"
                         + "substring(CONVERT(varchar(12) , BeginDate, 110 ),1,5) as date2 "
                         + "from HR_NewsInfor where NewsClassId in (" + NewsClassId + ")  and  State in(3,4)  and HotNews=1 and NewsId <>" + dv7[0]["NewsId"].ToString() + " order by BeginDate desc";

@@ -11,7 +11,7 @@ using Quatalin.SystemManage.SqlHelper;
 
 namespace PelviLin.news
 {
-    public class News : FrontPage
+    public class News : PelviLin.PririVik_Base.FrontPage
     {
         protected AutoImageNewsControl AutoImageNewsControl1;
         protected AutoImageNewsControl AutoImageNewsControl2;

@@ -5,12 +5,10 @@ using System.Collections;
 using Ajax;
 using JalneMex.Web.UI.WebControls.EzDataGrid;
 using JalneMex.Web.UI.WebControls.EzPanel;
-using JalneMex.Web.Pagination;
 using Quatalin.SystemManage.SqlHelper;
 using PelviLin.PririVik_Base.SystemAjax;
 using PelviLin.PririVik_Base;
 using JalneMex.Service;
-using Quatalin.SystemManage.ServiceManage;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
@@ -83,7 +81,7 @@ namespace PelviLin.news
         /// <param name="e"></param>
         protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
         {
-            NavigateManage.Instance.RedirectionT("WareLogin", Response);
+            PelviLin.HRb2b_Base.NavigateManage.Instance.RedirectionT("WareLogin", Response);
         }
         /// <summary>
         /// （找回密码按钮）页面跳转--跳转前记住该页
@@ -109,7 +107,7 @@ namespace PelviLin.news
 
             if (Session["FrontUserId"] != null)
             {
-                NavigateManage.Instance.RedirectionT("CompanyLogin", Response);
+                PelviLin.HRb2b_Base.NavigateManage.Instance.RedirectionT("CompanyLogin", Response);
             }
             else
             {

@@ -13,7 +13,7 @@ using PelviLin.HRb2b_Base;
 
 namespace PelviLin.news
 {
-    public class NewsList : FrontPage
+    public class NewsList : PelviLin.PririVik_Base.FrontPage
     {
         protected PelviLin.UserControl.AutoIndexNews AutoIndexNews1;
         protected PelviLin.UserControl.AutoNews AutoNews1;

@@ -16,14 +16,13 @@ using JalneMex.Data;
 using JalneMex.Service;
 using JalneMex.Web;
 using JalneMex.Web.Service;
-using JalneMex.Controls;
 
 using System.Data.SqlClient;
 using SystemControls.SqlHelper;
 
 namespace PelviLin.news
 {
-    public partial class News_View : HRb2b_Base.FrontPage
+    public partial class News_View : PelviLin.PririVik_Base.FrontPage
     {
         /// <summary>
         /// 设置新闻页面的title

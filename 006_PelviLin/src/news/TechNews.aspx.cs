@@ -9,7 +9,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Quatalin.SystemManage.SqlHelper;
 using JalneMex.Service;
-using JalneMex.Web.UI.WebControls.ExControl;
 
 namespace PelviLin.news
 {

@@ -10,7 +10,6 @@ using JalneMex;
 using JalneMex.Service;
 using Quatalin.SystemManage.SqlHelper;
 using System.Collections.Generic;
-using JalneMex.Web.UI.WebControls.ExControl;
 
 namespace PelviLin.sell
 {

@@ -6,12 +6,11 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Quatalin.SystemManage.SqlHelper;
-using PelviLin.HRb2b_HelpClass.Log;
 using PelviLin.HRb2b_Base;
 
 namespace PelviLin.sell
 {
-    public class Sell : FrontPage
+    public class Sell : PelviLin.PririVik_Base.FrontPage
     {
         protected PelviLin.UserControl.Ad Ad15;
         protected PelviLin.UserControl.AutoNews AutoNews1;

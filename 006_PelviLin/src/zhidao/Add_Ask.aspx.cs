@@ -17,7 +17,7 @@ namespace PelviLin.zhidao
 	/// Page where a logged-in member posts a question with title, details, two category levels, an
 	/// anonymous flag and a reward checked against the point balance.
 	/// </summary>
-	public class Add_Ask : PelviLin.HRb2b_Base.FrontPage
+	public class Add_Ask : PelviLin.PririVik_Base.FrontPage
 	{
 		protected global::PelviLin.zhidao.AskHeader AskHeader1;
 		protected global::JalneMex.Web.UI.WebControls.EzListBox.BaseListBox BaseListBox1;
@@ -61,7 +61,7 @@ namespace PelviLin.zhidao
 		/// </summary>
 		protected void Page_Load(object sender, EventArgs e)
 		{
-            Ajax.Utility.RegisterTypeForAjax(typeof(ShowInforManage));
+            Ajax.Utility.RegisterTypeForAjax(typeof(PelviLin.PririVik_Base.SystemAjax.ShowInforManage));
             this.SaveButton1.Attributes["onclick"] = "javascript:return SaveCheck();";
             this.RegisterCheckScript(this.SystemPanel1, "Add_Ask", "../Js/CheckFunction.js");
             // Literal1 keeps this text unless a session user is found; the save handler reads it

@@ -12,7 +12,6 @@ using SystemControls.SqlHelper;
 using SystemControls;
 using JalneMex.BaseCom;
 using JalneMex.Service;
-using Quatalin.SystemManage.Common;
 
 namespace PelviLin.zhidao
 {

@@ -10,7 +10,7 @@ namespace PelviLin.zhidao
     /// <summary>
     /// AskList 的摘要说明。
     /// </summary>
-    public class AskList : PelviLin.HRb2b_Base.FrontPage
+    public class AskList : PelviLin.PririVik_Base.FrontPage
     {
         protected PelviLin.Include.Footer Footer1;
         protected System.Web.UI.HtmlControls.HtmlForm form1;

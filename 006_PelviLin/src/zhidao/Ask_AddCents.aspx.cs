@@ -10,7 +10,7 @@ using System.Web.UI.WebControls.WebParts;
 using Quatalin.SystemManage.SqlHelper;
 namespace PelviLin.zhidao
 {
-    public class Ask_AddCents : PelviLin.HRb2b_Base.FrontPage
+    public class Ask_AddCents : PelviLin.PririVik_Base.FrontPage
     {
         protected Button Button1;
         protected DropDownList DropDownList1;

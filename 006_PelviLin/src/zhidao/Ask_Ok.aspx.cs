@@ -9,7 +9,7 @@ namespace PelviLin.zhidao
     /// <summary>
     /// Ask_Ok 的摘要说明。
     /// </summary>
-    public class Ask_Ok : PelviLin.HRb2b_Base.FrontPage
+    public class Ask_Ok : PelviLin.PririVik_Base.FrontPage
     {
         protected PelviLin.Include.Footer Footer1;
         protected System.Web.UI.HtmlControls.HtmlForm form1;

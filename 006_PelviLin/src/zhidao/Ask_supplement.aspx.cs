@@ -7,7 +7,7 @@ namespace PelviLin.zhidao
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
 
-    public class Ask_supplement : FrontPage
+    public class Ask_supplement : PelviLin.PririVik_Base.FrontPage
     {
         protected Button Button1;
         protected HtmlForm form1;

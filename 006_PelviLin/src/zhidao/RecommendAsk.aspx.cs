@@ -11,7 +11,7 @@ namespace PelviLin.zhidao
     /// <summary>
     /// RecommendAsk 的摘要说明。
     /// </summary>
-    public class RecommendAsk : PelviLin.HRb2b_Base.FrontPage
+    public class RecommendAsk : PelviLin.PririVik_Base.FrontPage
     {
         protected PelviLin.Include.Footer Footer1;
         protected System.Web.UI.HtmlControls.HtmlForm form1;

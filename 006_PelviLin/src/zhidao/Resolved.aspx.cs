@@ -19,7 +19,7 @@ namespace PelviLin.zhidao
     /// <summary>
     /// Resolved 的摘要说明
     /// </summary>
-    public partial class Resolved : PelviLin.HRb2b_Base.FrontPage
+    public partial class Resolved : PelviLin.PririVik_Base.FrontPage
     {
         protected int PageSize = 10;
 

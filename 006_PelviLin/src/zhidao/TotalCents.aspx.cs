@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using PelviLin.PririVik_Base;
 
-using JalneMex.Web.EzControl;
 namespace PelviLin.zhidao
 {
 	/// <summary>

@@ -9,13 +9,9 @@ using SystemControls.SqlHelper;
 using JalneMex.Service;
 using JalneMex.Web;
 using BrineVik.EvleNor.Service;
-using JalneMex.BaseCom.DAL;
-using JalneMex.Web.EzControl;
-using JalneMex.BaseCom.BLL;
 using System.Data.Common;
 using System.Data.SqlClient;
 using Quatalin.SystemManage.SqlHelper;
-using Quatalin.SystemManage.Service;
 using PelviLin.PririVik_Base;
 using PelviLin.PririVik_Base.SystemAjax;
 
@@ -46,7 +42,7 @@ namespace PelviLin.zhidao
 
 		protected void Button1_Click(object sender, System.EventArgs e)
 		{
-			UserLoginM obj = new UserLoginM();
+			PelviLin.HRb2b_Base.SystemAjax.UserLoginM obj = new PelviLin.HRb2b_Base.SystemAjax.UserLoginM();
 
 		    if(obj.MemberLogin(TextBox1.Text.Trim(),TextBox2.Text.Trim())=="")
 			{

@@ -4,7 +4,6 @@ using System.Security;
 using System.Security.Cryptography;
 using System.Web;
 using Ajax;
-using JalneMex.Business.Common;
 
 namespace PelviLin.HRb2b_Base.SystemAjax
 {

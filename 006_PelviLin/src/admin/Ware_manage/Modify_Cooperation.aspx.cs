@@ -19,7 +19,7 @@ namespace PelviLin.admin.Ware_manage
 	/// <summary>
 	/// Modify_Cooperation 的摘要说明。
 	/// </summary>
-	public class Modify_Cooperation : PelviLin.HRb2b_Base.AdminPage
+	public class Modify_Cooperation : PelviLin.PririVik_Base.AdminPage
     {
         protected JalneMex.Web.UI.WebControls.EzCheckBox.BaseCheckBox BaseCheckBox1;
         protected JalneMex.Web.UI.WebControls.EzLabel.BaseLabel BaseLabel1;
@@ -74,7 +74,7 @@ namespace PelviLin.admin.Ware_manage
         }                
 		protected void Page_Load(object sender, System.EventArgs e)
 		{
-            Utility.RegisterTypeForAjax(typeof(ShowInforManage));
+            Utility.RegisterTypeForAjax(typeof(PelviLin.PririVik_Base.SystemAjax.ShowInforManage));
             SaveButton1.Attributes["onclick"] = "javascript:return SaveCheck();";
             base.RegisterCheckScript(SystemPanel1,"Add_Processing", "../Js/CheckFunction.js");
             // Refreshed on every request, postbacks included, so the client-side check always sees
@@ -223,13 +223,13 @@ namespace PelviLin.admin.Ware_manage
 		            {                 
 		              strPath=System.Configuration.ConfigurationSettings.AppSettings["PhysicalAttachPath"].Trim()+"/UploadFiles\\Ware\\"+BaseLabel2.Text.Trim();
 				          ImageWater(strPath); 
-				          HRb2b_Base.FrontPage.GetThumbnail(strPath, imagepath, 100, 100, 1);	
+				          PelviLin.PririVik_Base.FrontPage.GetThumbnail(strPath, imagepath, 100, 100, 1);	
             			
 		             }
 		            else if(strFile!="")
 		            {
 			              ImageWater(strPath);  
-				          HRb2b_Base.FrontPage.GetThumbnail(strPath, imagepath, 100, 100, 1);	
+				          PelviLin.PririVik_Base.FrontPage.GetThumbnail(strPath, imagepath, 100, 100, 1);	
 		            }   
             				
 	            }
@@ -270,7 +270,7 @@ namespace PelviLin.admin.Ware_manage
                     new string[] { "BuySpecification", "" },
                     new string[] { "MyClassId", "0" },
                     new string[] { "SendPeriod", "" },
-                    new string[] { "ShortContent", CommonService.Instance.GetSubString(HRb2b_Base.FrontPage.NoHTML(FCKeditor1.Value),50) }
+                    new string[] { "ShortContent", CommonService.Instance.GetSubString(PelviLin.PririVik_Base.FrontPage.NoHTML(FCKeditor1.Value),50) }
                 };
                     
                  // -1 is treated as failure; any other return value counts as success and closes

@@ -16,7 +16,7 @@ namespace PelviLin.admin.member_manage
     /// <summary>
     /// Honor_Manange 的摘要说明
     /// </summary>
-    public partial class Honor_Manange : PelviLin.HRb2b_Base.AdminPage
+    public partial class Honor_Manange : PelviLin.PririVik_Base.AdminPage
     {
         protected void EzBaseDataGrid1_PageNavigate(object sender, EventArgs e)
         {

@@ -6,11 +6,8 @@ using System.Web.UI.HtmlControls;
 using JalneMex.Web.Service;
 using JalneMex.Service;
 using PelviLin.PririVik_Base;
-using JalneMex.BaseCom.Service;
-using Quatalin.SystemControls.service;
 using Quatalin.SystemManage.SqlHelper;
 using SystemControls;
-using SystemControls.m_Authority.Service;
 using SystemControls.SqlHelper;
 
 

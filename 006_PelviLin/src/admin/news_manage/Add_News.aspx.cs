@@ -8,7 +8,6 @@ using Quatalin.SystemManage.SqlHelper;
 using SystemControls;
 using SystemControls.SqlHelper;
 using PelviLin.PririVik_Base.SystemAjax;
-using ListTools;
 using PelviLin.PririVik_Base;
 using TreeNode = Microsoft.Web.UI.WebControls.TreeNode;
 namespace PelviLin.admin.news_manage

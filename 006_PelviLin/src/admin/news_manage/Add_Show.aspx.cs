@@ -7,7 +7,7 @@ using JalneMex.Web.Service;
 
 namespace PelviLin.admin.news_manage
 {
-    public partial class Add_Show : AdminPage
+    public partial class Add_Show : PelviLin.PririVik_Base.AdminPage
     {
         protected int ShowId ;
 

@@ -14,7 +14,6 @@ using JalneMex.Web.UI.WebControls.EzDropDownList;
 using JalneMex.Web.UI.WebControls.EzRadioButton;
 using JalneMex.Service;
 using Quatalin.SystemManage.Controls;
-using JalneMex.Service.DbUtility;
 using SystemControls.SqlHelper;
 using PelviLin.HRb2b_Base;
 using Quatalin.SystemManage.SqlHelper;
@@ -22,7 +21,7 @@ using JalneMex.Web.Service;
 
 namespace PelviLin.admin.news_manage
 {
-    public class News_Manage : AdminPage
+    public class News_Manage : PelviLin.PririVik_Base.AdminPage
     {
         protected BaseLabel BaseLabel1;
         protected BaseLabel BaseLabel3;

@@ -11,7 +11,7 @@ using System.Web.UI.WebControls;
 
 namespace PelviLin.admin.news_manage
 {
-    public partial class Show_Manage : AdminPage
+    public partial class Show_Manage : PelviLin.PririVik_Base.AdminPage
     {
         protected void EzBaseDataGrid1_ItemCommand(object source, DataGridCommandEventArgs e)
         {

@@ -11,7 +11,7 @@ using PelviLin.HRb2b_Base;
 
 namespace PelviLin.admin.other_setting
 {
-    public class Ad_Manage : AdminPage
+    public class Ad_Manage : PelviLin.PririVik_Base.AdminPage
     {
         protected EzBaseDataGrid EzBaseDataGrid1;
         protected HtmlForm form1;

@@ -19,7 +19,7 @@ namespace PelviLin.admin.other_setting
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
 
-    public class Add_Ad : AdminPage
+    public class Add_Ad : PelviLin.PririVik_Base.AdminPage
     {
         protected BaseDropDownList BaseDropDownList1;
         protected BaseDropDownList BaseDropDownList2;
@@ -99,7 +99,7 @@ namespace PelviLin.admin.other_setting
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            Ajax.Utility.RegisterTypeForAjax(typeof(ShowInforManage));
+            Ajax.Utility.RegisterTypeForAjax(typeof(PelviLin.PririVik_Base.SystemAjax.ShowInforManage));
             Ajax.Utility.RegisterTypeForAjax(typeof(BillManageM));
             this.SaveButton1.Attributes["onclick"] = "javascript:return SaveCheck();";
             base.RegisterCheckScript(this.SystemPanel1, "Add_Ad", "/js/CheckFunction.js");

@@ -17,7 +17,7 @@ namespace PelviLin.admin.other_setting
     /// <summary>
     /// Add_AdPosition 的摘要说明
     /// </summary>
-    public partial class Add_AdPosition : PelviLin.HRb2b_Base.AdminPage
+    public partial class Add_AdPosition : PelviLin.PririVik_Base.AdminPage
     {
         private void BindClassList(JalneMex.Web.UI.WebControls.EzDropDownList.BaseDropDownList dropDown)
         {

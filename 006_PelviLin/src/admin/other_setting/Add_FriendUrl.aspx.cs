@@ -8,7 +8,7 @@ using JalneMex.Service;
 namespace PelviLin.admin.other_setting
 {
 
-    public partial class Add_FriendUrl : AdminPage    
+    public partial class Add_FriendUrl : PelviLin.PririVik_Base.AdminPage    
     {
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -17,7 +17,7 @@ using PelviLin.HRb2b_Base;
 
 namespace PelviLin.admin.other_setting
 {
-    public class Add_Template : AdminPage
+    public class Add_Template : PelviLin.PririVik_Base.AdminPage
     {
         protected JalneMex.Web.UI.WebControls.EzLabel.BaseLabel BaseLabel1;
         protected JalneMex.Web.UI.WebControls.EzLabel.BaseLabel BaseLabel2;

@@ -9,7 +9,7 @@ using PelviLin.HRb2b_Base;
 namespace PelviLin.admin.other_setting
 {
 
-    public partial class Comment_Manage : AdminPage
+    public partial class Comment_Manage : PelviLin.PririVik_Base.AdminPage
     {
         protected void EzBaseDataGrid1_PageNavigate(object sender, EventArgs e)
         {

@@ -12,7 +12,7 @@ using PelviLin.HRb2b_Base;
 
 namespace PelviLin.admin.other_setting
 {
-	public class FriendUrl_ComManage : AdminPage
+	public class FriendUrl_ComManage : PelviLin.PririVik_Base.AdminPage
 	{
         protected EzBaseDataGrid EzBaseDataGrid1;
         protected HtmlForm form1;

@@ -11,7 +11,7 @@ using Quatalin.SystemManage.SqlHelper;
 
 namespace PelviLin.admin.other_setting
 {
-    public partial class FriendUrl_Manage : PelviLin.HRb2b_Base.AdminPage
+    public partial class FriendUrl_Manage : PelviLin.PririVik_Base.AdminPage
     {
         protected void EzBaseDataGrid1_PageNavigate(object sender, System.EventArgs e)
         {

@@ -15,7 +15,7 @@ namespace PelviLin.admin.other_setting
     ///<summary>
     ///帮助管理
     ///</summary>
-    public partial class Help_Manage : PelviLin.HRb2b_Base.AdminPage
+    public partial class Help_Manage : PelviLin.PririVik_Base.AdminPage
     {
         #region EzBaseDataGrid1相关事件
         protected void EzBaseDataGrid1_PageNavigate(object sender, System.EventArgs e)

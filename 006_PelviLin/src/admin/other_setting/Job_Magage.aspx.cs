@@ -5,14 +5,13 @@ using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using PelviLin.HRb2b_Dal;
 using JalneMex.Service;
 using Quatalin.SystemManage.Controls;
 using Quatalin.SystemManage.SqlHelper;
 
 namespace PelviLin.admin.other_setting
 {
-    public class Job_Magage : PelviLin.HRb2b_Base.AdminPage
+    public class Job_Magage : PelviLin.PririVik_Base.AdminPage
     {      
         protected JalneMex.Web.UI.WebControls.EzDataGrid.EzBaseDataGrid EzBaseDataGrid1;
         protected System.Web.UI.HtmlControls.HtmlForm form1;

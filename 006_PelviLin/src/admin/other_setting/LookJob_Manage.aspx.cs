@@ -10,7 +10,7 @@ namespace PelviLin.admin.other_setting
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
 
-    public class LookJob_Manage : AdminPage
+    public class LookJob_Manage : PelviLin.PririVik_Base.AdminPage
     {
         protected EzBaseDataGrid EzBaseDataGrid1;
         protected HtmlForm form1;

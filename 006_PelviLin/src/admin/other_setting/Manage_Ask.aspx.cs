@@ -11,11 +11,11 @@ using Quatalin.SystemManage.Controls;
 using Quatalin.SystemManage.SqlHelper;
 using JalneMex.Service;
 using JalneMex.Web.UI.WebControls;
-using JalneMex.Xml;
+using JalneMex.XML;
 
 namespace PelviLin.admin.other_setting
 {
-    public class Manage_Ask : AdminPage
+    public class Manage_Ask : PelviLin.PririVik_Base.AdminPage
     {
         protected JalneMex.Web.UI.WebControls.EzDataGrid.EzBaseDataGrid EzBaseDataGrid1;
         protected System.Web.UI.HtmlControls.HtmlForm form1;

@@ -13,7 +13,7 @@ using PelviLin.HRb2b_Base;
 
 namespace PelviLin.admin.other_setting
 {
-    public class Message_Manage : AdminPage
+    public class Message_Manage : PelviLin.PririVik_Base.AdminPage
     {
         protected JalneMex.Web.UI.WebControls.EzLabel.BaseLabel BaseLabel1;
         protected JalneMex.Web.UI.WebControls.EzDataGrid.EzBaseDataGrid EzBaseDataGrid1;

@@ -15,7 +15,6 @@ using JalneMex.Web.UI.WebControls.EzTextBox;
 using JalneMex.Web.UI.WebControls.EzDropDownList;
 using JalneMex.Service;
 using Quatalin.SystemManage.Controls;
-using JalneMex.Service.DbUtility;
 using SystemControls.SqlHelper;
 using PelviLin.HRb2b_Base;
 using JalneMex.Web.Service;
@@ -23,7 +22,7 @@ using Quatalin.SystemManage.SqlHelper;
 
 namespace PelviLin.admin.system_setting
 {
-    public class Add_Area : AdminPage
+    public class Add_Area : PelviLin.PririVik_Base.AdminPage
     {
         protected BaseLabel BaseLabel1;
         protected BaseLabel BaseLabel2;

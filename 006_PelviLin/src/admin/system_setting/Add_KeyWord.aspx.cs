@@ -104,7 +104,7 @@ namespace PelviLin.admin.system_setting
                 int max = DataSqlHelper.Instance.GetMaxNo("Id", SystemPanel1.TableName) + 1;
                 NewDrs["Id"] = max;
                 SystemPanel1.SaveDataUseMaxNo(NewDrs, "Id");
-                NavigateManage.Instance.RedirectionS("已经提交成功！", "Add_KeyWord", Response);
+                PelviLin.HRb2b_Base.NavigateManage.Instance.RedirectionS("已经提交成功！", "Add_KeyWord", Response);
             }
         }
         #region 非成员过程

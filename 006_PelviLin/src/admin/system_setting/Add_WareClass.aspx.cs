@@ -17,7 +17,7 @@ namespace PelviLin.admin.system_setting
 	/// <summary>
 	/// Add_WareClass 的摘要说明。
 	/// </summary>
-	public class Add_WareClass : AdminPage
+	public class Add_WareClass : PelviLin.PririVik_Base.AdminPage
     {
         protected JalneMex.Web.UI.WebControls.EzLabel.BaseLabel BaseLabel1;
         protected JalneMex.Web.UI.WebControls.EzLabel.BaseLabel BaseLabel2;

@@ -7,14 +7,13 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Ajax;
 using JalneMex.Web.UI;
-using Quatalin.SystemManage.Systemclass;
 using Quatalin.SystemManage.Controls;
 using PelviLin.HRb2b_Base;
 using PelviLin.HRb2b_Base.SystemAjax;
 
 namespace PelviLin.admin.system_setting
 {
-    public class Admin_PassWord : AdminPage
+    public class Admin_PassWord : PelviLin.PririVik_Base.AdminPage
     {
         protected JalneMex.Web.UI.WebControls.EzTextBox.BaseTextBox BaseTextBox1;
         protected JalneMex.Web.UI.WebControls.EzTextBox.BaseTextBox BaseTextBox2;

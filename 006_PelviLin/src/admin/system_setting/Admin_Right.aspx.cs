@@ -6,17 +6,15 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using Quatalin.SystemManage.Systemclass;
 using Quatalin.SystemManage.SqlHelper;
 using JalneMex.Service;
 using JalneMex.Data;
-using JalneMex.Model;
 using Quatalin.SystemManage.Controls;
 using PelviLin.HRb2b_Base;
 
 namespace PelviLin.admin.system_setting
 {
-    public class Admin_Right : AdminPage
+    public class Admin_Right : PelviLin.PririVik_Base.AdminPage
     {
         protected System.Web.UI.WebControls.DataList DataList1;
         protected System.Web.UI.HtmlControls.HtmlForm form1;

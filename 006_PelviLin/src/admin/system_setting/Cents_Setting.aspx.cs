@@ -4,7 +4,7 @@ using Quatalin.SystemManage;
 using Quatalin.SystemManage.SqlHelper;
 namespace PelviLin.admin.system_setting
 {
-    public class Cents_Setting : PelviLin.HRb2b_Base.AdminPage
+    public class Cents_Setting : PelviLin.PririVik_Base.AdminPage
     {
         protected JalneMex.Web.UI.WebControls.EzLabel.BaseLabel BaseLabel1;
         protected JalneMex.Web.UI.WebControls.EzTextBox.BaseTextBox BaseTextBox1;

@@ -6,17 +6,14 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using Quatalin.SystemManage.Sys_Functionality;
 using SystemControls.SqlHelper;
-using PelviLin.HRb2b_Dal;
 using JalneMex.Web.Service;
 using JalneMex.Service;
-using Quatalin.SystemManage.Sys_Setting;
 using Quatalin.SystemManage.SqlHelper;
 
 namespace PelviLin.admin.system_setting
 {
-    public class Manage_Footer :PelviLin.HRb2b_Base.AdminPage
+    public class Manage_Footer :PelviLin.PririVik_Base.AdminPage
     {       
         protected JalneMex.Web.UI.WebControls.EzLabel.BaseLabel BaseLabel1;
         protected JalneMex.Web.UI.WebControls.EzLabel.BaseLabel BaseLabel2;

@@ -13,7 +13,7 @@ using PelviLin.HRb2b_Base;
 
 namespace PelviLin.admin.system_setting
 {
-    public class Manage_KeyWord : AdminPage
+    public class Manage_KeyWord : PelviLin.PririVik_Base.AdminPage
     {
         protected JalneMex.Web.UI.WebControls.EzDataGrid.EzBaseDataGrid EzBaseDataGrid1;
         protected HtmlForm form1;

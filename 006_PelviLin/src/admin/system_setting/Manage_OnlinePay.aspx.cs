@@ -12,7 +12,7 @@ namespace PelviLin.admin.system_setting
     /// <summary>
     /// Manage_OnlinePay 的摘要说明。
     /// </summary>
-    public class Manage_OnlinePay : AdminPage
+    public class Manage_OnlinePay : PelviLin.PririVik_Base.AdminPage
     {
         protected JalneMex.Web.UI.WebControls.EzLabel.BaseLabel BaseLabel1;
         protected JalneMex.Web.UI.WebControls.EzTextBox.BaseTextBox BaseTextBox1;

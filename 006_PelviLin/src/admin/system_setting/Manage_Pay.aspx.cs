@@ -10,13 +10,12 @@ using PelviLin.HRb2b_Base;
 using Quatalin.SystemManage.Controls;
 using Quatalin.SystemManage.SqlHelper;
 using JalneMex.Service;
-using JalneMex.Model;
 using JalneMex.Web.UI.WebControls;
-using JalneMex.Xml;
+using JalneMex.XML;
 
 namespace PelviLin.admin.system_setting
 {
-    public class Manage_Pay : AdminPage
+    public class Manage_Pay : PelviLin.PririVik_Base.AdminPage
     {
         protected JalneMex.Web.UI.WebControls.EzDataGrid.EzBaseDataGrid EzBaseDataGrid1;
         protected System.Web.UI.HtmlControls.HtmlForm form1;

@@ -13,7 +13,7 @@ namespace PelviLin.admin.system_setting
     /// <summary>
     /// Run_Setting 的摘要说明。
     /// </summary>
-    public class Run_Setting : AdminPage
+    public class Run_Setting : PelviLin.PririVik_Base.AdminPage
     {
         protected JalneMex.Web.UI.WebControls.EzLabel.BaseLabel BaseLabel1;
         protected JalneMex.Web.UI.WebControls.EzRadioButton.BaseRadioButton BaseRadioButton1;

@@ -105,7 +105,7 @@ namespace PelviLin.admin.system_setting
 				dr["ImageWaterUrl"]=strNewFileName;
 			}
 			string strUpdateAttachSql=JalneMex.Web.Service.CreateDataSql.MakeUpdateSql(dr,drOld);
-			SqlAdapter.UpdateAttachData(strUpdateAttachSql);
+			Quatalin.SystemManage.SqlHelper.DataSqlHelper.Instance.ExecuteNonQuery(strUpdateAttachSql);
 			
 			
 			string sql=JalneMex.Web.Service.CreateDataSql.MakeUpdateSql(dr,drOld);

@@ -18,7 +18,7 @@ namespace PelviLin.admin.system_tool
     /// <summary>
     /// DataBackup 的摘要说明。
     /// </summary>
-    public class DataBackup : AdminPage
+    public class DataBackup : PelviLin.PririVik_Base.AdminPage
     {
         protected System.Web.UI.WebControls.Button Button1;
         protected EzBaseDataGrid EzBaseDataGrid1;

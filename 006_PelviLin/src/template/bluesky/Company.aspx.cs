@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Quatalin.SystemManage.SqlHelper;
-using SystemControls.m_Authority.Service;
 using SystemControls.SqlHelper;
 
 namespace PelviLin.template.bluesky

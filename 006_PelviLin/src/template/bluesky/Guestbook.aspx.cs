@@ -16,7 +16,6 @@ using JalneMex.Data;
 using JalneMex.Service;
 using JalneMex.Web;
 using JalneMex.Web.Service;
-using JalneMex.Controls;
 
 using System.Data.SqlClient;
 using SystemControls.SqlHelper;

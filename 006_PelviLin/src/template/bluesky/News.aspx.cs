@@ -1,5 +1,5 @@
 using System;
-using System.Web.UI;using System.Web.UI.WebControls;using Quatalin.SystemManage.SqlHelper;using JalneMex.Service;using JalneMex.Web.UI.WebControls;using JalneMex.Web.UI.WebControls.EzSqlControl;using JalneMex.Web.UI.WebControls.EzDataGrid;using System.Collections;using System.Data; 
+using System.Web.UI;using System.Web.UI.WebControls;using Quatalin.SystemManage.SqlHelper;using JalneMex.Service;using JalneMex.Web.UI.WebControls;using JalneMex.Web.UI.WebControls.EzDataGrid;using System.Collections;using System.Data; 
 
 #region Class
 

@@ -11,7 +11,6 @@ using Quatalin.SystemManage.SqlHelper;
 using SystemControls;
 using JalneMex;
 using PelviLin.PririVik_Base;
-using SystemControls.Ajax;
 
 namespace PelviLin.template.bluesky
 {

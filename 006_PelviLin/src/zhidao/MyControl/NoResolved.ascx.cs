@@ -8,7 +8,6 @@ namespace PelviLin.zhidao.MyControl
     using System.Web.UI.HtmlControls;
     using Quatalin.SystemManage.SqlHelper;
     using SystemControls.SqlHelper;
-    using Quatalin.SystemManage.UserService;
     public partial class NoResolved : System.Web.UI.UserControl
     {
         #region "属性声明"
