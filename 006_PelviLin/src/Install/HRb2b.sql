@@ -118,49 +118,49 @@ BEGIN
 	INSERT INTO HR_CompanyInfor (UserId, CompanyName, CompanyType, CountryID, ProvinceID, CityID, TownID, Address, MainDirection, SaleProduct, BuyProduct, BigId, RealName, Sex, Department, Email, Tel, Fax, Phone) VALUES (@UserID, @CompanyName, @CompanyType, @CountryID, @ProvinceID, @CityID, @TownID, @Address, @MainDirection, @SaleProduct, @BuyProduct, @BigID, @RealName, @Sex, @Department, @Email, @Tel, @Fax, @Phone)
 END
 GO
-CREATE PROCEDURE PririVik_Ware_Add @WareId varchar(20), @UserId varchar(20), @WareType varchar(20), @WareTitle varchar(200), @WareKey varchar(200), @State varchar(10), @WareStyle varchar(20), @BigId varchar(20), @MediumId varchar(20), @SmallId varchar(20), @Brand varchar(100), @Model varchar(100), @Content varchar(8000), @ImageName1 varchar(100), @ImageWatermark varchar(10), @Units varchar(20), @Price varchar(30), @SmallOrderNum varchar(50), @GoodsTotal varchar(50), @EndDate varchar(50), @UserPeriod varchar(50), @ProxyBaseMoney varchar(30), @ProxyMustMoney varchar(30), @ProxyJoinMoney varchar(30), @BuyNum varchar(50), @BuyPacking varchar(200), @BuyPriceRemark varchar(500), @BuySpecification varchar(200), @MyClassId varchar(20), @SendPeriod varchar(100), @ShortContent varchar(500)
+CREATE PROCEDURE PririVik_Ware_Add @WareId varchar(20), @UserId varchar(20), @WareType varchar(20), @WareTitle varchar(200), @WareKey varchar(200), @State varchar(10), @WareStyle varchar(20), @BigId varchar(20), @MediumId varchar(20), @SmallId varchar(20), @Brand varchar(100), @Model varchar(100), @Content varchar(max), @ImageName1 varchar(100), @ImageWatermark varchar(10), @Units varchar(20), @Price varchar(30), @SmallOrderNum varchar(50), @GoodsTotal varchar(50), @EndDate varchar(50), @UserPeriod varchar(50), @ProxyBaseMoney varchar(30), @ProxyMustMoney varchar(30), @ProxyJoinMoney varchar(30), @BuyNum varchar(50), @BuyPacking varchar(200), @BuyPriceRemark varchar(500), @BuySpecification varchar(200), @MyClassId varchar(20), @SendPeriod varchar(100), @ShortContent varchar(500)
 AS
 BEGIN
 	INSERT INTO HR_WareInfor (WareId, UserId, WareType, WareTitle, WareKey, State, WareStyle, BigId, MediumId, SmallId, Brand, Model, Content, ImageName1, ImageWatermark, Units, Price, SmallOrderNum, GoodsTotal, EndDate, UserPeriod, ProxyBaseMoney, ProxyMustMoney, ProxyJoinMoney, BuyNum, BuyPacking, BuyPriceRemark, BuySpecification, MyClassId, SendPeriod, ShortContent, UpdateDate) VALUES (@WareId, @UserId, @WareType, @WareTitle, @WareKey, @State, @WareStyle, @BigId, @MediumId, @SmallId, @Brand, @Model, @Content, @ImageName1, @ImageWatermark, @Units, @Price, @SmallOrderNum, @GoodsTotal, @EndDate, @UserPeriod, @ProxyBaseMoney, @ProxyMustMoney, @ProxyJoinMoney, @BuyNum, @BuyPacking, @BuyPriceRemark, @BuySpecification, @MyClassId, @SendPeriod, @ShortContent, getdate())
 END
 GO
-CREATE PROCEDURE PririVik_Ware_Update @WareId varchar(20), @WareType varchar(20), @WareTitle varchar(200), @WareKey varchar(200), @WareStyle varchar(20), @BigId varchar(20), @MediumId varchar(20), @SmallId varchar(20), @Brand varchar(100), @Model varchar(100), @Content varchar(8000), @ImageName1 varchar(100), @ImageWatermark varchar(10), @Units varchar(20), @Price varchar(30), @SmallOrderNum varchar(50), @GoodsTotal varchar(50), @EndDate varchar(50), @UserPeriod varchar(50), @ProxyBaseMoney varchar(30), @ProxyMustMoney varchar(30), @ProxyJoinMoney varchar(30), @BuyNum varchar(50), @BuyPacking varchar(200), @BuyPriceRemark varchar(500), @BuySpecification varchar(200), @MyClassId varchar(20), @SendPeriod varchar(100), @ShortContent varchar(500)
+CREATE PROCEDURE PririVik_Ware_Update @WareId varchar(20), @WareType varchar(20), @WareTitle varchar(200), @WareKey varchar(200), @WareStyle varchar(20), @BigId varchar(20), @MediumId varchar(20), @SmallId varchar(20), @Brand varchar(100), @Model varchar(100), @Content varchar(max), @ImageName1 varchar(100), @ImageWatermark varchar(10), @Units varchar(20), @Price varchar(30), @SmallOrderNum varchar(50), @GoodsTotal varchar(50), @EndDate varchar(50), @UserPeriod varchar(50), @ProxyBaseMoney varchar(30), @ProxyMustMoney varchar(30), @ProxyJoinMoney varchar(30), @BuyNum varchar(50), @BuyPacking varchar(200), @BuyPriceRemark varchar(500), @BuySpecification varchar(200), @MyClassId varchar(20), @SendPeriod varchar(100), @ShortContent varchar(500)
 AS
 BEGIN
 	UPDATE HR_WareInfor SET WareType=@WareType, WareTitle=@WareTitle, WareKey=@WareKey, WareStyle=@WareStyle, BigId=@BigId, MediumId=@MediumId, SmallId=@SmallId, Brand=@Brand, Model=@Model, Content=@Content, ImageName1=@ImageName1, ImageWatermark=@ImageWatermark, Units=@Units, Price=@Price, SmallOrderNum=@SmallOrderNum, GoodsTotal=@GoodsTotal, EndDate=@EndDate, UserPeriod=@UserPeriod, ProxyBaseMoney=@ProxyBaseMoney, ProxyMustMoney=@ProxyMustMoney, ProxyJoinMoney=@ProxyJoinMoney, BuyNum=@BuyNum, BuyPacking=@BuyPacking, BuyPriceRemark=@BuyPriceRemark, BuySpecification=@BuySpecification, MyClassId=@MyClassId, SendPeriod=@SendPeriod, ShortContent=@ShortContent, UpdateDate=getdate() WHERE WareId=@WareId
 END
 GO
-CREATE PROCEDURE HRb2b_Ware_Update @WareId varchar(20), @WareType varchar(20), @WareTitle varchar(200), @WareKey varchar(200), @WareStyle varchar(20), @BigId varchar(20), @MediumId varchar(20), @SmallId varchar(20), @Brand varchar(100), @Model varchar(100), @Content varchar(8000), @ImageName1 varchar(100), @ImageWatermark varchar(10), @Units varchar(20), @Price varchar(30), @SmallOrderNum varchar(50), @GoodsTotal varchar(50), @EndDate varchar(50), @UserPeriod varchar(50), @ProxyBaseMoney varchar(30), @ProxyMustMoney varchar(30), @ProxyJoinMoney varchar(30), @BuyNum varchar(50), @BuyPacking varchar(200), @BuyPriceRemark varchar(500), @BuySpecification varchar(200), @MyClassId varchar(20), @SendPeriod varchar(100), @ShortContent varchar(500)
+CREATE PROCEDURE HRb2b_Ware_Update @WareId varchar(20), @WareType varchar(20), @WareTitle varchar(200), @WareKey varchar(200), @WareStyle varchar(20), @BigId varchar(20), @MediumId varchar(20), @SmallId varchar(20), @Brand varchar(100), @Model varchar(100), @Content varchar(max), @ImageName1 varchar(100), @ImageWatermark varchar(10), @Units varchar(20), @Price varchar(30), @SmallOrderNum varchar(50), @GoodsTotal varchar(50), @EndDate varchar(50), @UserPeriod varchar(50), @ProxyBaseMoney varchar(30), @ProxyMustMoney varchar(30), @ProxyJoinMoney varchar(30), @BuyNum varchar(50), @BuyPacking varchar(200), @BuyPriceRemark varchar(500), @BuySpecification varchar(200), @MyClassId varchar(20), @SendPeriod varchar(100), @ShortContent varchar(500)
 AS
 BEGIN
 	UPDATE HR_WareInfor SET WareType=@WareType, WareTitle=@WareTitle, WareKey=@WareKey, WareStyle=@WareStyle, BigId=@BigId, MediumId=@MediumId, SmallId=@SmallId, Brand=@Brand, Model=@Model, Content=@Content, ImageName1=@ImageName1, ImageWatermark=@ImageWatermark, Units=@Units, Price=@Price, SmallOrderNum=@SmallOrderNum, GoodsTotal=@GoodsTotal, EndDate=@EndDate, UserPeriod=@UserPeriod, ProxyBaseMoney=@ProxyBaseMoney, ProxyMustMoney=@ProxyMustMoney, ProxyJoinMoney=@ProxyJoinMoney, BuyNum=@BuyNum, BuyPacking=@BuyPacking, BuyPriceRemark=@BuyPriceRemark, BuySpecification=@BuySpecification, MyClassId=@MyClassId, SendPeriod=@SendPeriod, ShortContent=@ShortContent, UpdateDate=getdate() WHERE WareId=@WareId
 END
 GO
-CREATE PROCEDURE PririVik_News_Add @NewsId varchar(20), @UserId varchar(20), @NewsTitle varchar(200), @NewsImageName varchar(100), @Content varchar(8000), @NewsClassId varchar(20), @NewsResource varchar(100), @NewsAuthor varchar(50), @HotNews varchar(10), @CanSay varchar(10), @NewsRight varchar(10), @SendDate varchar(50), @NewsType varchar(10), @State varchar(10), @EndDate varchar(50), @NewsKind varchar(10), @NewsClassName varchar(100), @IsHead varchar(10), @IsSlide varchar(10), @NewsKey varchar(200)
+CREATE PROCEDURE PririVik_News_Add @NewsId varchar(20), @UserId varchar(20), @NewsTitle varchar(200), @NewsImageName varchar(100), @Content varchar(max), @NewsClassId varchar(20), @NewsResource varchar(100), @NewsAuthor varchar(50), @HotNews varchar(10), @CanSay varchar(10), @NewsRight varchar(10), @SendDate varchar(50), @NewsType varchar(10), @State varchar(10), @EndDate varchar(50), @NewsKind varchar(10), @NewsClassName varchar(100), @IsHead varchar(10), @IsSlide varchar(10), @NewsKey varchar(200)
 AS
 BEGIN
 	INSERT INTO HR_NewsInfor (NewsId, UserId, NewsTitle, NewsImageName, Content, NewsClassId, NewsResource, NewsAuthor, HotNews, CanSay, NewsRight, SendDate, NewsType, State, EndDate, NewsKind, NewsClassName, IsHead, IsSlide, NewsKey, HitNum, BeginDate, CreateDate, UpdateDate) VALUES (@NewsId, @UserId, @NewsTitle, @NewsImageName, @Content, @NewsClassId, @NewsResource, @NewsAuthor, @HotNews, @CanSay, @NewsRight, @SendDate, @NewsType, @State, @EndDate, @NewsKind, @NewsClassName, @IsHead, @IsSlide, @NewsKey, 0, getdate(), getdate(), getdate())
 END
 GO
-CREATE PROCEDURE PririVik_News_Update @NewsId varchar(20), @NewsTitle varchar(200), @NewsImageName varchar(100), @Content varchar(8000), @NewsClassId varchar(20), @NewsResource varchar(100), @NewsAuthor varchar(50), @HotNews varchar(10), @CanSay varchar(10), @NewsRight varchar(10), @SendDate varchar(50), @State varchar(10), @NewsKind varchar(10), @NewsClassName varchar(100), @IsHead varchar(10), @IsSlide varchar(10), @NewsKey varchar(200)
+CREATE PROCEDURE PririVik_News_Update @NewsId varchar(20), @NewsTitle varchar(200), @NewsImageName varchar(100), @Content varchar(max), @NewsClassId varchar(20), @NewsResource varchar(100), @NewsAuthor varchar(50), @HotNews varchar(10), @CanSay varchar(10), @NewsRight varchar(10), @SendDate varchar(50), @State varchar(10), @NewsKind varchar(10), @NewsClassName varchar(100), @IsHead varchar(10), @IsSlide varchar(10), @NewsKey varchar(200)
 AS
 BEGIN
 	UPDATE HR_NewsInfor SET NewsTitle=@NewsTitle, NewsImageName=@NewsImageName, Content=@Content, NewsClassId=@NewsClassId, NewsResource=@NewsResource, NewsAuthor=@NewsAuthor, HotNews=@HotNews, CanSay=@CanSay, NewsRight=@NewsRight, SendDate=@SendDate, State=@State, NewsKind=@NewsKind, NewsClassName=@NewsClassName, IsHead=@IsHead, IsSlide=@IsSlide, NewsKey=@NewsKey, UpdateDate=getdate() WHERE NewsId=@NewsId
 END
 GO
-CREATE PROCEDURE HRb2b_News_Add @NewsId varchar(20), @UserId varchar(20), @NewsTitle varchar(200), @NewsImageName varchar(100), @Content varchar(8000), @NewsClassId varchar(20), @NewsResource varchar(100), @NewsAuthor varchar(50), @HotNews varchar(10), @CanSay varchar(10), @NewsRight varchar(10), @SendDate varchar(50), @NewsType varchar(10), @State varchar(10), @EndDate varchar(50), @NewsKind varchar(10), @NewsClassName varchar(100), @IsHead varchar(10), @IsSlide varchar(10), @NewsKey varchar(200)
+CREATE PROCEDURE HRb2b_News_Add @NewsId varchar(20), @UserId varchar(20), @NewsTitle varchar(200), @NewsImageName varchar(100), @Content varchar(max), @NewsClassId varchar(20), @NewsResource varchar(100), @NewsAuthor varchar(50), @HotNews varchar(10), @CanSay varchar(10), @NewsRight varchar(10), @SendDate varchar(50), @NewsType varchar(10), @State varchar(10), @EndDate varchar(50), @NewsKind varchar(10), @NewsClassName varchar(100), @IsHead varchar(10), @IsSlide varchar(10), @NewsKey varchar(200)
 AS
 BEGIN
 	INSERT INTO HR_NewsInfor (NewsId, UserId, NewsTitle, NewsImageName, Content, NewsClassId, NewsResource, NewsAuthor, HotNews, CanSay, NewsRight, SendDate, NewsType, State, EndDate, NewsKind, NewsClassName, IsHead, IsSlide, NewsKey, HitNum, BeginDate, CreateDate, UpdateDate) VALUES (@NewsId, @UserId, @NewsTitle, @NewsImageName, @Content, @NewsClassId, @NewsResource, @NewsAuthor, @HotNews, @CanSay, @NewsRight, @SendDate, @NewsType, @State, @EndDate, @NewsKind, @NewsClassName, @IsHead, @IsSlide, @NewsKey, 0, getdate(), getdate(), getdate())
 END
 GO
-CREATE PROCEDURE HRb2b_News_Update @NewsId varchar(20), @NewsTitle varchar(200), @NewsImageName varchar(100), @Content varchar(8000), @NewsClassId varchar(20), @NewsResource varchar(100), @NewsAuthor varchar(50), @HotNews varchar(10), @CanSay varchar(10), @NewsRight varchar(10), @SendDate varchar(50), @State varchar(10), @NewsKind varchar(10), @NewsClassName varchar(100), @IsHead varchar(10), @IsSlide varchar(10), @NewsKey varchar(200)
+CREATE PROCEDURE HRb2b_News_Update @NewsId varchar(20), @NewsTitle varchar(200), @NewsImageName varchar(100), @Content varchar(max), @NewsClassId varchar(20), @NewsResource varchar(100), @NewsAuthor varchar(50), @HotNews varchar(10), @CanSay varchar(10), @NewsRight varchar(10), @SendDate varchar(50), @State varchar(10), @NewsKind varchar(10), @NewsClassName varchar(100), @IsHead varchar(10), @IsSlide varchar(10), @NewsKey varchar(200)
 AS
 BEGIN
 	UPDATE HR_NewsInfor SET NewsTitle=@NewsTitle, NewsImageName=@NewsImageName, Content=@Content, NewsClassId=@NewsClassId, NewsResource=@NewsResource, NewsAuthor=@NewsAuthor, HotNews=@HotNews, CanSay=@CanSay, NewsRight=@NewsRight, SendDate=@SendDate, State=@State, NewsKind=@NewsKind, NewsClassName=@NewsClassName, IsHead=@IsHead, IsSlide=@IsSlide, NewsKey=@NewsKey, UpdateDate=getdate() WHERE NewsId=@NewsId
 END
 GO
-CREATE PROCEDURE HRb2b_Ask_Add @AskId varchar(20), @UserId varchar(20), @AskTitle varchar(200), @AskDetails varchar(8000), @BigId varchar(20), @MediumId varchar(20), @ClassId varchar(20), @NoName varchar(10), @Add_Cents varchar(20), @State varchar(10), @EndDate varchar(50)
+CREATE PROCEDURE HRb2b_Ask_Add @AskId varchar(20), @UserId varchar(20), @AskTitle varchar(200), @AskDetails varchar(max), @BigId varchar(20), @MediumId varchar(20), @ClassId varchar(20), @NoName varchar(10), @Add_Cents varchar(20), @State varchar(10), @EndDate varchar(50)
 AS
 BEGIN
 	DECLARE @cost int
@@ -183,13 +183,13 @@ BEGIN
 	UPDATE HR_CompanyUser SET AccountCent = isnull(AccountCent, 0) - (convert(int, @Add_Cents) - @old) WHERE UserId = @asker
 END
 GO
-CREATE PROCEDURE HRb2b_AskAdded_Update @AskId varchar(20), @AskAdded varchar(8000)
+CREATE PROCEDURE HRb2b_AskAdded_Update @AskId varchar(20), @AskAdded varchar(max)
 AS
 BEGIN
 	UPDATE HR_AskInfor SET AskAdded = @AskAdded WHERE AskId = @AskId
 END
 GO
-CREATE PROCEDURE PririVik_Ask_AnswerAdd @AnswerId varchar(20), @UserId varchar(20), @AskId varchar(20), @Content varchar(8000), @State varchar(10), @ShortContent varchar(500)
+CREATE PROCEDURE PririVik_Ask_AnswerAdd @AnswerId varchar(20), @UserId varchar(20), @AskId varchar(20), @Content varchar(max), @State varchar(10), @ShortContent varchar(500)
 AS
 BEGIN
 	INSERT INTO HR_AnswerInfor (AnswerId, UserId, AskId, Content, State, ShortContent, AddDate) VALUES (@AnswerId, @UserId, @AskId, @Content, @State, @ShortContent, getdate())
