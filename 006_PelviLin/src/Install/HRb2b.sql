@@ -323,7 +323,7 @@ BEGIN
 			SET @strOrder = ' order by ' + @fldName + ' desc'
 		END
 		SET @skip = convert(varchar(20), (convert(int, @PageIndex) - 1) * convert(int, @PageSize))
-		IF @skip = '0'
+		IF convert(int, @PageIndex) < 2
 		BEGIN
 			SET @strSQL = 'select top ' + @PageSize + ' ' + @strGetFields + ' from ' + @tblName + @strW + @strOrder
 		END
@@ -367,7 +367,7 @@ BEGIN
 			SET @strOrder = ' order by ' + @fldName + ' desc'
 		END
 		SET @skip = convert(varchar(20), (convert(int, @PageIndex) - 1) * convert(int, @PageSize))
-		IF @skip = '0'
+		IF convert(int, @PageIndex) < 2
 		BEGIN
 			SET @strSQL = 'select top ' + @PageSize + ' ' + @strGetFields + ' from ' + @tblName + @strW + @strOrder
 		END
