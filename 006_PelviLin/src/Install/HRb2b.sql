@@ -163,24 +163,17 @@ GO
 CREATE PROCEDURE HRb2b_Ask_Add @AskId varchar(20), @UserId varchar(20), @AskTitle varchar(200), @AskDetails varchar(max), @BigId varchar(20), @MediumId varchar(20), @ClassId varchar(20), @NoName varchar(10), @Add_Cents varchar(20), @State varchar(10), @EndDate varchar(50)
 AS
 BEGIN
-	DECLARE @cost int
-	SET @cost = convert(int, @Add_Cents)
+	INSERT INTO HR_AskInfor (AskId, UserId, AskTitle, AskDetails, BigId, MediumId, ClassId, NoName, Add_Cents, CentsAddNum, IsResolved, IsHot, State, BeginDate, EndDate) VALUES (@AskId, @UserId, @AskTitle, @AskDetails, @BigId, @MediumId, @ClassId, @NoName, @Add_Cents, 0, 0, 0, @State, getdate(), @EndDate)
 	IF @NoName = '1'
 	BEGIN
-		SET @cost = @cost + 10
+		UPDATE HR_CompanyUser SET AccountCent = isnull(AccountCent, 0) - 10 WHERE UserId = @UserId
 	END
-	INSERT INTO HR_AskInfor (AskId, UserId, AskTitle, AskDetails, BigId, MediumId, ClassId, NoName, Add_Cents, CentsAddNum, IsResolved, IsHot, State, BeginDate, EndDate) VALUES (@AskId, @UserId, @AskTitle, @AskDetails, @BigId, @MediumId, @ClassId, @NoName, @Add_Cents, 0, 0, 0, @State, getdate(), @EndDate)
-	UPDATE HR_CompanyUser SET AccountCent = isnull(AccountCent, 0) - @cost WHERE UserId = @UserId
 END
 GO
 CREATE PROCEDURE HRb2b_Ask_AddCents @AskId varchar(20), @Add_Cents varchar(20)
 AS
 BEGIN
-	DECLARE @old int
-	DECLARE @asker int
-	select @old = isnull(Add_Cents, 0), @asker = UserId from HR_AskInfor where AskId = @AskId
 	UPDATE HR_AskInfor SET Add_Cents = @Add_Cents, CentsAddNum = isnull(CentsAddNum, 0) + 1 WHERE AskId = @AskId
-	UPDATE HR_CompanyUser SET AccountCent = isnull(AccountCent, 0) - (convert(int, @Add_Cents) - @old) WHERE UserId = @asker
 END
 GO
 CREATE PROCEDURE HRb2b_AskAdded_Update @AskId varchar(20), @AskAdded varchar(max)
@@ -202,6 +195,7 @@ BEGIN
 	SET @answerer = (select UserId from HR_AnswerInfor where AnswerId = @AnswerId)
 	UPDATE HR_AskInfor SET IsResolved = 1, AnswerId = @AnswerId WHERE AskId = @AskId
 	UPDATE HR_AnswerInfor SET IsOK = '已采纳', OkDate = @OkDate WHERE AnswerId = @AnswerId
+	UPDATE HR_CompanyUser SET AccountCent = isnull(AccountCent, 0) - convert(int, @Add_Cents) WHERE UserId = @UserId
 	UPDATE HR_CompanyUser SET AccountCent = isnull(AccountCent, 0) + convert(int, @Add_Cents) WHERE UserId = @answerer
 END
 GO
