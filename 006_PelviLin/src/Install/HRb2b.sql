@@ -45,11 +45,11 @@ CREATE TABLE HR_PersonUser (PersonId int primary key, State int default 1, ForPo
 GO
 CREATE TABLE HR_CompanyHonors (HonorId int primary key, UserId int, State int default 1, HonorName nvarchar(100), HonorImageName nvarchar(100), AddDate datetime default getdate())
 GO
-CREATE TABLE HR_CompanyProof (UserId int primary key, State int default 1, ImageName nvarchar(100), AddDate datetime default getdate())
+CREATE TABLE HR_CompanyProof (UserId int primary key, State int default 1, ImageName nvarchar(100))
 GO
 CREATE TABLE HR_CompanyImages (id int primary key, UserId int, ImageName nvarchar(100), ImageRemark nvarchar(200), AddDate datetime default getdate())
 GO
-CREATE TABLE HR_AdManage (Id int primary key, PositionID int, AdClassID int, ClassId int, ClassName nvarchar(50), BigID int, MediumID int, SmallId int, HitNum int default 0, MaxHitNum int, ImageType int default 1, OpenStyle int default 1, RunLimit int default 1, ImageURL nvarchar(200), LinkUrl nvarchar(200), ImageRemind nvarchar(200), BeginDate datetime default getdate(), EndDate datetime)
+CREATE TABLE HR_AdManage (Id int primary key, PositionID int, AdClassID int, ClassId int, ClassName nvarchar(50), BigID int, MediumID int, SmallId int, HitNum int default 0, MaxHitNum int, ImageType int default 1, OpenStyle int default 1, RunLimit int default 1, ImageURL nvarchar(200), LinkUrl nvarchar(200), ImageRemind nvarchar(200), EndDate datetime)
 GO
 CREATE TABLE HR_AdPosition (PositionID int primary key, AdClassID int, Width int, High int, AdPosition nvarchar(100))
 GO
@@ -73,7 +73,7 @@ CREATE TABLE HR_MemberSeo (Id int primary key, UserId int, SeoClassId int, Title
 GO
 CREATE TABLE HR_SearchGood (Id int primary key, SeoClassId int, TitleAddWord nvarchar(200), MetaKeywords nvarchar(500), MetaDescription nvarchar(500))
 GO
-CREATE TABLE HR_PayOrderInfor (Id int primary key, UserId int, OrderId nvarchar(100), OrderMoney money, ProductName nvarchar(100), PayType nvarchar(20), Bargainor_id nvarchar(50), Transaction_id nvarchar(100), PayDate datetime default getdate())
+CREATE TABLE HR_PayOrderInfor (Id int primary key, UserId int, OrderId nvarchar(100), OrderMoney money, ProductName nvarchar(100), PayType nvarchar(20), Bargainor_id nvarchar(50), Transaction_id nvarchar(100))
 GO
 CREATE TABLE HR_OnlinePayPlat (PlatId int primary key, PlatName nvarchar(50), Bargainor_id nvarchar(50), PayKey nvarchar(100))
 GO
@@ -242,7 +242,7 @@ GO
 CREATE PROCEDURE HRb2b_PayOrder_Add @Id varchar(20), @ProductName varchar(100), @OrderId varchar(100), @OrderMoney varchar(30), @Bargainor_id varchar(50), @PayType varchar(20), @UserId varchar(20), @Transaction_id varchar(100)
 AS
 BEGIN
-	INSERT INTO HR_PayOrderInfor (Id, ProductName, OrderId, OrderMoney, Bargainor_id, PayType, UserId, Transaction_id, PayDate) VALUES (@Id, @ProductName, @OrderId, @OrderMoney, @Bargainor_id, @PayType, @UserId, @Transaction_id, getdate())
+	INSERT INTO HR_PayOrderInfor (Id, ProductName, OrderId, OrderMoney, Bargainor_id, PayType, UserId, Transaction_id) VALUES (@Id, @ProductName, @OrderId, @OrderMoney, @Bargainor_id, @PayType, @UserId, @Transaction_id)
 END
 GO
 CREATE PROCEDURE PririVik_MemberLogin @HRUserName varchar(50), @HRPassWord varchar(100), @Error nvarchar(50) OUTPUT
