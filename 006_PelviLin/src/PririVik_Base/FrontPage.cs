@@ -141,7 +141,8 @@ namespace PelviLin.PririVik_Base
 		/// </summary>
 		public void SeoQuery(string SeoClassId)
 		{
-			DataView dv = DataSqlHelper.Instance.ExecuteDataView("select * From HR_SearchGood where SeoClassId=" + int.Parse(SeoClassId).ToString(), "HR_SearchGood");
+			DataView dv = DataSqlHelper.Instance.ExecuteDataView("select * From HR_SearchGood", "HR_SearchGood");
+			dv.RowFilter = "SeoClassId=" + int.Parse(SeoClassId).ToString();
 			if (dv.Count > 0)
 			{
 				titlestr = dv[0]["TitleAddWord"].ToString();
@@ -206,7 +207,7 @@ namespace PelviLin.PririVik_Base
 			{
 				waterImage = System.Configuration.ConfigurationManager.AppSettings["PhysicalAttachPath"].Trim() + "/Images\\" + row["ImageWaterUrl"].ToString();
 			}
-			Watermark.AddWatermark(path, null, int.Parse(row["ImageWaterSize"].ToString()), row["ImageWaterFont"].ToString(), Color.FromName(row["ImageWaterColor"].ToString()), float.Parse(row["ImageWaterAlpha"].ToString()), row["ImageWaterText"].ToString(), waterImage, (Watermark.WatermarkPosition)int.Parse(row["ImageWaterPosition"].ToString()));
+			Watermark.AddWatermark(path, null, int.Parse(row["ImageWaterSize"].ToString()), row["ImageWaterFont"].ToString(), ColorTranslator.FromHtml(row["ImageWaterColor"].ToString()), float.Parse(row["ImageWaterAlpha"].ToString()), row["ImageWaterText"].ToString(), waterImage, (Watermark.WatermarkPosition)int.Parse(row["ImageWaterPosition"].ToString()));
 			dv.Dispose();
 		}
 
