@@ -1,0 +1,27 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="PelviLin.news.TechNews" %>
+<%@ Register TagPrefix="uc" TagName="Header" Src="~/Include/Header.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Footer" Src="~/Include/Footer.ascx" %>
+<%@ Register TagPrefix="uc" TagName="AutoNewWare" Src="~/UserControl/AutoNewWare.ascx" %>
+<%@ Register TagPrefix="uc" TagName="WareClassForPrice" Src="~/UserControl/WareClassForPrice.ascx" %>
+<html>
+<head id="Head1" runat="server">
+<meta http-equiv="Content-Type" content="text/html; charset=utf-8" />
+<title>技术资料 <%=titlestr%></title>
+<meta name="keywords" content="<%=keywordstr%>" />
+<meta name="description" content="<%=descriptionstr%>" />
+</head>
+<body>
+<form id="form1" runat="server">
+<uc:Header ID="Header1" runat="server" />
+<div>当前位置：<a href="/Index.aspx">首页</a> &gt; 技术资料</div>
+<uc:WareClassForPrice ID="WareClassForPrice1" runat="server" NewsClassID="0" />
+<ez:EzBaseDataGrid ID="EzBaseDataGrid1" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="20" ShowHeader="false" OnPageNavigate="EzBaseDataGrid1_PageNavigate">
+<Columns><asp:TemplateColumn><ItemTemplate>·<asp:HyperLink ID="HyperLink1" runat="server" Target="_blank" Text='<%# Eval("NewsTitle") %>' /><asp:Label ID="Label2" runat="server" Visible="false" Text='<%# Eval("NewsId") %>' /></ItemTemplate></asp:TemplateColumn>
+<asp:TemplateColumn><ItemTemplate><%# Eval("BeginDate", "{0:yyyy-MM-dd}") %></ItemTemplate></asp:TemplateColumn></Columns>
+</ez:EzBaseDataGrid>
+<div>最新供应</div><uc:AutoNewWare ID="AutoNewWare1" runat="server" WareStyle="供应" SelectRow="10" SelectLength="20" IsRecommend="3" />
+<div>最新求购</div><uc:AutoNewWare ID="AutoNewWare2" runat="server" WareStyle="求购" SelectRow="10" SelectLength="20" IsRecommend="3" />
+<uc:Footer ID="Footer1" runat="server" />
+</form>
+</body>
+</html>
