@@ -41,7 +41,7 @@ CREATE TABLE HR_FriendUrl (FriendId int primary key, UserId int, FriendName nvar
 GO
 CREATE TABLE HR_JobInfor (JobID int primary key, UserId int, JobBigID int, JobSmallID int, State int default 1, JobTitle nvarchar(100), JobNum nvarchar(50), JobAddress nvarchar(100), JobContent ntext, BeginDate datetime default getdate(), UpdateDate datetime default getdate(), EndDate datetime)
 GO
-CREATE TABLE HR_PersonUser (PersonId int primary key, State int default 1, ForPost nvarchar(100), RealName nvarchar(50), Sex nvarchar(10), Tel nvarchar(50), Email nvarchar(100), Content ntext, CreateDate datetime default getdate())
+CREATE TABLE HR_PersonUser (PersonId int primary key, State int default 1, UserName nvarchar(50), ForPost nvarchar(100), RealName nvarchar(50), Sex nvarchar(10), Age nvarchar(10), Education nvarchar(20), School nvarchar(100), Speciality nvarchar(100), WorkYear nvarchar(20), Tel nvarchar(50), Phone nvarchar(50), Email nvarchar(100), Address nvarchar(200), Content ntext, CreateDate datetime default getdate())
 GO
 CREATE TABLE HR_CompanyHonors (HonorId int primary key, UserId int, State int default 1, HonorName nvarchar(100), HonorImageName nvarchar(100), AddDate datetime default getdate())
 GO
@@ -55,7 +55,7 @@ CREATE TABLE HR_AdPosition (PositionID int primary key, AdClassID int, Width int
 GO
 CREATE TABLE HR_AdClass (Id int primary key, Name nvarchar(50), ClassSort int default 1)
 GO
-CREATE TABLE HR_ShowInfor (ShowId int primary key, State int default 1, ShowStyle nvarchar(50), ShowName nvarchar(200), ShowAddress nvarchar(200), ShowRemark ntext, ShowRight int default 0, BeginDate datetime, CreateDate datetime default getdate())
+CREATE TABLE HR_ShowInfor (ShowId int primary key, State int default 1, ShowStyle nvarchar(50), ShowName nvarchar(200), ShowAddress nvarchar(200), ShowRemark ntext, ShowRight int default 0, BeginDate datetime, EndDate datetime, Organizer nvarchar(200), Undertaker nvarchar(200), Contact nvarchar(50), Tel nvarchar(50), Fax nvarchar(50), Email nvarchar(100), WebSite nvarchar(200), CreateDate datetime default getdate())
 GO
 CREATE TABLE HR_ShowBidding (Id int primary key, UserId int, WareId int, ClassId int, ShowPrice int, AddPrice int, State int default 1, IsTop int default 0, KeyWord nvarchar(100), RequsetDate datetime default getdate())
 GO
