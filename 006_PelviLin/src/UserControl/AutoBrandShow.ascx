@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="PelviLin.UserControl.AutoBrandShow" %>
+<asp:Repeater ID="Repeater1" runat="server"><ItemTemplate><li><asp:Literal ID="Literal1" runat="server" /><asp:Literal ID="Literal2" runat="server" /><asp:Literal ID="Literal3" runat="server" /><asp:Literal ID="Literal4" runat="server" Visible="false" /><asp:Literal ID="Literal5" runat="server" Visible="false" Text='<%# Eval("ImageName") %>' /></li></ItemTemplate></asp:Repeater>

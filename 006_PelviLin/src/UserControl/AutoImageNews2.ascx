@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="PelviLin.UserControl.AutoImageNews2" %>
+<asp:DataList ID="DataList1" runat="server"><ItemTemplate><asp:Label ID="Label1" runat="server" /><br /><asp:HyperLink ID="HyperLink1" runat="server" Target="_blank" /><asp:Label ID="Label2" runat="server" Visible="false" Text='<%# Eval("NewsImageName") %>' /><asp:Label ID="Label3" runat="server" Visible="false" Text='<%# Eval("NewsId") %>' /></ItemTemplate></asp:DataList>

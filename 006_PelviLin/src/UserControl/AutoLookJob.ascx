@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="PelviLin.UserControl.AutoLookJob" %>
+<asp:DataList ID="DataList1" runat="server"><ItemTemplate>· <asp:HyperLink ID="HyperLink1" runat="server" Target="_blank" Text='<%# Eval("RealName") + " " + Eval("ForPost") %>' /> <asp:Label ID="Label4" runat="server" Visible="false" Text='<%# Eval("date2") %>' /><asp:Label ID="Label3" runat="server" Visible="false" Text='<%# Eval("PersonId") %>' /></ItemTemplate></asp:DataList>

@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="PelviLin.UserControl.AutoNews" %>
+<asp:Repeater ID="Repeater1" runat="server"><ItemTemplate><li><asp:Literal ID="Literal2" runat="server" Visible="false" /><asp:Literal ID="Literal3" runat="server" Text="·" /><asp:Literal ID="Literal5" runat="server" Text='<%# Eval("NewsTitle") %>' /> <asp:Literal ID="Literal1" runat="server" Visible="false" Text='<%# Eval("date2") %>' /><asp:Literal ID="Literal4" runat="server" Visible="false" Text='<%# Eval("NewsId") %>' /></li></ItemTemplate></asp:Repeater>

@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="PelviLin.UserControl.WareClassControl2" %>
+<asp:DataList ID="DataList1" runat="server"><ItemTemplate><b><asp:HyperLink ID="HyperLink1" runat="server" Target="_blank" Text='<%# Eval("Name") %>' /></b><asp:HyperLink ID="HyperLink2" runat="server" Target="_blank" /><br /><asp:Label ID="Label2" runat="server" /><asp:Label ID="Label1" runat="server" Visible="false" Text='<%# Eval("WareClassId") %>' /></ItemTemplate></asp:DataList>

@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="PelviLin.UserControl.WebUserControl2" %>
+<asp:Repeater ID="Repeater1" runat="server"><ItemTemplate><li><asp:Literal ID="Literal1" runat="server" /><br /><%# Eval("WareTitle") %><asp:Literal ID="Literal2" runat="server" Visible="false" Text='<%# Eval("ImageName1") %>' /><asp:Literal ID="Literal3" runat="server" Visible="false" Text='<%# Eval("WareId") %>' /><asp:Literal ID="Literal4" runat="server" Visible="false" Text='<%# Eval("WareType") %>' /></li></ItemTemplate></asp:Repeater>

@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="PelviLin.news.AutoImageNewsControl" %>
+<asp:Repeater ID="Repeater1" runat="server"><ItemTemplate><div><b><asp:Literal ID="Literal2" runat="server" /></b> <asp:Literal ID="Literal1" runat="server" /><br /><asp:Literal ID="Literal3" runat="server" /> <asp:Literal ID="Literal4" runat="server" /><br /><asp:Literal ID="Literal5" runat="server" /><ul><asp:Literal ID="Literal6" runat="server" /></ul></div></ItemTemplate></asp:Repeater>

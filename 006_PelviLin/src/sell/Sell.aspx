@@ -1,0 +1,27 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="PelviLin.sell.Sell" %>
+<%@ Register TagPrefix="uc" TagName="Header" Src="~/Include/Header.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Footer" Src="~/Include/Footer.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Ad" Src="~/UserControl/Ad.ascx" %>
+<%@ Register TagPrefix="uc" TagName="AutoNews" Src="~/UserControl/AutoNews.ascx" %>
+<%@ Register TagPrefix="uc" TagName="AutoNewWare" Src="~/UserControl/AutoNewWare.ascx" %>
+<%@ Register TagPrefix="uc" TagName="RecommendProduct" Src="~/UserControl/RecommendProduct.ascx" %>
+<%@ Register TagPrefix="uc" TagName="WareClassControl2" Src="~/UserControl/WareClassControl2.ascx" %>
+<html>
+<head>
+<meta http-equiv="Content-Type" content="text/html; charset=utf-8" />
+<title>供应 <%= titlestr %></title>
+<meta name="keywords" content="<%= keywordstr %>" />
+<meta name="description" content="<%= descriptionstr %>" />
+</head>
+<body>
+<form id="form1" runat="server">
+<uc:Header ID="Header1" runat="server" />
+<uc:Ad ID="Ad15" runat="server" AdId="15" />
+<h3>供应分类</h3><uc:WareClassControl2 ID="WareClassControl21" runat="server" />
+<h3>最新供应</h3><ul><uc:AutoNewWare ID="AutoNewWare1" runat="server" WareStyle="供应" IsRecommend="3" SelectRow="15" SelectLength="24" StyleVisible="1" DateVisible="1" /></ul>
+<h3>推荐供应</h3><ul><uc:RecommendProduct ID="RecommendProduct1" runat="server" WareStyle="供应" /></ul>
+<h3>行业资讯</h3><ul><uc:AutoNews ID="AutoNews1" runat="server" NewsClassID="1" IsRecommend="3" SelectRow="10" SelectLength="20" /></ul>
+<uc:Footer ID="Footer1" runat="server" />
+</form>
+</body>
+</html>
