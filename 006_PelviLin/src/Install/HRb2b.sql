@@ -11,7 +11,7 @@ CREATE TABLE HR_WareMyClass (MyClassId int primary key, UserId int, MyClassName 
 GO
 CREATE TABLE HR_AreaInfor (Id int primary key, ParentID int default 0, Name nvarchar(50), ClassSort int default 1, HotArea int default 0)
 GO
-CREATE TABLE HR_WareStyle (WareStyleId int primary key, Name nvarchar(50))
+CREATE TABLE HR_WareStyle (WareStyleId int, WareStyle nvarchar(50))
 GO
 CREATE TABLE HR_Model (ModelId int primary key, ModelName nvarchar(100), BrandId int)
 GO
@@ -438,6 +438,18 @@ GO
 INSERT INTO HR_WareClass (WareClassId, ParentID, Name, ClassSort, IsShow) VALUES (7, 2, '通用机械', 1, 1)
 GO
 INSERT INTO HR_WareClass (WareClassId, ParentID, Name, ClassSort, IsShow) VALUES (8, 6, '集成电路', 1, 1)
+GO
+INSERT INTO HR_WareStyle (WareStyleId, WareStyle) VALUES (4, '提供加工')
+GO
+INSERT INTO HR_WareStyle (WareStyleId, WareStyle) VALUES (4, '寻求加工')
+GO
+INSERT INTO HR_WareStyle (WareStyleId, WareStyle) VALUES (5, '诚招代理加盟')
+GO
+INSERT INTO HR_WareStyle (WareStyleId, WareStyle) VALUES (5, '愿做代理加盟')
+GO
+INSERT INTO HR_WareStyle (WareStyleId, WareStyle) VALUES (6, '提供服务')
+GO
+INSERT INTO HR_WareStyle (WareStyleId, WareStyle) VALUES (6, '寻求服务')
 GO
 INSERT INTO HR_AreaInfor (Id, ParentID, Name, ClassSort, HotArea) VALUES (1, 0, '中国', 1, 0)
 GO
