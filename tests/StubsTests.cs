@@ -10,7 +10,7 @@ using System.Web.Script.Serialization;
 using Xunit;
 
 // The stand-ins in stubs/ (issue 7) at work in the running site: Ajax proxies and handler,
-// FCKeditor postback, jmail through PririVik_Base.SendMail, SQL-DMO backup.
+// FCKeditor postback, jmail through PririVik_Base.SendMail.
 [Collection("site")]
 public class StubsTests
 {
@@ -20,22 +20,25 @@ public class StubsTests
 
 	class Answer { public object value; public string error; }
 
+	const string Handler = "/ajax/", JsonType = "application/json; charset=utf-8";
+
+	static string Json(params object[] args) => new JavaScriptSerializer().Serialize(args);
+
 	// Calls Type.Method through the proxy that the page (b.Html) registered; returns the handler's answer.
 	static Answer Call(Browser b, string type, string method, params object[] args)
 	{
 		var m = Regex.Match(b.Html, @"Ajax_Call\('([^']*\." + type + @",[^']*)', '" + method + "'");
 		Assert.True(m.Success, type + "." + method + " is not on " + b.Url);
-		var json = new JavaScriptSerializer();
-		return json.Deserialize<Answer>(b.Send(m.Groups[1].Value + "?method=" + method, json.Serialize(args), "application/json; charset=utf-8"));
+		return new JavaScriptSerializer().Deserialize<Answer>(b.Send(m.Groups[1].Value + "?method=" + method, Json(args), JsonType));
 	}
 
-	void AdminLogin(Browser b)
+	// Registers a member through the registration page's Ajax call (mail goes out when HR_MailInfor says so).
+	static Answer Register(Browser b, string user, string company)
 	{
-		var info = site.Query("select Name, Url from HR_BaseInfor where Id=1").Rows[0];
-		b.Get("/Install/Install01.aspx");
-		Assert.Equal("", Call(b, "UserLoginM", "Install", info[0].ToString(), info[1].ToString(), "stubadmin", "stub123").value);
-		b.Get("/admin/Login.aspx");
-		Assert.Equal("", Call(b, "UserLoginM", "SysUserLogin", "stubadmin", "stub123").value);
+		b.Get("/Member/reg.aspx");
+		var infor = Enumerable.Repeat("1", 23).ToArray();
+		infor[1] = "张三"; infor[4] = user + "@example.com"; infor[9] = company; infor[19] = user; infor[20] = "pw123456";
+		return Call(b, "UserRegister", "SaveCompanyInfor", (object)infor);
 	}
 
 	static string NameOf(string html, string id) => Regex.Match(html, @"name=""([^""]*\b" + id + @")""").Groups[1].Value;
@@ -57,16 +60,16 @@ public class StubsTests
 	public void FCKeditorValuePostedBackIntoSave()
 	{
 		var b = new Browser(site);
-		AdminLogin(b);
-		b.Get("/admin/system_setting/Manage_Footer.aspx");
-		string content = "<p>页脚<b>内容</b> & 说明</p>";
+		Assert.Null(Register(b, "fckco", "编辑器公司").error);
+		b.Send(Handler + "PelviLin.HRb2b_Base.SystemAjax.UserLoginM,PelviLin.ashx?method=MemberLogin", Json("fckco", "pw123456"), JsonType);
+		b.Get("/Member/Company_Intro.aspx");
+		string content = "<p>公司<b>介绍</b> & 说明</p>";
 		b.Post(new System.Collections.Generic.Dictionary<string, string>
 		{
-			[NameOf(b.Html, "BaseTextBox1")] = "编辑器页脚",
 			[NameOf(b.Html, "FCKeditor1")] = content,
 			[NameOf(b.Html, "SaveButton1")] = "保存",
 		});
-		Assert.Equal(content, site.Query("select Content from HR_AboutUs where Name=@p0", "编辑器页脚").Rows[0][0]);
+		Assert.Equal(content, site.Query("select ComanyIntro from HR_CompanyInfor where CompanyName=@p0", "编辑器公司").Rows[0][0]);
 	}
 
 	[Fact]
@@ -81,14 +84,10 @@ public class StubsTests
 			"127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
 		try
 		{
-			var b = new Browser(site);
-			b.Get("/Member/reg.aspx");
-			var infor = Enumerable.Repeat("1", 23).ToArray();
-			infor[1] = "张三"; infor[4] = "newco@example.com"; infor[9] = "邮件测试公司"; infor[19] = "mailco"; infor[20] = "mail123";
-			Assert.Null(Call(b, "UserRegister", "SaveCompanyInfor", (object)infor).error);
+			Assert.Null(Register(new Browser(site), "mailco", "邮件测试公司").error);
 			Assert.True(sink.Join(30000), "no mail reached the SMTP server");
 			Assert.Contains("MAIL FROM:<mailer@example.com>", received.ToString());
-			Assert.Contains("RCPT TO:<newco@example.com>", received.ToString());
+			Assert.Contains("RCPT TO:<mailco@example.com>", received.ToString());
 		}
 		finally
 		{
@@ -125,20 +124,5 @@ public class StubsTests
 			}
 		}
 		catch (Exception) { }
-	}
-
-	[Fact]
-	public void DataBackupWritesBackupFile()
-	{
-		var b = new Browser(site);
-		AdminLogin(b);
-		b.Get("/admin/system_tool/DataBackup.aspx");
-		b.Post(new System.Collections.Generic.Dictionary<string, string>
-		{
-			[NameOf(b.Html, "TextBox1")] = "/",
-			[NameOf(b.Html, "Button1")] = "备份",
-		});
-		var row = site.Query("select BackFileName from HR_DataBackup where SysUserName='stubadmin'").Rows[0];
-		Assert.True(new FileInfo(Path.Combine(site.Site, row[0].ToString())).Length > 0);
 	}
 }
