@@ -19,7 +19,7 @@
 			<table>
 				<tr><td>公司名称：</td><td><ez:BaseTextBox ID="BaseTextBox1" runat="server" ColumnName="CompanyName" Width="300" /></td></tr>
 				<tr><td>联系人：</td><td><ez:BaseTextBox ID="BaseTextBox2" runat="server" ColumnName="RealName" />
-					<ez:BaseRadioButtonGroup ID="BaseRadioButtonGroup1" runat="server" ColumnName="Sex"><ez:BaseRadioButton ID="BaseRadioButton1" runat="server" GroupName="s" Text="先生" ControlValue="先生" /><ez:BaseRadioButton ID="BaseRadioButton2" runat="server" GroupName="s" Text="女士" ControlValue="女士" /></ez:BaseRadioButtonGroup></td></tr>
+					<ez:BaseRadioButtonGroup ID="BaseRadioButtonGroup1" runat="server" ColumnName="Sex" ColumnType="StringType"><ez:BaseRadioButton ID="BaseRadioButton1" runat="server" GroupName="s" Text="先生" ControlValue="先生" /><ez:BaseRadioButton ID="BaseRadioButton2" runat="server" GroupName="s" Text="女士" ControlValue="女士" /></ez:BaseRadioButtonGroup></td></tr>
 				<tr><td>部门：</td><td><ez:BaseTextBox ID="BaseTextBox3" runat="server" ColumnName="Department" /></td></tr>
 				<tr><td>电话：</td><td><ez:BaseTextBox ID="BaseTextBox4" runat="server" ColumnName="Tel" Width="40" />-<ez:BaseTextBox ID="BaseTextBox5" runat="server" Width="90" />-<ez:BaseTextBox ID="BaseTextBox6" runat="server" Width="40" /></td></tr>
 				<tr><td>电子邮件：</td><td><ez:BaseTextBox ID="BaseTextBox7" runat="server" ColumnName="Email" /></td></tr>

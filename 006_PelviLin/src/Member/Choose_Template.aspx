@@ -7,7 +7,7 @@
 		<asp:DataList ID="DataList1" runat="server" RepeatColumns="4">
 			<ItemTemplate>
 				<asp:Label ID="Label5" runat="server" /><br />
-				<asp:RadioButton ID="RadioButton1" runat="server" GroupName="tpl" onclick="for(var i=0,a=document.getElementsByTagName('input');i<a.length;i++)if(a[i].type=='radio'&&a[i]!=this)a[i].checked=false;" />
+				<asp:RadioButton ID="RadioButton1" runat="server" GroupName="tpl" onclick="var t=event.target;if(t.type=='radio')for(var i=0,a=document.getElementsByTagName('input');i<a.length;i++)if(a[i].type=='radio'&&a[i]!=t)a[i].checked=false;" />
 				<%# DataBinder.Eval(Container.DataItem, "TemplateName") %>
 				<asp:Label ID="Label2" runat="server" Visible="false" Text='<%# DataBinder.Eval(Container.DataItem, "TemplateId") %>' />
 				<asp:Label ID="Label3" runat="server" Visible="false" Text='<%# DataBinder.Eval(Container.DataItem, "SelectCss") %>' />

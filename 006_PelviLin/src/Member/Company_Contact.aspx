@@ -34,7 +34,7 @@
 			<ez:BaseLabel ID="BaseLabel1" runat="server" ColumnName="UserId" ColumnType="NumberType" Visible="false" />
 			<table>
 				<tr><td>联系人：</td><td><ez:BaseTextBox ID="BaseTextBox1" runat="server" ColumnName="RealName" />
-					<ez:BaseRadioButtonGroup ID="BaseRadioButtonGroup1" runat="server" ColumnName="Sex"><ez:BaseRadioButton ID="BaseRadioButton1" runat="server" GroupName="s" Text="先生" ControlValue="先生" /><ez:BaseRadioButton ID="BaseRadioButton2" runat="server" GroupName="s" Text="女士" ControlValue="女士" /></ez:BaseRadioButtonGroup></td></tr>
+					<ez:BaseRadioButtonGroup ID="BaseRadioButtonGroup1" runat="server" ColumnName="Sex" ColumnType="StringType"><ez:BaseRadioButton ID="BaseRadioButton1" runat="server" GroupName="s" Text="先生" ControlValue="先生" /><ez:BaseRadioButton ID="BaseRadioButton2" runat="server" GroupName="s" Text="女士" ControlValue="女士" /></ez:BaseRadioButtonGroup></td></tr>
 				<tr><td>部门：</td><td><ez:BaseTextBox ID="BaseTextBox2" runat="server" ColumnName="Department" /></td></tr>
 				<tr><td>电子邮件：</td><td><ez:BaseTextBox ID="BaseTextBox3" runat="server" ColumnName="Email" /></td></tr>
 				<tr><td>手机：</td><td><ez:BaseTextBox ID="BaseTextBox4" runat="server" ColumnName="Phone" /></td></tr>

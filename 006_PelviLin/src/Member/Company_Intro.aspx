@@ -39,7 +39,7 @@
 			<table>
 				<tr><td>公司名称：</td><td><ez:BaseTextBox ID="BaseTextBox1" runat="server" ColumnName="CompanyName" Width="300" /></td></tr>
 				<tr><td>企业类型：</td><td><ez:BaseDropDownList ID="BaseDropDownList1" runat="server" ColumnName="CompanyType" /></td></tr>
-				<tr><td>经营模式：</td><td><ez:BaseRadioButtonGroup ID="BaseRadioButtonGroup1" runat="server" ColumnName="BusinessModel"><ez:BaseRadioButton ID="BaseRadioButton1" runat="server" GroupName="b" Text="生产型" ControlValue="生产型" /><ez:BaseRadioButton ID="BaseRadioButton2" runat="server" GroupName="b" Text="贸易型" ControlValue="贸易型" /><ez:BaseRadioButton ID="BaseRadioButton3" runat="server" GroupName="b" Text="服务型" ControlValue="服务型" /><ez:BaseRadioButton ID="BaseRadioButton4" runat="server" GroupName="b" Text="其他" ControlValue="其他" /></ez:BaseRadioButtonGroup></td></tr>
+				<tr><td>经营模式：</td><td><ez:BaseRadioButtonGroup ID="BaseRadioButtonGroup1" runat="server" ColumnName="BusinessModel" ColumnType="StringType"><ez:BaseRadioButton ID="BaseRadioButton1" runat="server" GroupName="b" Text="生产型" ControlValue="生产型" /><ez:BaseRadioButton ID="BaseRadioButton2" runat="server" GroupName="b" Text="贸易型" ControlValue="贸易型" /><ez:BaseRadioButton ID="BaseRadioButton3" runat="server" GroupName="b" Text="服务型" ControlValue="服务型" /><ez:BaseRadioButton ID="BaseRadioButton4" runat="server" GroupName="b" Text="其他" ControlValue="其他" /></ez:BaseRadioButtonGroup></td></tr>
 				<tr><td>主营方向：</td><td><ez:BaseTextBox ID="BaseTextBox2" runat="server" ColumnName="MainDirection" Width="300" /></td></tr>
 				<tr><td>公司地址：</td><td><ez:BaseTextBox ID="BaseTextBox3" runat="server" ColumnName="Address" Width="300" /></td></tr>
 				<tr><td>公司网址：</td><td><ez:BaseTextBox ID="BaseTextBox4" runat="server" ColumnName="Website" Width="300" /></td></tr>
@@ -52,7 +52,7 @@
 <ez:BaseTextBox ID="BaseTextBox22" runat="server" Width="90" /><ez:BaseTextBox ID="BaseTextBox23" runat="server" Width="90" /><ez:BaseTextBox ID="BaseTextBox24" runat="server" Width="90" /><ez:BaseTextBox ID="BaseTextBox25" runat="server" Width="90" /><ez:BaseTextBox ID="BaseTextBox26" runat="server" Width="90" /><ez:BaseTextBox ID="BaseTextBox27" runat="server" Width="90" /><br /><ez:BaseTextBox ID="BaseTextBox28" runat="server" Width="90" /><ez:BaseTextBox ID="BaseTextBox29" runat="server" Width="90" /><ez:BaseTextBox ID="BaseTextBox30" runat="server" Width="90" /><ez:BaseTextBox ID="BaseTextBox31" runat="server" Width="90" /><ez:BaseTextBox ID="BaseTextBox32" runat="server" Width="90" /><ez:BaseTextBox ID="BaseTextBox33" runat="server" Width="90" /></td></tr>
 			</table>
 		</q:SystemPanel>
-		公司详细介绍：<fck:FCKeditor ID="FCKeditor1" runat="server" Height="300" />
+		公司详细介绍：<fck:FCKeditor ID="FCKeditor1" runat="server" />
 		<q:SaveButton ID="SaveButton1" runat="server" Text="保存" OnClick="SaveButton1_Click" />
 	</form>
 </body>

@@ -9,7 +9,6 @@
 				<asp:BoundColumn DataField="OrderId" HeaderText="订单号" />
 				<asp:BoundColumn DataField="OrderMoney" HeaderText="金额" />
 				<asp:BoundColumn DataField="PayType" HeaderText="支付方式" />
-				<asp:BoundColumn DataField="PayDate" HeaderText="时间" />
 			</Columns>
 		</ez:EzBaseDataGrid>
 	</form>
