@@ -23,6 +23,7 @@
 <ez:BaseDropDownList ID="BaseDropDownList3" runat="server" AutoPostBack="true" OnSelectedIndexChanged="BaseDropDownList3_SelectedIndexChanged">
 <asp:ListItem Value="0">发布时间</asp:ListItem><asp:ListItem Value="1">一天内</asp:ListItem><asp:ListItem Value="3">三天内</asp:ListItem><asp:ListItem Value="7">一周内</asp:ListItem><asp:ListItem Value="30">一月内</asp:ListItem></ez:BaseDropDownList>
 <q:SaveButton ID="SaveButton1" runat="server" Text="搜索" OnClick="SaveButton1_Click" /></div>
+<div><asp:Label ID="Label19" runat="server" />信息列表</div>
 <ez:EzBaseDataGrid ID="EzBaseDataGrid1" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10" ShowHeader="false" OnPageNavigate="EzBaseDataGrid1_PageNavigate">
 <Columns><asp:TemplateColumn><ItemTemplate>
 <asp:Label ID="Label1" runat="server" /><asp:Label ID="Label2" runat="server" Visible="false" Text='<%# Eval("ImageName1") %>' />
@@ -35,7 +36,6 @@
 <asp:Panel ID="Panel2" runat="server"><asp:Label ID="Label6" runat="server" /> <asp:Label ID="Label26" runat="server" /></asp:Panel>
 </ItemTemplate></asp:TemplateColumn></Columns>
 </ez:EzBaseDataGrid>
-<asp:Label ID="Label19" runat="server" Visible="false" />
 <uc:Footer ID="Footer1" runat="server" />
 </form>
 </body>

@@ -34,6 +34,7 @@
 <td><asp:HyperLink ID="HyperLink6" runat="server" Target="_blank" Text='<%# Eval("CompanyName") %>' /><asp:Literal ID="Literal8" runat="server" Visible="false" Text='<%# Eval("UserName") %>' /><br /><asp:HyperLink ID="HyperLink10" runat="server" Target="_blank" /><asp:Literal ID="Literal5" runat="server" Visible="false" Text='<%# Eval("qq") %>' /></td>
 </tr></ItemTemplate></asp:Repeater></table>
 </asp:Panel>
+<div><asp:Label ID="Label19" runat="server" />信息列表</div>
 <ez:EzBaseDataGrid ID="EzBaseDataGrid1" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10" ShowHeader="false" OnItemCommand="EzBaseDataGrid1_ItemCommand" OnPageNavigate="EzBaseDataGrid1_PageNavigate">
 <Columns><asp:TemplateColumn><ItemTemplate>
 <asp:CheckBox ID="CheckBox1" runat="server" /><asp:Label ID="Label1" runat="server" /><asp:Label ID="Label2" runat="server" Visible="false" Text='<%# Eval("ImageName1") %>' />
@@ -51,7 +52,6 @@
 </ez:EzBaseDataGrid>
 <asp:ImageButton ID="ImageButton4" runat="server" AlternateText="对比选中的信息" ImageUrl="/images/compare.gif" OnClick="ImageButton4_Click" />
 <uc:Ad ID="Ad19" runat="server" AdId="19" /><uc:Ad ID="Ad20" runat="server" AdId="20" /><uc:Ad ID="Ad21" runat="server" AdId="21" />
-<asp:Label ID="Label19" runat="server" Visible="false" />
 <uc:Footer ID="Footer1" runat="server" />
 </form>
 </body>
