@@ -13,11 +13,12 @@ using Xunit;
 public class FrontTests
 {
 	readonly SiteFixture site;
-	static int next = 70000;
+	static int next = 900000;
 
 	public FrontTests(SiteFixture site) { this.site = site; }
 
-	static int Id() => Interlocked.Increment(ref next);
+	// Counts down, so the site's own keys (the largest plus one) never meet a later row of these tests.
+	static int Id() => Interlocked.Decrement(ref next);
 
 	// A member with an approved company; the password is "pw".
 	int Member(string name, int memberType, int province = 2)
