@@ -266,7 +266,7 @@ public class MemberTests
 		b.Post(F("BaseTextBox2", "12.5", "SaveButton1", "下一步"));
 		b.Post(F("SaveButton3", "确认支付"));
 		Assert.Contains("window.open('Send.aspx?PayMoney=12.5')", b.Html);
-		b.Get("/Send.aspx?PayMoney=12.5");
+		b.Get("/Member/Send.aspx?PayMoney=12.5");
 		Func<string, string> val = n => Regex.Match(b.Html, "name=\"" + n + "\" value=\"([^\"]*)\"").Groups[1].Value;
 		string oid = val("v_oid"), url = val("v_url");
 		Assert.StartsWith(id + "/", oid);
