@@ -1,9 +1,9 @@
 namespace JalneMex
 {
 	/// <summary>
-	/// 标记接口:JalneMex的列表控件
+	/// JalneMex的列表控件，与数据库字段绑定
 	/// </summary>
-	public interface IEzListControl
+	public interface IEzListControl : IEzControl
 	{
 	}
 }
