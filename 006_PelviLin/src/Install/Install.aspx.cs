@@ -22,7 +22,7 @@ namespace PelviLin.Install
             MyDocument = MyReadXml.GetInstanceXmlDc();
             XmlNode MyNodeName1 = MyReadXml.GetXmlNode("appSettings");
             MyNodeName1.ChildNodes[0].Attributes["value"].Value = "server=" + TextBox1.Text.Trim() + ";uid=" + TextBox3.Text.Trim() + ";pwd=" + TextBox4.Text.Trim() + ";database=" + TextBox2.Text.Trim() + "";
-            MyNodeName1.ChildNodes[1].Attributes["value"].Value = path1 + "DocumentPath\\";
+            MyNodeName1.ChildNodes[1].Attributes["value"].Value = path1 + "App_Data\\";
             MyNodeName1.ChildNodes[2].Attributes["value"].Value = path1;
             MyDocument.Save(path);
             Response.Redirect("Install01.aspx");
