@@ -1,0 +1,28 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="PelviLin.admin.system_setting.Add_Area" %>
+<html>
+<head id="Head1" runat="server"><meta http-equiv="Content-Type" content="text/html; charset=utf-8" /><title>地区管理</title></head>
+<body>
+	<form id="form1" runat="server">
+		<h3>地区管理</h3>
+		<ez:EzBaseDataGrid ID="EzBaseDataGrid1" runat="server" AutoGenerateColumns="false" OnItemCommand="EzBaseDataGrid1_ItemCommand">
+			<Columns>
+				<asp:BoundColumn DataField="Id" HeaderText="编号" />
+				<asp:BoundColumn DataField="ClassSort" HeaderText="排序" />
+				<asp:TemplateColumn HeaderText="地区名称"><ItemTemplate><asp:TextBox ID="TextBox1" runat="server" Text='<%# DataBinder.Eval(Container.DataItem, "Name") %>' /></ItemTemplate></asp:TemplateColumn>
+				<asp:TemplateColumn HeaderText="新排序"><ItemTemplate><ez:BaseDropDownList ID="BaseDropDownList1" runat="server" /></ItemTemplate></asp:TemplateColumn>
+				<asp:TemplateColumn HeaderText="热门"><ItemTemplate><ez:BaseDropDownList ID="BaseDropDownList2" runat="server"><asp:ListItem Value="0">否</asp:ListItem><asp:ListItem Value="1">是</asp:ListItem></ez:BaseDropDownList></ItemTemplate></asp:TemplateColumn>
+				<asp:TemplateColumn HeaderText="下级"><ItemTemplate><asp:HyperLink ID="HyperLink2" runat="server" Text="下级地区" NavigateUrl='<%# "Add_Area.aspx?ParentId=" + DataBinder.Eval(Container.DataItem, "Id") %>' /> <a href='Add_Area.aspx?ParentId=<%# DataBinder.Eval(Container.DataItem, "Id") %>'>添加下级</a></ItemTemplate></asp:TemplateColumn>
+				<asp:ButtonColumn CommandName="UpdateR" Text="修改" />
+				<asp:ButtonColumn CommandName="DeleteR" Text="删除" />
+			</Columns>
+		</ez:EzBaseDataGrid>
+		<q:SystemPanel ID="SystemPanel1" runat="server" TableName="HR_AreaInfor">
+			上级地区：<ez:BaseLabel ID="BaseLabel4" runat="server" ColumnName="ParentID" ColumnType="NumberType" /><ez:BaseLabel ID="BaseLabel1" runat="server" ColumnName="Id" ColumnType="NumberType" /><br />
+			地区名称：<ez:BaseTextBox ID="BaseTextBox1" runat="server" ColumnName="Name" /><br />
+			排序：<ez:BaseLabel ID="BaseLabel2" runat="server" ColumnName="ClassSort" ColumnType="NumberType" /><br />
+			<q:SaveButton ID="SaveButton1" runat="server" Text="添加" OnClick="SaveButton1_Click" />
+			<q:SaveButton ID="SaveButton2" runat="server" Text="返回上级" OnClick="SaveButton2_Click" />
+		</q:SystemPanel>
+	</form>
+</body>
+</html>
