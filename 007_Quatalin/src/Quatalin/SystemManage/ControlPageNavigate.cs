@@ -34,9 +34,9 @@ namespace Quatalin.SystemManage
 		{
 			try 
 			{
-				if((url.ToLower().IndexOf("siteconfig.aspx")<0) && (url.ToLower().IndexOf("error/closesite.aspx")<0)&& (url.ToLower().IndexOf("webroot")<0) && (url.ToLower().IndexOf("login.aspx")<0)&& (url.ToLower().IndexOf("image.aspx")<0)&& (url.ToLower().IndexOf("skincollection")<0)&& (url.ToLower().IndexOf("systemerror")<0)&& (CommonService.Instance.GetNum("HR_WebKey","where Id=1 and IsClose='1'")>0))
+				if((url.ToLower().IndexOf("siteconfig.aspx")<0) && (url.ToLower().IndexOf("error/error.aspx")<0)&& (url.ToLower().IndexOf("webroot")<0) && (url.ToLower().IndexOf("login.aspx")<0)&& (url.ToLower().IndexOf("image.aspx")<0)&& (url.ToLower().IndexOf("skincollection")<0)&& (url.ToLower().IndexOf("systemerror")<0)&& (CommonService.Instance.GetNum("HR_WebKey","where Id=1 and IsClose='1'")>0))
 				{
-					context.Server.Transfer("/Error/CloseSite.aspx");
+					context.Server.Transfer("/error/Error.aspx?ErrorId=3");
 					return null;
 				}
 				return CreatePage( url, pathTranslated, context);
