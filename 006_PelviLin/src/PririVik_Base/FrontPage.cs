@@ -203,9 +203,10 @@ namespace PelviLin.PririVik_Base
 			}
 			DataRowView row = dv[0];
 			string waterImage = null;
+			path = path.Replace('\\', System.IO.Path.DirectorySeparatorChar);
 			if (row["ImageWaterType"].ToString() == "1" && row["ImageWaterUrl"].ToString() != "")
 			{
-				waterImage = System.Configuration.ConfigurationManager.AppSettings["PhysicalAttachPath"].Trim() + "/Images\\" + row["ImageWaterUrl"].ToString();
+				waterImage = System.Configuration.ConfigurationManager.AppSettings["PhysicalAttachPath"].Trim() + ("/Images\\" + row["ImageWaterUrl"].ToString()).Replace('\\', System.IO.Path.DirectorySeparatorChar);
 			}
 			Watermark.AddWatermark(path, null, int.Parse(row["ImageWaterSize"].ToString()), row["ImageWaterFont"].ToString(), ColorTranslator.FromHtml(row["ImageWaterColor"].ToString()), float.Parse(row["ImageWaterAlpha"].ToString()), row["ImageWaterText"].ToString(), waterImage, (Watermark.WatermarkPosition)int.Parse(row["ImageWaterPosition"].ToString()));
 			dv.Dispose();
@@ -216,7 +217,7 @@ namespace PelviLin.PririVik_Base
 		/// </summary>
 		public static void GetThumbnail(string sourceFile, string thumbFile, int width, int height, int mode)
 		{
-			Image image = Image.FromFile(sourceFile);
+			Image image = Image.FromFile(sourceFile.Replace('\\', System.IO.Path.DirectorySeparatorChar));
 			int wid = width;
 			int hei = height;
 			if (mode == 1)
@@ -237,7 +238,7 @@ namespace PelviLin.PririVik_Base
 			Image thumb = image.GetThumbnailImage(Math.Max(wid, 1), Math.Max(hei, 1), null, IntPtr.Zero);
 			System.Drawing.Imaging.ImageFormat format = image.RawFormat;
 			image.Dispose();
-			thumb.Save(thumbFile, format);
+			thumb.Save(thumbFile.Replace('\\', System.IO.Path.DirectorySeparatorChar), format);
 			thumb.Dispose();
 		}
 	}
