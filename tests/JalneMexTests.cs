@@ -18,6 +18,7 @@ using WebUI.Service;
 using Xunit;
 
 // 002's core types at work in 004 (find conditions, insert/update SQL, date controls, resource handlers) and 005 (XML reading).
+[Collection("process-wide state")]
 public class JalneMexTests
 {
 	static FindBaseTextBox Find(string column, DataType type, FilterExpression exp, string text)

@@ -51,7 +51,13 @@ public class QuatalinDb : IDisposable
 	}
 }
 
+// Tests that change process-wide state (System.Web's settings, SqlDataHelper's static transaction)
+// run by themselves after the parallel ones.
+[CollectionDefinition("process-wide state", DisableParallelization = true)]
+public class ProcessWideState { }
+
 // 007's SystemPanel, CommonService.PromiteSql and PositionNavigate on the stand-in database.
+[Collection("process-wide state")]
 public class QuatalinTests : IClassFixture<QuatalinDb>
 {
 	static SystemPanel Panel(params string[] columns)
