@@ -70,6 +70,13 @@ public class HomeTests
 			Assert.EndsWith(p.Value, b.Url);
 			Assert.Contains("action=\"" + Regex.Match(p.Value, @"[^/]+\?").Value, b.Html);
 		}
+		int company = Company(1);
+		site.Query("update HR_CompanyInfor set Tel=@p0 where UserId=@p1", "tel" + company, company);
+		var c = new Browser(site);
+		c.Get("/Index.aspx");
+		try { c.Post(new Dictionary<string, string> { ["Header1$DropDownList1"] = "Company", ["Header1$TextBox1"] = "tel" + company, ["Header1$ImageButton1.x"] = "1", ["Header1$ImageButton1.y"] = "1" }); }
+		catch (System.Net.WebException) { } // the member site's own view is not part of this job
+		Assert.EndsWith("/u" + company + ".aspx", c.Url);
 	}
 
 	[Fact]
