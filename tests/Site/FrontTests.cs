@@ -140,7 +140,7 @@ public class FrontTests
 		try
 		{
 			Follow(() => b.Post(new Dictionary<string, string>(), ask));
-			Assert.Contains("signin", b.Url);
+			Assert.Contains("UserLogin", b.Url);
 			site.Query("update HR_OperateInfor set SellMessge=2");
 			Login(b, name);
 			b.Get("/sell/Compare.aspx?WareIdS=" + a);
@@ -191,7 +191,7 @@ public class FrontTests
 		Assert.Contains("主办方" + open, b.Html);
 		Assert.DoesNotContain("top.location.href", b.Html);
 		b.Get("/expo/Expo_View.aspx?ShowId=" + members);
-		Assert.Contains("top.location.href='/Member/signin", b.Html);
+		Assert.Contains("top.location.href='/Member/UserLogin", b.Html);
 		Login(b, name);
 		b.Get("/expo/Expo_View.aspx?ShowId=" + members);
 		Assert.DoesNotContain("top.location.href", b.Html);
@@ -277,8 +277,8 @@ public class FrontTests
 		int owner = Member(buyer, 1), me = Member(quoter, 1);
 		int ware = Ware(owner, "求购", "求购钢材");
 		var b = new Browser(site);
-		Follow(() => b.Get("/message/Quotation.aspx?WareId=" + ware));
-		Assert.DoesNotContain("求购钢材", b.Html);
+		b.Get("/message/Quotation.aspx?WareId=" + ware);
+		Assert.Contains("<title>会员登录</title>", b.Html);
 		Login(b, quoter);
 		b.Get("/message/Quotation.aspx?WareId=" + ware);
 		Assert.Contains("求购钢材", b.Html);

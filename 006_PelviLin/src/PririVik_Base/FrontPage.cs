@@ -13,7 +13,7 @@ namespace PelviLin.PririVik_Base
 	public class FrontPage : Quatalin.SystemManage.FrontPage1
 	{
 		protected string HRhtml = ".aspx";
-		protected string signin = "/Member/signin.aspx";
+		protected string signin = "/Member/UserLogin.aspx";
 		protected string TwoConfirm = "0";
 		protected string TwoBack = "";
 		protected string SiteName = "";
