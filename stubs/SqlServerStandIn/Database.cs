@@ -29,6 +29,7 @@ namespace SqlServerStandIn
 		public static readonly HashSet<string> DateColumns = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 		static SqliteConnection conn;
 		static int lastTx;
+		static bool filling;
 
 		public static void Open(string path)
 		{
@@ -63,8 +64,11 @@ namespace SqlServerStandIn
 		{
 			lock (Lock)
 			{
-				if (sql.IndexOf("sysprocesses", StringComparison.OrdinalIgnoreCase) >= 0 || sql.IndexOf("sysdatabases", StringComparison.OrdinalIgnoreCase) >= 0)
-					FillSystemTables();
+				if (!filling && (sql.IndexOf("sysprocesses", StringComparison.OrdinalIgnoreCase) >= 0 || sql.IndexOf("sysdatabases", StringComparison.OrdinalIgnoreCase) >= 0))
+				{
+					filling = true;
+					try { FillSystemTables(); } finally { filling = false; }
+				}
 				CurrentTx = tx;
 				try
 				{

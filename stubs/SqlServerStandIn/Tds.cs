@@ -313,9 +313,10 @@ namespace SqlServerStandIn
 				Procedures.RunBatch(this, text, new Dictionary<string, Variable>(StringComparer.OrdinalIgnoreCase));
 				Done(0xFD, 0, 0, 0);
 			}
-			catch (SqlError e)
+			catch (Exception e)
 			{
-				Error(e.Number, e.Message);
+				Console.Error.WriteLine("error: " + e.Message + " in: " + text);
+				Error(e is SqlError ? ((SqlError)e).Number : 50000, e.Message);
 				Done(0xFD, 0x02, 0, 0);
 			}
 		}
@@ -367,9 +368,10 @@ namespace SqlServerStandIn
 				}
 				Done(0xFE, 0x10, 0, 0);
 			}
-			catch (SqlError e)
+			catch (Exception e)
 			{
-				Error(e.Number, e.Message);
+				Console.Error.WriteLine("error: " + e.Message + " in: " + name);
+				Error(e is SqlError ? ((SqlError)e).Number : 50000, e.Message);
 				Done(0xFE, 0x02, 0, 0);
 			}
 			inProc = false;
