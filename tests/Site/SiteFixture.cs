@@ -95,7 +95,7 @@ public class Browser
 
 	public Browser(SiteFixture site) { this.site = site; }
 
-	public string Get(string path) => Send(path, null, null);
+	public string Get(string path) => Send(path, (byte[])null, null);
 
 	// Posts the form of the current page (after Get) with the given fields changed; a button is named as a field.
 	public string Post(IDictionary<string, string> fields, string eventTarget = null)
@@ -111,15 +111,16 @@ public class Browser
 		return Send(new Uri(new Uri(Url), action).PathAndQuery, body.ToString(), "application/x-www-form-urlencoded");
 	}
 
-	public string Send(string path, string body, string contentType)
+	public string Send(string path, string body, string contentType) => Send(path, body == null ? null : Encoding.UTF8.GetBytes(body), contentType);
+
+	public string Send(string path, byte[] bytes, string contentType)
 	{
 		var req = (HttpWebRequest)WebRequest.Create(path.StartsWith("http") ? path : site.BaseUrl + path);
 		req.CookieContainer = cookies;
 		req.Timeout = 120000;
-		if (body != null)
+		if (bytes != null)
 		{
 			req.Method = "POST"; req.ContentType = contentType;
-			byte[] bytes = Encoding.UTF8.GetBytes(body);
 			using (var s = req.GetRequestStream()) s.Write(bytes, 0, bytes.Length);
 		}
 		HttpWebResponse res;
@@ -134,7 +135,7 @@ public class Browser
 		}
 	}
 
-	static Dictionary<string, string> Fields(string html)
+	internal static Dictionary<string, string> Fields(string html)
 	{
 		var d = new Dictionary<string, string>();
 		foreach (Match m in Regex.Matches(html, @"<input\b[^>]*>", RegexOptions.IgnoreCase))

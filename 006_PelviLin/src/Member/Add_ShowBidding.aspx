@@ -49,7 +49,7 @@
 			<ez:BaseLabel ID="BaseLabel6" runat="server" ColumnName="UserId" ColumnType="NumberType" Visible="false" />
 			<ez:BaseLabel ID="BaseLabel7" runat="server" ColumnName="State" ColumnType="NumberType" Visible="false" Text="1" />
 			<ez:BaseTextBox ID="BaseTextBox4" runat="server" ColumnName="ClassId" ColumnType="NumberType" style="display:none" />
-			类别：<ez:BaseTextBox ID="BaseTextBox1" runat="server" ColumnName="KeyWord" ReadOnly="true" /><br />
+			类别：<ez:BaseTextBox ID="BaseTextBox1" runat="server" ColumnName="KeyWord" /><br />
 			在底价上加价：<ez:BaseTextBox ID="BaseTextBox2" runat="server" ColumnName="AddPrice" ColumnType="NumberType" />元 或直接出价：<ez:BaseTextBox ID="BaseTextBox3" runat="server" ColumnName="ShowPrice" ColumnType="NumberType" />元
 			<ez:BaseTextBox ID="BaseTextBox5" runat="server" Visible="false" />
 			<ez:BaseRadioButtonGroup ID="BaseRadioButtonGroup1" runat="server" Visible="false"><ez:BaseRadioButton ID="BaseRadioButton1" runat="server" GroupName="r" /><ez:BaseRadioButton ID="BaseRadioButton2" runat="server" GroupName="r" /><ez:BaseRadioButton ID="BaseRadioButton3" runat="server" GroupName="r" /></ez:BaseRadioButtonGroup>
