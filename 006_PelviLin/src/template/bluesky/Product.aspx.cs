@@ -91,7 +91,7 @@ namespace PelviLin.template.bluesky
 			}
 		}
 
-		private void Go_TO_Click(object sender, System.Web.UI.ImageClickEventArgs e)
+		protected void Go_TO_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{	
 			//获得分页后的总页数
 			int TotalPages =  Convert.ToInt32(LabelPageCount.Text);  //获得总页数
