@@ -83,9 +83,13 @@ namespace SqlServerStandIn
 			catch (IOException) { }
 			catch (ObjectDisposedException) { }
 			catch (SocketException) { }
+			catch (Exception e)
+			{
+				Console.Error.WriteLine("connection " + Spid + " closed: " + e);
+			}
 			finally
 			{
-				if (TxId != 0) Database.Rollback(TxId);
+				try { if (TxId != 0) Database.Rollback(TxId); } catch (SqlError) { }
 				lock (sessions) sessions.Remove(Spid);
 				client.Close();
 			}
