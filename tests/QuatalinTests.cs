@@ -105,6 +105,18 @@ public class QuatalinTests : IClassFixture<QuatalinDb>
 		Assert.True(CommonService.Instance.PromiteSql(Panel("Name", "x'; DROP TABLE HR_HelpClass", "")));
 	}
 
+	// 001's login check reads the same MSqlDSN setting.
+	[Fact]
+	public void UserLoginRightWrongUnknown()
+	{
+		DataSqlHelper.Instance.ExecuteNonQuery("insert into system_userinfor(username,password,attach_company) values('boss','secret ',1)");
+		var users = new DataAccess.UserManage();
+		DataView dv = null;
+		Assert.Equal(0, users.UserLogin("boss", "secret", ref dv));
+		Assert.Equal(2, users.UserLogin("boss", "wrong", ref dv));
+		Assert.Equal(1, users.UserLogin("nobody", "secret", ref dv));
+	}
+
 	[Fact]
 	public void PositionNavigateRendersTheTrailToItsItem()
 	{

@@ -1,11 +1,9 @@
 using System;
-using System.Configuration;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using JalneMex.Data;
 using Xunit;
 
@@ -98,21 +96,5 @@ public class SqlStandInTests : IClassFixture<SqlStandInServer>
 		SqlDataHelper h = server.Helper();
 		Assert.ThrowsAny<Exception>(() => h.ExecuteDataView("select * from NoSuchTable", "t"));
 		Assert.ThrowsAny<System.Data.SqlClient.SqlException>(() => h.ExecuteNonQuery("delete from HR_NewsClass where Id in ()"));
-	}
-
-	[Fact]
-	public void UserLoginRightWrongUnknown()
-	{
-		server.Helper().ExecuteNonQuery("insert into system_userinfor(username,password,attach_company) values('boss','secret ',1)");
-		// 001 reads MSqlDSN from the config; set in memory, as the config file is shared with other tests
-		object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-		var config = (Configuration)system.GetType().GetField("cfg", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(system);
-		config.AppSettings.Settings.Remove("MSqlDSN");
-		config.AppSettings.Settings.Add("MSqlDSN", server.ConnectionString);
-		var users = new DataAccess.UserManage();
-		DataView dv = null;
-		Assert.Equal(0, users.UserLogin("boss", "secret", ref dv));
-		Assert.Equal(2, users.UserLogin("boss", "wrong", ref dv));
-		Assert.Equal(1, users.UserLogin("nobody", "secret", ref dv));
 	}
 }
