@@ -97,7 +97,7 @@ public class StubsTests
 	}
 
 	// Answers one SMTP session and keeps what the client sent; ends quietly when the listener stops.
-	static void SmtpSink(TcpListener listener, StringBuilder received)
+	internal static void SmtpSink(TcpListener listener, StringBuilder received)
 	{
 		try
 		{
