@@ -61,7 +61,7 @@ CREATE TABLE HR_ShowBidding (Id int primary key, UserId int, WareId int, ClassId
 GO
 CREATE TABLE HR_KeyPrice (Id int primary key, ClassId int, KeyWord nvarchar(100), BasePrice int, AddPrice int, Price int)
 GO
-CREATE TABLE HR_BrandShow (CompanyId int primary key, ClassSort int default 1, ImageName nvarchar(100))
+CREATE TABLE HR_BrandShow (CompanyId int primary key, ClassSort int default 1, ImageName nvarchar(100), CompanyName nvarchar(100), CompanyUrl nvarchar(200), Remark nvarchar(500))
 GO
 CREATE TABLE HR_HelpClass (Id int primary key, Name nvarchar(50), ClassSort int default 1)
 GO

@@ -45,6 +45,7 @@ namespace PelviLin.admin.other_setting
                     {
                         this.SystemPanel1.Dt = dv.Table;
                         this.SystemPanel1.Retrieve();
+                        FCKeditor1.Value = dv[0]["Content"].ToString();
                     }
                     if (dv != null)
                     {
@@ -76,6 +77,7 @@ namespace PelviLin.admin.other_setting
                 {
                     DataRow dr_New = WebDataService.CreateNewDr(this.SystemPanel1);
                     DataRow dr_Old = WebDataService.CreateOldDr(this.SystemPanel1);
+                    dr_New["Content"] = FCKeditor1.Value;
                     this.SystemPanel1.UpdateDataNoCheck(dr_New, dr_Old);
 
                     this.ClientScript.RegisterStartupScript(GetType(), "", " <script>alert('修改成功');window.close();window.opener=null; </script>");
@@ -84,6 +86,7 @@ namespace PelviLin.admin.other_setting
                 {
                     int maxno = DataSqlHelper.Instance.GetMaxNo("Id", this.SystemPanel1.TableName) + 1;
                     dr["Id"] = maxno;
+                    dr["Content"] = FCKeditor1.Value;
                     this.SystemPanel1.SaveDataUseMaxNo(dr, "Id");
                     RegisterMessageBox("提交成功");
                     this.SystemPanel1.Reset();

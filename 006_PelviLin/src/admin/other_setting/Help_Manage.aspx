@@ -1,0 +1,19 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="PelviLin.admin.other_setting.Help_Manage" %>
+<html>
+<head id="head1" runat="server"><meta http-equiv="Content-Type" content="text/html; charset=utf-8" /><title>帮助管理</title></head>
+<body>
+	<form id="form1" runat="server">
+		<h3>帮助管理 <a href="Add_Help.aspx">添加帮助</a></h3>
+		<asp:Panel ID="Panel1" runat="server"><asp:Label ID="Label6" runat="server" Text="标题：" /><asp:TextBox ID="TextBox1" runat="server" /> <q:SaveButton ID="SaveButton3" runat="server" Text="搜索" OnClick="SaveButton3_Click" /></asp:Panel>
+		<ez:EzBaseDataGrid ID="EzBaseDataGrid1" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="20" OnPageNavigate="EzBaseDataGrid1_PageNavigate">
+			<Columns>
+				<asp:TemplateColumn HeaderText="选择"><ItemTemplate><asp:CheckBox ID="CheckBox1" runat="server" /><asp:Label ID="Label3" runat="server" Visible="false" Text='<%# DataBinder.Eval(Container.DataItem, "Id") %>' /></ItemTemplate></asp:TemplateColumn>
+				<asp:BoundColumn DataField="HelpClassId" HeaderText="分类" />
+				<asp:BoundColumn DataField="Name" HeaderText="标题" />
+				<asp:TemplateColumn HeaderText="修改"><ItemTemplate><asp:HyperLink ID="HyperLink2" runat="server" Target="_blank" Text="修改" /></ItemTemplate></asp:TemplateColumn>
+			</Columns>
+		</ez:EzBaseDataGrid>
+		<q:MyButton ID="MyButton2" runat="server" Text="删除" OnClick="MoreDeleteEvent" OnClientClick="return confirm('确认删除？');" />
+	</form>
+</body>
+</html>
