@@ -179,7 +179,7 @@ namespace PelviLin.admin.other_setting
             string str = this.TextBox1.Text.Trim();
             if (str != "")
             {
-                base.FindCondition = base.FindCondition + " and JobTitle like '%" + str.Replace("'", "''") + "%'";
+                base.FindCondition = base.FindCondition + " and ForPost like '%" + str.Replace("'", "''") + "%'";
                 this.GridDataBind(base.FindCondition);
             }
         }
