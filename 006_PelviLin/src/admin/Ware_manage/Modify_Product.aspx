@@ -61,9 +61,10 @@
 				<tr><td>规格要求：</td><td><ez:BaseTextBox ID="BaseTextBox18" runat="server" ColumnName="BuySpecification" /></td></tr>
 			</table>
 			有效期：<ez:BaseRadioButtonGroup ID="BaseRadioButtonGroup2" runat="server" ColumnName="UserPeriod" ColumnType="StringType"><ez:BaseRadioButton ID="BaseRadioButton4" runat="server" GroupName="p" Text="10天" ControlValue="10天" /><ez:BaseRadioButton ID="BaseRadioButton5" runat="server" GroupName="p" Text="20天" ControlValue="20天" /><ez:BaseRadioButton ID="BaseRadioButton6" runat="server" GroupName="p" Text="1个月" ControlValue="1个月" Checked="true" /><ez:BaseRadioButton ID="BaseRadioButton7" runat="server" GroupName="p" Text="3个月" ControlValue="3个月" /><ez:BaseRadioButton ID="BaseRadioButton8" runat="server" GroupName="p" Text="6个月" ControlValue="6个月" /></ez:BaseRadioButtonGroup>
+			<ez:BaseCheckBox ID="BaseCheckBox1" runat="server" Text="图片加水印" ColumnName="ImageWatermark" ColumnType="NumberType" ControlValue="1" Checked="true" />
 		</q:SystemPanel>
 		详细说明：<fck:FCKeditor ID="FCKeditor1" runat="server" /><br />
-		产品图片：<asp:Image ID="Image1" runat="server" ImageUrl="/Images/nopic3.gif" /> <ez:BaseUploadFile ID="BaseUploadFile1" runat="server" /> <ez:BaseCheckBox ID="BaseCheckBox1" runat="server" Text="加水印" Checked="true" /><asp:Label ID="Label1" runat="server" Visible="false" /><br />
+		产品图片：<asp:Image ID="Image1" runat="server" ImageUrl="/Images/nopic3.gif" /> <ez:BaseUploadFile ID="BaseUploadFile1" runat="server" /><asp:Label ID="Label1" runat="server" Visible="false" /><br />
 		允许的图片类型：<asp:TextBox ID="TextBox1" runat="server" ReadOnly="true" Width="300" /><br />
 		<q:SystemPanel ID="SystemPanel3" runat="server" TableName="HR_CompanyInfor">
 			联系方式：<ez:BaseLabel ID="BaseLabel3" runat="server" ColumnName="CompanyName" /> <ez:BaseLabel ID="BaseLabel4" runat="server" ColumnName="RealName" /> <ez:BaseLabel ID="BaseLabel5" runat="server" ColumnName="Sex" /> <ez:BaseLabel ID="BaseLabel6" runat="server" ColumnName="Department" /><br />
