@@ -36,7 +36,7 @@
 			<ez:BaseLabel ID="BaseLabel1" runat="server" ColumnName="WareId" ColumnType="NumberType" Visible="false" />
 			<ez:BaseLabel ID="BaseLabel2" runat="server" ColumnName="ImageName1" Visible="false" />
 			<table>
-				<tr><td>信息类型：</td><td><ez:BaseRadioButtonGroup ID="BaseRadioButtonGroup1" runat="server" ColumnName="WareType" ColumnType="StringType"><ez:BaseRadioButton ID="BaseRadioButton1" runat="server" GroupName="t" Text="招商代理" ControlValue="招商代理" Checked="true" /><ez:BaseRadioButton ID="BaseRadioButton2" runat="server" GroupName="t" Text="愿做代理加盟" ControlValue="愿做代理加盟" /></ez:BaseRadioButtonGroup></td></tr>
+				<tr><td>信息类型：</td><td><ez:BaseRadioButtonGroup ID="BaseRadioButtonGroup1" runat="server" ColumnName="WareType" ColumnType="StringType"><ez:BaseRadioButton ID="BaseRadioButton1" runat="server" GroupName="t" Text="诚招代理加盟" ControlValue="诚招代理加盟" Checked="true" /><ez:BaseRadioButton ID="BaseRadioButton2" runat="server" GroupName="t" Text="愿做代理加盟" ControlValue="愿做代理加盟" /></ez:BaseRadioButtonGroup></td></tr>
 				<tr><td>标题：</td><td><ez:BaseTextBox ID="BaseTextBox1" runat="server" ColumnName="WareTitle" /></td></tr>
 				<tr><td>关键字：</td><td><ez:BaseTextBox ID="BaseTextBox2" runat="server" ColumnName="WareKey" /></td></tr>
 				<tr><td>行业类别：</td><td><ez:BaseListBox ID="BaseListBox1" runat="server" ColumnName="BigId" ColumnType="NumberType" Rows="6" /><ez:BaseListBox ID="BaseListBox2" runat="server" Rows="6" /><ez:BaseListBox ID="BaseListBox3" runat="server" Rows="6" /><ez:BaseTextBox ID="BaseTextBox3" runat="server" ColumnName="SmallId" ColumnType="NumberType" style="display:none" /></td></tr>
