@@ -132,8 +132,8 @@ public class MemberPublishTests
 			Assert.Contains("location.href='/Member/Manage_WarePassed.aspx'", b.Html);
 		}
 		var t = site.Query("select WareStyle,WareType,BigId,MediumId,ProxyBaseMoney from HR_WareInfor where UserId=@p0 order by WareId", id);
-		Assert.Equal("加工|承接加工|2|7", string.Join("|", t.Rows[0][0], t.Rows[0][1], t.Rows[0][2], t.Rows[0][3]));
-		Assert.Equal("代理|招商代理|2|7|500", string.Join("|", t.Rows[1][0], t.Rows[1][1], t.Rows[1][2], t.Rows[1][3], Convert.ToInt32(t.Rows[1][4])));
+		Assert.Equal("加工|提供加工|2|7", string.Join("|", t.Rows[0][0], t.Rows[0][1], t.Rows[0][2], t.Rows[0][3]));
+		Assert.Equal("代理|诚招代理加盟|2|7|500", string.Join("|", t.Rows[1][0], t.Rows[1][1], t.Rows[1][2], t.Rows[1][3], Convert.ToInt32(t.Rows[1][4])));
 		Assert.Equal("合作|合作|2|7", string.Join("|", t.Rows[2][0], t.Rows[2][1], t.Rows[2][2], t.Rows[2][3]));
 		Assert.Equal("56", Cell("select AccountCent from HR_CompanyUser where UserId=@p0", id));
 	}
