@@ -33,7 +33,7 @@ public class AdminSystemTests
 		return b;
 	}
 
-	static Dictionary<string, string> F(params string[] kv)
+	internal static Dictionary<string, string> F(params string[] kv)
 	{
 		var d = new Dictionary<string, string>();
 		for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
