@@ -17,10 +17,10 @@ public class AdminSystemTests
 
 	public AdminSystemTests(SiteFixture site) { this.site = site; }
 
-	// Installs the administrator (Install01's Ajax call: every right) and logs him in.
+	// Installs the administrator (Install01's Ajax call: every right; the seed's site name and address) and logs him in.
 	public static Browser Admin(SiteFixture site)
 	{
-		new Browser(site).Send(LoginM + "Install", "[\"测试站\",\"" + site.BaseUrl + "/\",\"admin\",\"admin888\"]", Json);
+		new Browser(site).Send(LoginM + "Install", "[\"电子商务平台\",\"/\",\"admin\",\"admin888\"]", Json);
 		return LogIn(site, "admin", "admin888");
 	}
 
@@ -80,9 +80,13 @@ public class AdminSystemTests
 		string page = "";
 		for (int i = 0; i < 5 && page == ""; i++) try { page = new Browser(site).Get("/Install/Install01.aspx"); } catch (WebException) { }
 		Assert.Contains("Install: function(sitname, siturl, username, password, callback)", page);
-		b.Send(LoginM + "Install", "[\"安装站\",\"" + site.BaseUrl + "/\",\"" + user + "\",\"pw\"]", Json);
-		Assert.Equal(Cell("select count(*) from HR_AdminRightList"), Cell("select count(*) from HR_SysAddRight r, HR_SysUser u where r.UserId=u.UserId and u.UserName=@p0", user));
-		Assert.Equal("安装站", Cell("select Name from HR_BaseInfor where Id=1"));
+		try
+		{
+			b.Send(LoginM + "Install", "[\"安装站\",\"/\",\"" + user + "\",\"pw\"]", Json);
+			Assert.Equal(Cell("select count(*) from HR_AdminRightList"), Cell("select count(*) from HR_SysAddRight r, HR_SysUser u where r.UserId=u.UserId and u.UserName=@p0", user));
+			Assert.Equal("安装站", Cell("select Name from HR_BaseInfor where Id=1"));
+		}
+		finally { site.Query("update HR_BaseInfor set Name='电子商务平台' where Id=1"); }
 	}
 
 	[Fact]
@@ -210,7 +214,6 @@ public class AdminSystemTests
 	[Theory]
 	[InlineData("BackRight_Setting.aspx", "BaseTextBox2", "7,70", "select Ware from HR_BackRight")]
 	[InlineData("Cents_Setting.aspx", "BaseTextBox1", "3", "select Login from HR_AddCents")]
-	[InlineData("Run_Setting.aspx", "BaseTextBox2", "admin|root", "select hiddenUser from HR_OperateInfor")]
 	[InlineData("Upload_Setting.aspx", "BaseTextBox2", "400000", "select ImageSize from HR_UploadInfor")]
 	[InlineData("x_beforeRight.aspx", "BaseDropDownList5", "1", "select CompanyRight from HR_BeforeRight")]
 	public void OneRowSettingsAreSaved(string page, string field, string value, string sql)
@@ -225,6 +228,18 @@ public class AdminSystemTests
 			Assert.Equal(value, Cell(sql));
 		}
 		finally { Page(b, page, field, old); }
+	}
+
+	[Fact]
+	public void OperatingSwitchesAreSavedAndTheOthersKept()
+	{
+		Func<string> row = () => string.Join("|", site.Query("select * from HR_OperateInfor").Rows[0].ItemArray);
+		string before = row(), hidden = Cell("select hiddenUser from HR_OperateInfor");
+		var b = Admin(site);
+		Page(b, "Run_Setting.aspx", "Quotation", "BaseRadioButton20", "BaseTextBox2", "admin|root");
+		Assert.Equal("0|admin|root", Cell("select cast(Quotation as varchar) + '|' + hiddenUser from HR_OperateInfor"));
+		Page(b, "Run_Setting.aspx", "Quotation", "BaseRadioButton19", "BaseTextBox2", hidden);
+		Assert.Equal(before, row());
 	}
 
 	[Fact]
@@ -257,16 +272,17 @@ public class AdminSystemTests
 	[Fact]
 	public void ClosingTheSiteShowsVisitorsTheClosedPage()
 	{
+		string footer = Cell("select PageFooter from HR_BaseInfor"), agreement = Cell("select AdContent from HR_BaseInfor");
 		var b = Admin(site);
 		var v = new Browser(site);
 		try
 		{
-			Page(b, "base_setting.aspx", "IsClose", "BaseRadioButton1", "MuliteTextBox5", "维护中");
+			Page(b, "base_setting.aspx", "IsClose", "BaseRadioButton1", "MuliteTextBox5", "维护中", "MuliteTextBox1", footer, "MuliteTextBox2", agreement);
 			v.Get("/sell/Sell.aspx");
 			Assert.Contains("ErrorId=3", v.Url);
 			Assert.Contains("维护中", v.Html);
 		}
-		finally { Page(b, "base_setting.aspx", "IsClose", "BaseRadioButton2", "MuliteTextBox5", "网站维护中，请稍后访问"); }
+		finally { Page(b, "base_setting.aspx", "IsClose", "BaseRadioButton2", "MuliteTextBox5", "网站维护中，请稍后访问", "MuliteTextBox1", footer, "MuliteTextBox2", agreement); }
 		v.Get("/sell/Sell.aspx");
 		Assert.EndsWith("/sell/Sell.aspx", v.Url);
 	}
