@@ -167,6 +167,19 @@ public class JalneMexTests
 		Assert.Equal("soon", label.Text);
 	}
 
+	[Fact]
+	public void MultiLineTextComesBackAsItWasInsideAPanel()
+	{
+		Panel panel = new Panel();
+		MuliteTextBox box = new MuliteTextBox();
+		box.TextMode = TextBoxMode.MultiLine;
+		box.Text = "a<b";
+		panel.Controls.Add(box);
+		StringWriter html = new StringWriter();
+		panel.RenderControl(new HtmlTextWriter(html));
+		Assert.Contains(">" + Environment.NewLine + "a&lt;b</textarea>", html.ToString());
+	}
+
 	// Collects what a handler sends, as the web server would receive it.
 	class Request : System.Web.Hosting.SimpleWorkerRequest
 	{

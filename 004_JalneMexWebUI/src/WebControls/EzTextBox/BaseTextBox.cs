@@ -118,6 +118,21 @@ namespace JalneMex.Web.UI.WebControls.EzTextBox
             }
         }
 
+        // Mono writes a multi-line box's text after the writer's indent, which the browser keeps and
+        // posts back as part of the text; the text is written unindented, as the framework does.
+        protected override void Render(System.Web.UI.HtmlTextWriter writer)
+        {
+            if (TextMode != System.Web.UI.WebControls.TextBoxMode.MultiLine)
+            {
+                base.Render(writer);
+                return;
+            }
+            AddAttributesToRender(writer);
+            writer.RenderBeginTag(System.Web.UI.HtmlTextWriterTag.Textarea);
+            writer.InnerWriter.Write(System.Web.HttpUtility.HtmlEncode(System.Environment.NewLine + Text));
+            writer.RenderEndTag();
+        }
+
         #endregion
     }
 }
