@@ -9,7 +9,7 @@
 	{
 		list.options.length = 0;
 		list.options.add(new Option(first, "0"));
-		ShowInforManage.GetCityIds(parseInt(parent), function(ids)
+		if (parseInt(parent) > 0) ShowInforManage.GetCityIds(parseInt(parent), function(ids)
 		{
 			ShowInforManage.GetCityNames(parseInt(parent), function(names)
 			{
@@ -40,7 +40,7 @@
 				<tr><td>手机：</td><td><ez:BaseTextBox ID="BaseTextBox4" runat="server" ColumnName="Phone" /></td></tr>
 				<tr><td>电话：</td><td><ez:BaseTextBox ID="BaseTextBox5" runat="server" ColumnName="Tel" Width="40" />-<ez:BaseTextBox ID="BaseTextBox6" runat="server" Width="90" />-<ez:BaseTextBox ID="BaseTextBox7" runat="server" Width="40" /></td></tr>
 				<tr><td>传真：</td><td><ez:BaseTextBox ID="BaseTextBox8" runat="server" ColumnName="Fax" Width="40" />-<ez:BaseTextBox ID="BaseTextBox9" runat="server" Width="90" />-<ez:BaseTextBox ID="BaseTextBox10" runat="server" Width="40" /></td></tr>
-				<tr><td>所在地区：</td><td><ez:BaseDropDownList ID="BaseDropDownList1" runat="server" /><ez:BaseDropDownList ID="BaseDropDownList2" runat="server" /><ez:BaseDropDownList ID="BaseDropDownList3" runat="server" /><ez:BaseDropDownList ID="BaseDropDownList4" runat="server" onchange="F('BaseTextBox16').value = this.value;" />
+				<tr><td>所在地区：</td><td><ez:BaseDropDownList ID="BaseDropDownList1" runat="server" ColumnName="CountryID" /><ez:BaseDropDownList ID="BaseDropDownList2" runat="server" /><ez:BaseDropDownList ID="BaseDropDownList3" runat="server" /><ez:BaseDropDownList ID="BaseDropDownList4" runat="server" onchange="F('BaseTextBox16').value = this.value;" />
 					<ez:BaseTextBox ID="BaseTextBox14" runat="server" ColumnName="ProvinceID" ColumnType="NumberType" style="display:none" /><ez:BaseTextBox ID="BaseTextBox15" runat="server" ColumnName="CityID" ColumnType="NumberType" style="display:none" /><ez:BaseTextBox ID="BaseTextBox16" runat="server" ColumnName="TownID" ColumnType="NumberType" style="display:none" /></td></tr>
 				<tr><td>详细地址：</td><td><ez:BaseTextBox ID="BaseTextBox11" runat="server" ColumnName="Address" Width="300" /></td></tr>
 				<tr><td>QQ：</td><td><ez:BaseTextBox ID="BaseTextBox12" runat="server" ColumnName="qq" /></td></tr>
@@ -50,5 +50,6 @@
 		</q:SystemPanel>
 		<q:SaveButton ID="SaveButton1" runat="server" Text="保存" OnClick="SaveButton1_Click" />
 	</form>
+	<script type="text/javascript">F("BaseDropDownList2").value = F("BaseTextBox14").value; F("BaseDropDownList3").value = F("BaseTextBox15").value; F("BaseDropDownList4").value = F("BaseTextBox16").value;</script>
 </body>
 </html>

@@ -10,7 +10,7 @@
 	{
 		list.options.length = 0;
 		list.options.add(new Option(first, "0"));
-		ShowInforManage.GetCityIds(parseInt(parent), function(ids)
+		if (parseInt(parent) > 0) ShowInforManage.GetCityIds(parseInt(parent), function(ids)
 		{
 			ShowInforManage.GetCityNames(parseInt(parent), function(names)
 			{
