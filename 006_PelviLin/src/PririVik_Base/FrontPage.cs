@@ -102,6 +102,18 @@ namespace PelviLin.PririVik_Base
 				}
 			}
 			dv.Dispose();
+			if (Session["FrontUserId"] != null)
+			{
+				SqlDataAdapter adapter = new SqlDataAdapter("select UserName,CompanyName from HR_CompanyUser,HR_CompanyInfor where HR_CompanyUser.UserId=HR_CompanyInfor.UserId and HR_CompanyUser.UserId=@UserId", System.Configuration.ConfigurationManager.AppSettings.GetValues("MSqlDSN")[0]);
+				adapter.SelectCommand.Parameters.AddWithValue("@UserId", int.Parse(Session["FrontUserId"].ToString()));
+				DataTable member = new DataTable();
+				adapter.Fill(member);
+				if (member.Rows.Count > 0)
+				{
+					UserName = member.Rows[0]["UserName"].ToString();
+					CompanyName = member.Rows[0]["CompanyName"].ToString();
+				}
+			}
 		}
 
 		/// <summary>
