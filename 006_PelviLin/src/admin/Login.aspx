@@ -19,7 +19,7 @@
 			<tr><td>用户名：</td><td><ez:BaseTextBox ID="BaseTextBox1" runat="server" /></td></tr>
 			<tr><td>密　码：</td><td><ez:BaseTextBox ID="BaseTextBox2" runat="server" TextMode="Password" /></td></tr>
 			<tr><td>验证码：</td><td><ez:BaseTextBox ID="BaseTextBox3" runat="server" Width="60" /> <asp:Image ID="Image2" runat="server" ImageUrl="/Member/ValidCode.aspx" AlternateText="验证码" /></td></tr>
-			<tr><td colspan="2" style="text-align:center"><q:MyImageButton ID="MyImageButton1" runat="server" ImageUrl="/admin/images/login.gif" AlternateText="登录" EzOnClientClick="return LoginCheck();" OnClick="MyImageButton1_Click" /></td></tr>
+			<tr><td colspan="2" style="text-align:center"><q:MyImageButton ID="MyImageButton1" runat="server" AlternateText="登录" EzOnClientClick="return LoginCheck();" OnClick="MyImageButton1_Click" /></td></tr>
 		</table>
 	</form>
 </body>
