@@ -226,12 +226,15 @@ public class FrontTests
 		try
 		{
 			var b = new Browser(site);
+			Member("buyer" + name, 1);
+			Login(b, "buyer" + name);
 			b.Get("/Member/ValidCode.aspx");
 			b.Get("/message/Enquiry.aspx?WareId=" + ware);
 			Assert.Contains("询价货", b.Html);
 			Captcha(b, "BaseTextBox4", new Dictionary<string, string> { ["BaseTextBox1"] = "询价" + ware, ["BaseCheckBox1"] = "on", ["MuliteTextBox1"] = "请报价", ["SaveButton1"] = "发送" },
 				() => site.Query("select * from HR_Message where ObjectId=@p0", ware).Rows.Count > 0);
-			var row = site.Query("select UserId,MessageType,AskPrice,MessageTitle,CompanyName from HR_Message where ObjectId=@p0", ware).Rows[0];
+			var row = site.Query("select UserId,MessageType,AskPrice,MessageTitle,CompanyName,ForUserName from HR_Message where ObjectId=@p0", ware).Rows[0];
+			Assert.Equal("buyer" + name, row[5]);
 			Assert.Equal(seller.ToString(), row[0].ToString());
 			Assert.Equal("1", row[1].ToString());
 			Assert.Equal("1", row[2].ToString());
