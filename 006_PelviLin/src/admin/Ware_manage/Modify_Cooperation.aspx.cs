@@ -76,7 +76,7 @@ namespace PelviLin.admin.Ware_manage
 		{
             Utility.RegisterTypeForAjax(typeof(PelviLin.PririVik_Base.SystemAjax.ShowInforManage));
             SaveButton1.Attributes["onclick"] = "javascript:return SaveCheck();";
-            base.RegisterCheckScript(SystemPanel1,"Add_Processing", "../Js/CheckFunction.js");
+            base.RegisterCheckScript(SystemPanel1,"Add_Processing", "/Js/CheckFunction.js");
             // Refreshed on every request, postbacks included, so the client-side check always sees
             // the current allowed picture types.
             TextBox1.Text = SystemService.Instance.GetUploadImageType(); //上传图片类型

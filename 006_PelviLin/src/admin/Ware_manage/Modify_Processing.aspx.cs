@@ -89,7 +89,7 @@ namespace PelviLin.admin.Ware_manage
         {
             Utility.RegisterTypeForAjax(typeof(ShowInforManage));  
             SaveButton1.Attributes["onclick"] = "javascript:return SaveCheck();";
-            RegisterCheckScript(SystemPanel1, "Add_Processing", "../Js/CheckFunction.js");
+            RegisterCheckScript(SystemPanel1, "Add_Processing", "/Js/CheckFunction.js");
             TextBox1.Text = SystemService.Instance.GetUploadImageType();      
                           
             if (!IsPostBack)

@@ -88,7 +88,7 @@ namespace PelviLin.admin.Ware_manage
 
             //添加脚本检验函数
             SaveButton1.Attributes["onclick"] = "javascript:return SaveCheck();";
-            this.RegisterCheckScript(SystemPanel1, "Add_Product", "../Js/CheckFunction.js");
+            this.RegisterCheckScript(SystemPanel1, "Add_Product", "/Js/CheckFunction.js");
             TextBox1.Text = SystemService.Instance.GetUploadImageType();
 
             #region 页面在非更新模式下的数据显示

@@ -47,7 +47,7 @@ namespace PelviLin.admin.Ware_manage
             // included, so the value is always present in the page.
             Ajax.Utility.RegisterTypeForAjax(typeof(PririVik_Base.SystemAjax.ShowInforManage));
             SaveButton1.Attributes["onclick"] = "javascript:return SaveCheck();";
-            RegisterCheckScript(SystemPanel1, "Add_Product", "../Js/CheckFunction.js");
+            RegisterCheckScript(SystemPanel1, "Add_Product", "/Js/CheckFunction.js");
             TextBox1.Text = SystemControls.SystemService.Instance.GetUploadImageType();
             if (!Page.IsPostBack)
             {

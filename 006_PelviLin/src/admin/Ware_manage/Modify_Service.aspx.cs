@@ -68,7 +68,7 @@ namespace PelviLin.admin.Ware_manage
             Ajax.Utility.RegisterTypeForAjax(typeof(PelviLin.PririVik_Base.SystemAjax.ShowInforManage));
             SaveButton1.Attributes["onclick"] = "javascript:return SaveCheck();";
             //客户端验证
-            this.RegisterCheckScript(this.SystemPanel1, "Add_Processing", "../Js/CheckFunction.js");
+            this.RegisterCheckScript(this.SystemPanel1, "Add_Processing", "/Js/CheckFunction.js");
             //上传文件信息
             this.TextBox1.Text = SystemControls.SystemService.Instance.GetUploadImageType(); 
 
