@@ -143,7 +143,7 @@ public class HomeTests
 			["/NewsList/4.aspx"] = "NewsList.aspx?BigId=4", ["/News/" + news + ".html"] = "News_View.aspx?NewsId=" + news,
 			["/ExpoView/" + show + ".aspx"] = "Expo_View.aspx?ShowId=" + show, ["/JobView/" + job + ".aspx"] = "Zp_View.aspx?JobId=" + job,
 			["/Foot/Foot" + foot + ".aspx"] = "Foot.aspx?Id=" + foot, ["/Member/signin.html"] = "UserLogin.aspx",
-			["/Error/CloseSite.aspx"] = "Error.aspx?ErrorId=3",
+			["/Error/CloseSite.aspx"] = "Error.aspx?ErrorId=3", ["/Sell/1/Sell/1/3/7.aspx"] = "SellList.aspx?ClassId=1&amp;BigId=3&amp;MediumId=7",
 		};
 		foreach (var l in links)
 			Assert.Contains("action=\"" + l.Value + "\"", new Browser(site).Get(l.Key));
