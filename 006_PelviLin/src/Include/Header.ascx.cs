@@ -62,10 +62,9 @@ namespace PelviLin.Include
                 }
             }
 
+            Ajax.Utility.RegisterTypeForAjax(typeof(HRb2b_Base.SystemAjax.UserLoginM));
             if (!Page.IsPostBack)
             {
-                Ajax.Utility.RegisterTypeForAjax(typeof(HRb2b_Base.SystemAjax.UserLoginM));
-
                 CreateHotUrl();
                 ImageButton1.Attributes["onclick"] = "javascript:return KeyCheck();";
 
