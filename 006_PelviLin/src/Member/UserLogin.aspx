@@ -22,7 +22,7 @@
 			<tr><td>用户名：</td><td><ez:BaseTextBox ID="BaseTextBox1" runat="server" /></td></tr>
 			<tr><td>密　码：</td><td><ez:BaseTextBox ID="BaseTextBox2" runat="server" TextMode="Password" /></td></tr>
 			<tr><td>验证码：</td><td><ez:BaseTextBox ID="BaseTextBox3" runat="server" Width="60" /> <asp:Image ID="Image1" runat="server" ImageUrl="ValidCode.aspx" AlternateText="验证码" /></td></tr>
-			<tr><td colspan="2"><q:MyImageButton ID="MyImageButton1" runat="server" ImageUrl="/images/login.gif" AlternateText="登录" EzOnClientClick="return LoginCheck();" OnClick="MyImageButton1_Click" />
+			<tr><td colspan="2"><q:MyImageButton ID="MyImageButton1" runat="server" AlternateText="登录" EzOnClientClick="return LoginCheck();" OnClick="MyImageButton1_Click" />
 				<a href="reg.aspx">免费注册</a> <asp:LinkButton ID="LinkButton1" runat="server" Text="进入会员中心" OnClick="LinkButton1_Click" /></td></tr>
 		</table>
 		<uc:Footer ID="Footer1" runat="server" />

@@ -11,7 +11,7 @@
 <form id="form1" runat="server">
 <uc:Header ID="Header1" runat="server" />
 <div>当前位置：<a href="/Index.aspx">首页</a> &gt; <a href="/Job/Job.aspx">人才</a> &gt; 求职登记
-<asp:ImageButton ID="ImageButton1" runat="server" AlternateText="发布招聘" ImageUrl="/images/fabu.gif" OnClick="ImageButton1_Click" CausesValidation="false" /></div>
+<asp:ImageButton ID="ImageButton1" runat="server" AlternateText="发布招聘" OnClick="ImageButton1_Click" CausesValidation="false" /></div>
 <q:SystemPanel ID="SystemPanel1" runat="server" TableName="HR_PersonUser">
 <ez:BaseLabel ID="BaseLabel1" runat="server" ColumnName="PersonId" ColumnType="Number" Visible="false" /><ez:BaseLabel ID="BaseLabel2" runat="server" ColumnName="State" ColumnType="Number" Visible="false" />
 <table>

@@ -11,7 +11,7 @@
 <form id="form1" runat="server">
 <uc:Header ID="Header1" runat="server" />
 <div>当前位置：<a href="/Index.aspx">首页</a> &gt; <a href="/Job/Job.aspx">人才</a> &gt; 招聘信息
-<asp:ImageButton ID="ImageButton1" runat="server" AlternateText="发布招聘" ImageUrl="/images/fabu.gif" OnClick="ImageButton1_Click" /></div>
+<asp:ImageButton ID="ImageButton1" runat="server" AlternateText="发布招聘" OnClick="ImageButton1_Click" /></div>
 <ez:EzBaseDataGrid ID="EzBaseDataGrid1" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="20" OnPreRender="EzBaseDataGrid1_PreRender">
 <Columns><asp:TemplateColumn HeaderText="职位名称"><ItemTemplate><asp:HyperLink ID="HyperLink1" runat="server" Target="_blank" Text='<%# Eval("JobTitle") %>' /><asp:Label ID="Label2" runat="server" Visible="false" Text='<%# Eval("JobID") %>' /></ItemTemplate></asp:TemplateColumn>
 <asp:TemplateColumn HeaderText="招聘单位"><ItemTemplate><asp:HyperLink ID="HyperLink2" runat="server" Target="_blank" Text='<%# Eval("CompanyName") %>' /><asp:Label ID="Label3" runat="server" Visible="false" Text='<%# Eval("UserName") %>' /></ItemTemplate></asp:TemplateColumn>

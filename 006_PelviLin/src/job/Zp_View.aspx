@@ -29,7 +29,7 @@
 <tr><td>网址：</td><td><asp:HyperLink ID="HyperLink2" runat="server" Target="_blank" /></td></tr>
 </table>
 </q:SystemPanel>
-<asp:ImageButton ID="ImageButton1" runat="server" AlternateText="申请职位" ImageUrl="/images/apply.gif" OnClick="ImageButton1_Click" />
+<asp:ImageButton ID="ImageButton1" runat="server" AlternateText="申请职位" OnClick="ImageButton1_Click" />
 <uc:AutoNews ID="AutoNews1" runat="server" NewsClassID="1" SelectRow="10" SelectLength="20" IsRecommend="3" />
 <uc:Footer ID="Footer1" runat="server" />
 </form>

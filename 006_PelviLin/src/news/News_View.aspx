@@ -21,7 +21,7 @@
 <div><ez:BaseLabel ID="BaseLabel5" runat="server" /></div>
 <asp:Panel ID="Panel1" runat="server">共 <asp:Label ID="lblPageCount" runat="server" /> 页 第 <asp:Label ID="lblCurrentPage" runat="server" /> 页
 <asp:HyperLink ID="lnkhead" runat="server" Text="首页" /> <asp:HyperLink ID="lnkPrev" runat="server" Text="上一页" /> <asp:HyperLink ID="lnkNext" runat="server" Text="下一页" /> <asp:HyperLink ID="lnklast" runat="server" Text="末页" />
-转到 <asp:TextBox ID="TextBox1" runat="server" Width="30" /> 页 <q:MyImageButton ID="Go_TO" runat="server" AlternateText="GO" ImageUrl="/images/go.gif" OnClick="Go_TO_Click" /><asp:HyperLink ID="lnkGo" runat="server" Visible="false" /><asp:Label ID="LabelPageCount" runat="server" Visible="false" /></asp:Panel>
+转到 <asp:TextBox ID="TextBox1" runat="server" Width="30" /> 页 <q:MyImageButton ID="Go_TO" runat="server" AlternateText="GO" OnClick="Go_TO_Click" /><asp:HyperLink ID="lnkGo" runat="server" Visible="false" /><asp:Label ID="LabelPageCount" runat="server" Visible="false" /></asp:Panel>
 <div>上一篇：<asp:Literal ID="Literal1" runat="server" /> 下一篇：<asp:Literal ID="Literal2" runat="server" /></div>
 <div>相关新闻：<ul><asp:Literal ID="Literal3" runat="server" /></ul></div>
 <div id="Say" runat="server">网友评论（<asp:Label ID="Label4" runat="server" />）

@@ -26,7 +26,7 @@
 <asp:ListItem Value="0">发布时间</asp:ListItem><asp:ListItem Value="1">一天内</asp:ListItem><asp:ListItem Value="3">三天内</asp:ListItem><asp:ListItem Value="7">一周内</asp:ListItem><asp:ListItem Value="30">一月内</asp:ListItem></ez:BaseDropDownList>
 <ez:BaseDropDownList ID="BaseDropDownList4" runat="server" Visible="false" AutoPostBack="true" OnSelectedIndexChanged="BaseDropDownList4_SelectedIndexChanged1"><asp:ListItem Value="0">请选择类型</asp:ListItem></ez:BaseDropDownList>
 <q:SaveButton ID="SaveButton1" runat="server" Text="搜索" OnClick="SaveButton1_Click" />
-<asp:ImageButton ID="ImageButton3" runat="server" AlternateText="对比选中的信息" ImageUrl="/images/compare.gif" OnClick="ImageButton3_Click" /></div>
+<asp:ImageButton ID="ImageButton3" runat="server" AlternateText="对比选中的信息" OnClick="ImageButton3_Click" /></div>
 <asp:Panel ID="Panel3" runat="server" Visible="false">
 <table><asp:Repeater ID="Repeater1" runat="server"><ItemTemplate><tr>
 <td><asp:Literal ID="Literal1" runat="server" /><asp:Literal ID="Literal6" runat="server" Visible="false" Text='<%# Eval("IsTop") %>' /><asp:Literal ID="Literal2" runat="server" Text='<%# Eval("ImageName1") %>' /><asp:Literal ID="Literal4" runat="server" Visible="false" Text='<%# Eval("ImageName1") %>' /></td>
@@ -50,7 +50,7 @@
 <asp:LinkButton ID="LinkButton1" runat="server" CommandName="Ask" Text="询价" /> <asp:LinkButton ID="LinkButton2" runat="server" CommandName="Tel" Text="联系方式" />
 </ItemTemplate></asp:TemplateColumn></Columns>
 </ez:EzBaseDataGrid>
-<asp:ImageButton ID="ImageButton4" runat="server" AlternateText="对比选中的信息" ImageUrl="/images/compare.gif" OnClick="ImageButton4_Click" />
+<asp:ImageButton ID="ImageButton4" runat="server" AlternateText="对比选中的信息" OnClick="ImageButton4_Click" />
 <uc:Ad ID="Ad19" runat="server" AdId="19" /><uc:Ad ID="Ad20" runat="server" AdId="20" /><uc:Ad ID="Ad21" runat="server" AdId="21" />
 <uc:Footer ID="Footer1" runat="server" />
 </form>
