@@ -9,7 +9,7 @@
 		<div>网站后台管理　客服电话：<%= HotTel %>　<%= HighMember %>　<asp:LinkButton ID="LinkButton1" runat="server" Text="退出" OnClick="LinkButton1_Click" /></div>
 		<table width="100%"><tr>
 		<td valign="top" width="160">
-			<a href="_default.aspx" target="main">后台首页</a>
+			<a href="_default.aspx" target="Content">后台首页</a>
 <%
 	string[] folders = { "", "system_setting", "system_setting", "member_manage", "news_manage", "other_setting", "system_tool" };
 	string group = "";
@@ -22,13 +22,13 @@
 			while (r.Read())
 			{
 				if (r["ParentName"].ToString() != group) { group = r["ParentName"].ToString(); %><h4><%= HttpUtility.HtmlEncode(group) %></h4><% }
-				%><a href="<%= folders[Convert.ToInt32(r["ParentId"])] + "/" + r["FileName"] %>" target="main"><%= HttpUtility.HtmlEncode(r["Name"].ToString()) %></a><br /><%
+				%><a href="<%= folders[Convert.ToInt32(r["ParentId"])] + "/" + r["FileName"] %>" target="Content"><%= HttpUtility.HtmlEncode(r["Name"].ToString()) %></a><br /><%
 			}
 	}
 %>
 			<br /><asp:LinkButton ID="LinkButton2" runat="server" Text="退出登录" OnClick="LinkButton2_Click" />
 		</td>
-		<td valign="top"><iframe name="main" src="_default.aspx" width="100%" height="600" frameborder="0"></iframe></td>
+		<td valign="top"><iframe name="Content" src="_default.aspx" width="100%" height="600" frameborder="0"></iframe></td>
 		</tr></table>
 	</form>
 </body>
