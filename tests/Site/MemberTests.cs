@@ -26,7 +26,7 @@ public class MemberTests
 	// Registers a company member through the registration page's Ajax call; the seed's CommonMemberConfirm=1 logs him in.
 	internal int Register(Browser b, string name, string password = "pw123456")
 	{
-		Ajax(b, "SaveCompanyInfor", "[[\"\",\"李四\",\"先生\",\"销售部\",\"" + name + "@example.cn\",\"010-1-2\",\"010-3-4\",\"139\",\"企业单位\",\"" + name + "公司\",\"1\",\"2\",\"0\",\"0\",\"路1号\",\"1\",\"生产型\",\"供\",\"购\",\"" + name + "\",\"" + password + "\",\"问\",\"答\"]]");
+		Ajax(b, "SaveCompanyInfor", "[[\"\",\"李四\",\"先生\",\"销售部\",\"" + name + "@example.cn\",\"010-1-2\",\"010-3-4\",\"139\",\"1\",\"" + name + "公司\",\"1\",\"2\",\"0\",\"0\",\"路1号\",\"1\",\"生产型\",\"供\",\"购\",\"" + name + "\",\"" + password + "\",\"问\",\"答\"]]");
 		Assert.Contains("\"value\":\"1\"", b.Html);
 		return Id(name);
 	}

@@ -383,7 +383,7 @@ END
 GO
 INSERT INTO HR_BaseInfor (Id, Name, Url, Email, st, er, HotSearch, PageFooter, AdContent, IsClose, CloseReason, ImageWaterType, ImageWaterUrl, ImageWaterText, ImageWaterFont, ImageWaterSize, ImageWaterColor, ImageWaterAlpha, ImageWaterPosition) VALUES (1, '电子商务平台', '/', 'webmaster@localhost', '诚信通', '', '供应|求购|代理', '版权所有', '会员注册协议', 0, '网站维护中，请稍后访问', 0, '', '电子商务平台', '宋体', 12, 'White', 0.5, 3)
 GO
-INSERT INTO HR_OperateInfor (Id, CreateHtml, TwoConfirm, TwoBack, WareConfirm, NewsConfirm, AskConfirm, AnswerConfirm, CommonMemberConfirm, ProductJob, PersonalJob, Quotation, SellMessge, BuyTel, hiddenUser, SqlHidden) VALUES (1, 0, 0, '', 1, 1, 3, 3, 1, 1, 1, 1, 0, 0, 'admin|administrator|system', 'exec |xp_|drop table|truncate table|delete from|insert into|--')
+INSERT INTO HR_OperateInfor (Id, CreateHtml, TwoConfirm, TwoBack, WareConfirm, NewsConfirm, AskConfirm, AnswerConfirm, CommonMemberConfirm, ProductJob, PersonalJob, Quotation, SellMessge, BuyTel, hiddenUser, SqlHidden) VALUES (1, 0, 0, '', 1, 1, 3, 3, 1, 1, 1, 1, 0, 0, 'admin|administrator|system', 'exec |xp_|drop table|truncate table|delete from|insert into')
 GO
 INSERT INTO HR_MailInfor (Id, Smtp, UserName, Password, domainName, RegisterSend, CustomerSend, WareSend) VALUES (1, 'localhost', 'webmaster', '', '@localhost', 0, 0, 0)
 GO
@@ -438,6 +438,12 @@ GO
 INSERT INTO HR_WareClass (WareClassId, ParentID, Name, ClassSort, IsShow) VALUES (7, 2, '通用机械', 1, 1)
 GO
 INSERT INTO HR_WareClass (WareClassId, ParentID, Name, ClassSort, IsShow) VALUES (8, 6, '集成电路', 1, 1)
+GO
+INSERT INTO HR_CompanyType (id, Name) VALUES (1, '企业单位')
+GO
+INSERT INTO HR_CompanyType (id, Name) VALUES (2, '个体经营')
+GO
+INSERT INTO HR_CompanyType (id, Name) VALUES (3, '其他组织')
 GO
 INSERT INTO HR_WareStyle (WareStyleId, WareStyle) VALUES (4, '提供加工')
 GO
