@@ -49,11 +49,8 @@ namespace PelviLin.zhidao
                 else
                 { signin = "/Member/signin.aspx"; }
             }
-            if (!IsPostBack)
-            {
-                //下面是登陆控件的ajax设置
-                Ajax.Utility.RegisterTypeForAjax(typeof(UserLoginM));
-            }
+            //下面是登陆控件的ajax设置
+            Ajax.Utility.RegisterTypeForAjax(typeof(UserLoginM));
 
         }
     }
