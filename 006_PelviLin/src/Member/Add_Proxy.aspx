@@ -24,7 +24,7 @@
 	function SaveCheck()
 	{
 		if (typeof CheckRight == "function" && CheckRight() == false) return false;
-		if (F("BaseListBox1").selectedIndex < 0) { alert("请选择行业类别！"); return false; }
+		if (F("BaseListBox1").selectedIndex < 0 || F("BaseListBox2").selectedIndex < 0) { alert("请选择行业类别！"); return false; }
 		return true;
 	}
 	</script>
