@@ -5,6 +5,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
+using static Browser;
 
 // The admin's member, listing, content and tool pages, through the running site (issue 15).
 [Collection("site")]
@@ -19,8 +20,6 @@ public class AdminContentTests
 	static int Id() => Interlocked.Increment(ref next);
 
 	static string Name(string p) => p + Id();
-
-	static Dictionary<string, string> F(params string[] kv) => AdminSystemTests.F(kv);
 
 	string Cell(string sql, params object[] args) => site.Query(sql, args).Rows[0][0].ToString();
 

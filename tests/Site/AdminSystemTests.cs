@@ -6,6 +6,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Web.Security;
 using Xunit;
+using static Browser;
 
 // Install, the admin login and shell, and the admin/system_setting pages, through the running site (issue 14).
 [Collection("site")]
@@ -31,13 +32,6 @@ public class AdminSystemTests
 		b.Get("/admin/Login.aspx");
 		b.Post(F("BaseTextBox1", user, "BaseTextBox2", password, "MyImageButton1.x", "1", "MyImageButton1.y", "1"));
 		return b;
-	}
-
-	internal static Dictionary<string, string> F(params string[] kv)
-	{
-		var d = new Dictionary<string, string>();
-		for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-		return d;
 	}
 
 	static string Name(string p) => p + Guid.NewGuid().ToString("N").Substring(0, 6);

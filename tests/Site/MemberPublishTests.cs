@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web;
 using Xunit;
+using static Browser;
 
 // The member's publishing pages (issue 12), through the running site.
 [Collection("site")]
@@ -29,13 +30,6 @@ public class MemberPublishTests
 	string Cell(string sql, params object[] args) => site.Query(sql, args).Rows[0][0].ToString();
 
 	string Row(string sql, params object[] args) => string.Join("|", site.Query(sql, args).Rows[0].ItemArray);
-
-	static Dictionary<string, string> F(params string[] kv)
-	{
-		var d = new Dictionary<string, string>();
-		for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-		return d;
-	}
 
 	// The postback target of the n-th link in the grid row that shows the text.
 	static string Link(string html, string text, int n)

@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web.Security;
 using Xunit;
+using static Browser;
 
 // Member registration, login and the member's account pages, through the running site (issue 11).
 [Collection("site")]
@@ -34,13 +35,6 @@ public class MemberTests
 	int Id(string name) => Convert.ToInt32(site.Query("select UserId from HR_CompanyUser where UserName=@p0", name).Rows[0][0]);
 
 	string Cell(string sql, params object[] args) => site.Query(sql, args).Rows[0][0].ToString();
-
-	static Dictionary<string, string> F(params string[] kv)
-	{
-		var d = new Dictionary<string, string>();
-		for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-		return d;
-	}
 
 	static string Row(string html, string text) => Regex.Match(html, @"<tr[^>]*>(?:(?!</tr>).)*" + Regex.Escape(text) + ".*?</tr>", RegexOptions.Singleline).Value;
 

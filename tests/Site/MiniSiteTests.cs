@@ -5,6 +5,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using Xunit;
+using static Browser;
 
 // The member's mini-site (template/bluesky) through the running site (issue 16).
 [Collection("site")]
@@ -31,13 +32,6 @@ public class MiniSiteTests
 		int id = NextId("WareId", "HR_WareInfor");
 		site.Query("insert into HR_WareInfor (WareId,UserId,State,WareStyle,WareTitle,MyClassId,WebSiteShow,UpdateDate) values (@p0,@p1,@p2,'供应','货',@p3,0,@p4)", id, user, state, myClass, DateTime.Now.AddMinutes(-age));
 		return id;
-	}
-
-	static Dictionary<string, string> F(params string[] kv)
-	{
-		var d = new Dictionary<string, string>();
-		for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-		return d;
 	}
 
 	[Fact]

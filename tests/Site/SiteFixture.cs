@@ -97,6 +97,14 @@ public class Browser
 
 	public string Get(string path) => Send(path, (byte[])null, null);
 
+	// Postback fields as name, value pairs.
+	public static Dictionary<string, string> F(params string[] kv)
+	{
+		var d = new Dictionary<string, string>();
+		for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
+		return d;
+	}
+
 	// Posts the form of the current page (after Get) with the given fields changed; a button is named as a field.
 	public string Post(IDictionary<string, string> fields, string eventTarget = null)
 	{

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
+using static Browser;
 
 // The question-and-answer section (zhidao), through the running site (issue 13).
 [Collection("site")]
@@ -18,13 +19,6 @@ public class ZhidaoTests
 	int Member(Browser b, string name) => new MemberTests(site).Register(b, name);
 
 	string Cell(string sql, params object[] args) => site.Query(sql, args).Rows[0][0].ToString();
-
-	static Dictionary<string, string> F(params string[] kv)
-	{
-		var d = new Dictionary<string, string>();
-		for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-		return d;
-	}
 
 	int NewClass(string name)
 	{
