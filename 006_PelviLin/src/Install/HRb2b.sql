@@ -340,45 +340,7 @@ GO
 CREATE PROCEDURE PririVik_GetRecordFromPage @tblName varchar(255), @strGetFields varchar(1000) = '*', @fldName varchar(255), @PageSize varchar(10) = '10', @PageIndex varchar(10) = '1', @doCount varchar(10) = '0', @OrderType varchar(10) = '0', @strWhere varchar(1500) = ''
 AS
 BEGIN
-	DECLARE @strSQL varchar(6000)
-	DECLARE @strOrder varchar(300)
-	DECLARE @strW varchar(1600)
-	DECLARE @skip varchar(20)
-	SET @strW = ''
-	IF isnull(@strWhere, '') <> ''
-	BEGIN
-		SET @strW = ' where (' + @strWhere + ')'
-	END
-	IF @doCount <> '0'
-	BEGIN
-		SET @strSQL = 'select count(*) as Total from ' + @tblName + @strW
-	END
-	ELSE
-	BEGIN
-		SET @strOrder = ' order by ' + @fldName + ' asc'
-		IF @OrderType <> '0'
-		BEGIN
-			SET @strOrder = ' order by ' + @fldName + ' desc'
-		END
-		SET @skip = convert(varchar(20), (convert(int, @PageIndex) - 1) * convert(int, @PageSize))
-		IF convert(int, @PageIndex) < 2
-		BEGIN
-			SET @strSQL = 'select top ' + @PageSize + ' ' + @strGetFields + ' from ' + @tblName + @strW + @strOrder
-		END
-		ELSE
-		BEGIN
-			IF @strW = ''
-			BEGIN
-				SET @strW = ' where '
-			END
-			ELSE
-			BEGIN
-				SET @strW = @strW + ' and '
-			END
-			SET @strSQL = 'select top ' + @PageSize + ' ' + @strGetFields + ' from ' + @tblName + @strW + @fldName + ' not in (select top ' + @skip + ' ' + @fldName + ' from ' + @tblName + @strW + '1=1' + @strOrder + ')' + @strOrder
-		END
-	END
-	EXEC(@strSQL)
+	EXEC HRb2b_GetRecordFromPage @tblName, @strGetFields, @fldName, @PageSize, @PageIndex, @doCount, @OrderType, @strWhere
 END
 GO
 INSERT INTO HR_BaseInfor (Id, Name, Url, Email, st, er, HotSearch, PageFooter, AdContent, IsClose, CloseReason, ImageWaterType, ImageWaterUrl, ImageWaterText, ImageWaterFont, ImageWaterSize, ImageWaterColor, ImageWaterAlpha, ImageWaterPosition) VALUES (1, '电子商务平台', '/', 'webmaster@localhost', '诚信通', '', '供应|求购|代理', '版权所有', '会员注册协议', 0, '网站维护中，请稍后访问', 0, '', '电子商务平台', '宋体', 12, 'White', 0.5, 3)
