@@ -133,6 +133,34 @@ public class MemberPublishTests
 	}
 
 	[Fact]
+	public void PublishesAServiceListingThatOnlyItsOwnerEditsFromTheList()
+	{
+		var b = Member(out int id);
+		site.Query("update HR_CompanyInfor set ComanyIntro='简介' where UserId=@p0", id);
+		b.Get("/Member/Ware_ClassSelect.aspx");
+		b.Post(F("ImageButton5.x", "1", "ImageButton5.y", "1"));
+		Assert.EndsWith("/Member/Add_Service.aspx", b.Url);
+		Assert.Matches(@"function CheckRight\(\)\{if \(JHshTrim\(document\.forms\[0\]\.BaseTextBox1\.value\) == """"\)", b.Html);
+		Submit(b, F("BaseTextBox1", "上门安装", "t", "BaseRadioButton2", "BaseListBox1", "2", "BaseListBox2", "7", "BaseTextBox7", "5台", "FCKeditor1", "<p>求安装</p>", "SaveButton1", "发布"), Png());
+		Assert.Contains("location.href='/Member/Manage_WarePassed.aspx'", b.Html);
+		var r = site.Query("select WareId,WareStyle,WareType,BigId,MediumId,BuyNum,ImageWatermark,State,ImageName1 from HR_WareInfor where UserId=@p0", id).Rows[0];
+		Assert.Equal("服务|寻求服务|2|7|5台|1|3", string.Join("|", r[1], r[2], r[3], r[4], r[5], r[6], r[7]));
+		Assert.True(File.Exists(Path.Combine(site.Site, "UploadFiles/WareCut", r[8].ToString())));
+		Assert.Equal("52", Cell("select AccountCent from HR_CompanyUser where UserId=@p0", id));
+		Assert.Contains("上门安装", b.Get("/Service/Service.aspx"));
+
+		string edit = Regex.Match(b.Get("/Member/Manage_WarePassed.aspx"), @"Add_Service\.aspx\?WareId=\d+").Value;
+		b.Get("/Member/" + edit);
+		Assert.Contains("value=\"上门安装\"", b.Html);
+		Submit(b, F("BaseTextBox1", "上门维修", "SaveButton1", "发布"), NoFile);
+		Assert.Equal("修改成功", Alert(b.Html));
+		Assert.Equal("上门维修|寻求服务|" + r[8], Row("select WareTitle,WareType,ImageName1 from HR_WareInfor where WareId=@p0", r[0]));
+		var other = Member(out _);
+		other.Get("/Member/" + edit);
+		Assert.EndsWith("/Member/Manage_WarePassed.aspx", other.Url);
+	}
+
+	[Fact]
 	public void ListsOwnListingsByStateAndRefreshesExtendsExpiresAndDeletesThem()
 	{
 		var b = Member(out int id);

@@ -8,7 +8,7 @@
 	<form id="form1" runat="server">
 		<h3>管理商机信息（有效<asp:Label ID="Label6" runat="server" />条）</h3>
 		<asp:HyperLink ID="HyperLink2" runat="server" /> <asp:HyperLink ID="HyperLink3" runat="server" /> <asp:HyperLink ID="HyperLink4" runat="server" /> <asp:HyperLink ID="HyperLink5" runat="server" /> <a href="Ware_ClassSelect.aspx">发布信息</a><br />
-		<ez:BaseDropDownList ID="BaseDropDownList1" runat="server"><asp:ListItem>所有信息</asp:ListItem><asp:ListItem>供应</asp:ListItem><asp:ListItem>求购</asp:ListItem><asp:ListItem>代理</asp:ListItem><asp:ListItem>合作</asp:ListItem><asp:ListItem>加工</asp:ListItem></ez:BaseDropDownList>
+		<ez:BaseDropDownList ID="BaseDropDownList1" runat="server"><asp:ListItem>所有信息</asp:ListItem><asp:ListItem>供应</asp:ListItem><asp:ListItem>求购</asp:ListItem><asp:ListItem>代理</asp:ListItem><asp:ListItem>合作</asp:ListItem><asp:ListItem>加工</asp:ListItem><asp:ListItem>服务</asp:ListItem></ez:BaseDropDownList>
 		关键字：<ez:BaseTextBox ID="BaseTextBox2" runat="server" /> <asp:Button ID="Button1" runat="server" Text="查询" OnClick="Button1_Click" />
 		<ez:EzBaseDataGrid ID="EzBaseDataGrid1" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="20" OnPageNavigate="EzBaseDataGrid1_PageNavigate" OnItemCommand="EzBaseDataGrid1_ItemCommand">
 			<Columns>
