@@ -13,6 +13,7 @@ using JalneMex.Web.UI.WebControls.EzDateTimeControl;
 using JalneMex.Web.UI.WebControls.EzLabel;
 using JalneMex.Web.UI.WebControls.EzPanel;
 using JalneMex.Web.UI.WebControls.EzTextBox;
+using JalneMex.Web.UI.WebControls.EzUploadFile;
 using JalneMex.XML;
 using WebUI.Service;
 using Xunit;
@@ -178,6 +179,23 @@ public class JalneMexTests
 		StringWriter html = new StringWriter();
 		panel.RenderControl(new HtmlTextWriter(html));
 		Assert.Contains(">" + Environment.NewLine + "a&lt;b</textarea>", html.ToString());
+	}
+
+	class Upload : MuliteUploadFile
+	{
+		public object Save() { TrackViewState(); return SaveViewState(); }
+		public void Load(object state) { LoadViewState(state); }
+	}
+
+	[Fact]
+	public void MultiUploadKeepsItsFileCountThroughViewState()
+	{
+		Upload sent = new Upload();
+		sent.Count = 3;
+		ObjectStateFormatter formatter = new ObjectStateFormatter();
+		Upload back = new Upload();
+		back.Load(formatter.Deserialize(formatter.Serialize(sent.Save())));
+		Assert.Equal(3, back.Count);
 	}
 
 	// Collects what a handler sends, as the web server would receive it.

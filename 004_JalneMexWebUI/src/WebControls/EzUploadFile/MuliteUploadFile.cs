@@ -449,7 +449,9 @@ namespace JalneMex.Web.UI.WebControls.EzUploadFile
 				Triplet itemsState = (Triplet)savedState;
 				base.LoadViewState(itemsState.First);
 				((IStateManager)items).LoadViewState(itemsState.Second);
-				Pair viewState = (Pair)itemsState.Third;
+				//Mono的StateBag保存为Hashtable，.NET的为Pair
+				IDictionary savedBag = itemsState.Third as IDictionary;
+				Pair viewState = savedBag == null ? (Pair)itemsState.Third : new Pair(new ArrayList(savedBag.Keys), new ArrayList(savedBag.Values));
 
 				_viewState.Clear();
 				ArrayList keyList = (ArrayList)viewState.First;
