@@ -223,6 +223,29 @@ public class JalneMexTests
 		return System.Text.Encoding.UTF8.GetString(request.Sent.ToArray());
 	}
 
+	// Takes what a control registers on its page, as the page would render it in its form.
+	class ScriptPage : Page
+	{
+		public string Scripts = "";
+		public override void RegisterClientScriptBlock(string key, string script) { Scripts += script; }
+	}
+
+	class Scrolling : ScrollingPanel
+	{
+		public void PreRender() { OnPreRender(EventArgs.Empty); }
+	}
+
+	[Fact]
+	public void ScrollingPanelRegistersItsScript()
+	{
+		ScriptPage page = new ScriptPage();
+		Scrolling panel = new Scrolling();
+		panel.ID = "Box";
+		page.Controls.Add(panel);
+		panel.PreRender();
+		Assert.Contains("function MetaBuilders_ScrollingPanel_Init()", page.Scripts);
+	}
+
 	[Fact]
 	public void HandlerFactoryAnswersEachFactoryType()
 	{
