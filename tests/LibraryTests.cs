@@ -20,7 +20,17 @@ public class ClientCheckTests
 		Assert.True(c.check_personcode("110101199001011234"));
 		Assert.False(c.check_personcode("abcdefghijklmnop"));
 		Assert.False(c.check_personcode("1234"));
-		Assert.True(c.check_email("a@b.cn"));
+	}
+
+	[Fact]
+	public void EmailFormat()
+	{
+		Assert.True(c.check_email("a.b@mail.example.cn"));
+		Assert.False(c.check_email("not-an-email"));
+		Assert.False(c.check_email(""));
+		Assert.False(c.check_email("a@b"));
+		Assert.False(c.check_email("a@@b.cn"));
+		Assert.False(c.check_email("a b@c.cn"));
 	}
 
 	[Fact]

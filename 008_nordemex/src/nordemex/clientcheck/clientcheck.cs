@@ -46,6 +46,10 @@ namespace nordemex.clientcheck
 		public bool check_email(string str_source)
 		{
 			//检查源值是否符合电子邮件格式，是为TRUE，不是为FALSE
+			if(str_source == null || str_source.IndexOf(" ") >= 0) return false;
+			int li_at = str_source.IndexOf("@");
+			if(li_at < 1 || li_at != str_source.LastIndexOf("@")) return false;
+			if(str_source.IndexOf(".",li_at) < li_at + 2 || str_source.EndsWith(".")) return false;
 			return true;
 		}
 		public string replace_char(string str_source)
