@@ -13,6 +13,7 @@ using JalneMex.Web.UI.WebControls.EzDateTimeControl;
 using JalneMex.Web.UI.WebControls.EzLabel;
 using JalneMex.Web.UI.WebControls.EzPanel;
 using JalneMex.Web.UI.WebControls.EzTextBox;
+using JalneMex.Web.UI.WebControls.EzUploadFile;
 using JalneMex.XML;
 using WebUI.Service;
 using Xunit;
@@ -180,6 +181,23 @@ public class JalneMexTests
 		Assert.Contains(">" + Environment.NewLine + "a&lt;b</textarea>", html.ToString());
 	}
 
+	class Upload : MuliteUploadFile
+	{
+		public object Save() { TrackViewState(); return SaveViewState(); }
+		public void Load(object state) { LoadViewState(state); }
+	}
+
+	[Fact]
+	public void MultiUploadKeepsItsFileCountThroughViewState()
+	{
+		Upload sent = new Upload();
+		sent.Count = 3;
+		ObjectStateFormatter formatter = new ObjectStateFormatter();
+		Upload back = new Upload();
+		back.Load(formatter.Deserialize(formatter.Serialize(sent.Save())));
+		Assert.Equal(3, back.Count);
+	}
+
 	// Collects what a handler sends, as the web server would receive it.
 	class Request : System.Web.Hosting.SimpleWorkerRequest
 	{
@@ -203,6 +221,29 @@ public class JalneMexTests
 			System.Threading.Thread.ResetAbort();
 		}
 		return System.Text.Encoding.UTF8.GetString(request.Sent.ToArray());
+	}
+
+	// Takes what a control registers on its page, as the page would render it in its form.
+	class ScriptPage : Page
+	{
+		public string Scripts = "";
+		public override void RegisterClientScriptBlock(string key, string script) { Scripts += script; }
+	}
+
+	class Scrolling : ScrollingPanel
+	{
+		public void PreRender() { OnPreRender(EventArgs.Empty); }
+	}
+
+	[Fact]
+	public void ScrollingPanelRegistersItsScript()
+	{
+		ScriptPage page = new ScriptPage();
+		Scrolling panel = new Scrolling();
+		panel.ID = "Box";
+		page.Controls.Add(panel);
+		panel.PreRender();
+		Assert.Contains("function MetaBuilders_ScrollingPanel_Init()", page.Scripts);
 	}
 
 	[Fact]
