@@ -20,7 +20,7 @@ public class MemberPublishTests
 	public MemberPublishTests(SiteFixture site) { this.site = site; }
 
 	// A new member, registered and logged in on a new browser.
-	Browser Member(out int id)
+	internal Browser Member(out int id)
 	{
 		var b = new Browser(site);
 		id = new MemberTests(site).Register(b, "p" + Interlocked.Increment(ref next) + DateTime.Now.Ticks % 100000);
@@ -41,7 +41,7 @@ public class MemberPublishTests
 	static string Alert(string html) => Regex.Match(html, @"alert\('([^']*)'\)").Groups[1].Value;
 
 	// Posts the current form as a browser posts an upload form (multipart), with the file field BaseUploadFile1.
-	static void Submit(Browser b, Dictionary<string, string> fields, byte[] file)
+	internal static void Submit(Browser b, Dictionary<string, string> fields, byte[] file)
 	{
 		var form = Browser.Fields(b.Html);
 		foreach (var kv in fields) form[kv.Key] = kv.Value;
