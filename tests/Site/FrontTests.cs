@@ -93,6 +93,30 @@ public class FrontTests
 	}
 
 	[Theory]
+	[InlineData("/sell/SellList.aspx?ClassId=1&BigId=", "供应")]
+	[InlineData("/buy/BuyList.aspx?ClassId=2&BigId=", "求购")]
+	[InlineData("/company/Company_List.aspx?BigId=", null)]
+	public void ListPagesThroughItsFilteredRows(string url, string style)
+	{
+		int cls = Id();
+		site.Query("insert into HR_WareClass (WareClassId,ParentID,Name,ClassSort) values (@p0,0,'分页类',9)", cls);
+		for (int i = 0; i < 12; i++)
+		{
+			string name = (i < 11 ? "pg" : "other") + cls + "n" + i;
+			int u = Member(name, 1);
+			site.Query("update HR_CompanyInfor set BigId=@p0 where UserId=@p1", cls, u);
+			if (i == 11) site.Query("update HR_CompanyUser set BeginDate='2001-1-1' where UserId=@p0", u);
+			if (style != null) Ware(u, style, name, cls, i < 11 ? "getdate()" : "'2001-1-1'");
+		}
+		var b = new Browser(site);
+		b.Get(url + cls);
+		b.Post(Browser.F("BaseTextBox1", "pg" + cls, "SaveButton1", "搜索"));
+		b.Post(Browser.F(), Target(b.Html, "next"));
+		Assert.Contains("pg" + cls + "n", b.Html);
+		Assert.DoesNotContain("other" + cls, b.Html);
+	}
+
+	[Theory]
 	[InlineData("/buy/BuyList.aspx?ClassId=2&KeyWord=", "insert into HR_WareInfor (WareId,UserId,State,WareStyle,WareTitle,UpdateDate,EndDate) values ({1},{2},3,'求购','{0}',getdate(),'2099-1-1')")]
 	[InlineData("/news/NewsList.aspx?KeyWord=", "insert into HR_NewsInfor (NewsId,NewsClassId,State,NewsTitle) values ({1},1,3,'{0}')")]
 	[InlineData("/news/Price.aspx?KeyWord=", "insert into HR_NewsInfor (NewsId,NewsClassId,State,NewsTitle) values ({1},6,3,'{0}')")]

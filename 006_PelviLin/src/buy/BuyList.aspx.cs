@@ -324,7 +324,7 @@ namespace PelviLin.buy
 
         protected void EzBaseDataGrid1_PageNavigate(object sender, EventArgs e)
         {
-            GridDataBind(FindCondition);
+            CompanyFilter();
             ClassBind();
         }
         private void GridDataBind(string condition)

@@ -326,7 +326,7 @@ namespace PelviLin.company
 
         protected void EzBaseDataGrid1_PageNavigate(object sender, EventArgs e)
         {
-            GridDataBind(FindCondition);
+            CompanyFilter();
         }
 
         /// <summary>

@@ -436,7 +436,7 @@ namespace PelviLin.sell
     }
     protected void EzBaseDataGrid1_PageNavigate(object sender, System.EventArgs e)
     {
-      this.GridDataBind(this.FindCondition);
+      this.CompanyFilter();
       this.ClassBind();
     }
     /// <summary>
