@@ -193,6 +193,7 @@ namespace PelviLin.news
                     }
 
                 } while (page != -1);
+                str[++pagenumber] = meno.Substring(start);
 
                 lblPageCount.Text = pagenumber.ToString();
                 int pagenumid = pageIndex;
