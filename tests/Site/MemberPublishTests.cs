@@ -297,7 +297,7 @@ public class MemberPublishTests
 		int a = id * 10;
 		site.Query("insert into HR_AskInfor (AskId,UserId,AskTitle,Add_Cents,State,IsResolved,EndDate) values (@p0,@p1,'无人回答',5,3,0,dateadd(day,15,getdate()))", a, id);
 		site.Query("insert into HR_AskInfor (AskId,UserId,AskTitle,Add_Cents,State,IsResolved,EndDate) values (@p0,@p1,'已有回答',0,3,0,dateadd(day,15,getdate()))", a + 1, id);
-		site.Query("insert into HR_AnswerInfor (AnswerId,AskId,UserId,State,Content,IsOK) values (@p0,@p1,@p2,3,'答案','未采纳')", a, a + 1, id);
+		site.Query("insert into HR_AnswerInfor (AnswerId,AskId,UserId,State,Content,IsOK) values (@p0,@p1,@p2,3,'答案','未采纳'),(@p3,@p1,0,3,'别人的','未采纳')", a, a + 1, id, a + 1);
 		site.Query("insert into HR_AskCollection (Id,UserId,AskId) values (@p0,@p1,@p2)", a, id, a + 1);
 
 		b.Get("/Member/Manage_MyQuestion.aspx");
@@ -310,7 +310,8 @@ public class MemberPublishTests
 
 		b.Get("/Member/Manage_MyAnswer.aspx");
 		b.Post(F(), Link(b.Html, "已有回答", 0));
-		Assert.Equal("该问题已经有回答，不允许删除，请联系系统管理员！", Alert(b.Html));
+		Assert.Equal("别人的", Cell("select Content from HR_AnswerInfor where AskId=@p0", a + 1));
+		Assert.Single(site.Query("select * from HR_AnswerInfor where AskId=@p0", a + 1).Rows);
 
 		b.Get("/Member/Manage_AskCollection.aspx");
 		Assert.Contains("/zhidao/Ask_Detail/" + (a + 1) + ".aspx", b.Html);

@@ -31,14 +31,14 @@ namespace PelviLin.Member
             if (e.CommandName == "DeleteR")//删除选择的记录
             {
                 DataView dv = DataSqlHelper.Instance.ExecuteDataView("select count(*) as count1 from HR_AnswerInfor where AskId=" + strId, "HR_AnswerInfor");//首先判断是否有回答
-                if (dv.Count > 0 && dv[0]["count1"].ToString() != "0")
+                if (dv.Count > 0 && dv[0]["count1"].ToString() == "0")
                 {
                     this.RegisterMessageBox("该问题已经有回答，不允许删除，请联系系统管理员！");
                     return;
                 }
                 else
                 {
-                    condition = "Delete from  HR_AnswerInfor  where AskId=" + strId;
+                    condition = "Delete from  HR_AnswerInfor  where AskId=" + strId + " and UserId=" + this.Session["FrontUserId"].ToString();
                     DataSqlHelper.Instance.ExecuteNonQuery(condition);
                 }
             }
