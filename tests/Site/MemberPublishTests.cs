@@ -156,6 +156,12 @@ public class MemberPublishTests
 		Assert.Contains("过期信息(1)", b.Html);
 		b.Post(F(), Link(b.Html, "已发布货", 1));
 		Assert.Empty(site.Query("select * from HR_WareInfor where WareId=@p0", w).Rows);
+
+		site.Query("insert into HR_WareInfor (WareId,UserId,State,WareStyle,WareTitle,WareKey,EndDate) values (@p0,@p1,3,'供应','供电机','电机',dateadd(day,5,getdate())),(@p2,@p1,3,'求购','求电机','电机',dateadd(day,5,getdate()))", w + 2, id, w + 3);
+		b.Get("/Member/Manage_WarePassed.aspx");
+		b.Post(F("BaseDropDownList1", "求购", "BaseTextBox2", "电机", "Button1", "查询"));
+		Assert.Contains("求电机", b.Html);
+		Assert.DoesNotContain("供电机", b.Html);
 	}
 
 	[Fact]

@@ -24,7 +24,7 @@ namespace PelviLin.Member
             if (BaseTextBox2.Text != "")
             {
                 string Keyword = BaseTextBox2.Text.Replace("'", "''");
-                newWare = FindCondition + " and WareKey like '%" + Keyword + "%'";
+                newWare = newWare + " and WareKey like '%" + Keyword + "%'";
             }
             GridDataBind(newWare);
 
