@@ -21,9 +21,9 @@
 	function GetProvince(o) { Fill(F("BaseDropDownList2"), o.value, "省份"); Fill(F("BaseDropDownList3"), 0, "地级市"); Fill(F("BaseDropDownList4"), 0, "市、县级市、县"); return true; }
 	function GetCitys(o) { Fill(F("BaseDropDownList3"), o.value, "地级市"); Fill(F("BaseDropDownList4"), 0, "市、县级市、县"); return true; }
 	function GetTowns(o) { Fill(F("BaseDropDownList4"), o.value, "市、县级市、县"); return true; }
-	function Checked(ids)
+	function Checked(ids, values)
 	{
-		for (var i = 0; i < ids.length; i++) if (F(ids[i]).checked) return document.querySelector("label[for='" + ids[i] + "']").innerHTML;
+		for (var i = 0; i < ids.length; i++) if (F(ids[i]).checked) return values ? values[i] : document.querySelector("label[for='" + ids[i] + "']").innerHTML;
 		return "";
 	}
 	function V(id) { return F(id).value; }
@@ -37,7 +37,7 @@
 		if (!F("agree").checked) { alert("请阅读并同意注册协议！"); return false; }
 		var infor = ["", V("BaseTextBox9"), Checked(["BaseRadioButton4", "BaseRadioButton5"]), V("BaseTextBox10"), V("BaseTextBox11"),
 			V("BaseTextBox12") + "-" + V("BaseTextBox13") + "-" + V("BaseTextBox14"), V("BaseTextBox15") + "-" + V("BaseTextBox16") + "-" + V("BaseTextBox17"), V("BaseTextBox18"),
-			Checked(["BaseRadioButton1", "BaseRadioButton2", "BaseRadioButton3"]), V("BaseTextBox5"),
+			Checked(["BaseRadioButton1", "BaseRadioButton2", "BaseRadioButton3"], ["1", "2", "3"]), V("BaseTextBox5"),
 			V("BaseDropDownList1"), V("BaseDropDownList2"), V("BaseDropDownList3"), V("BaseDropDownList4"), V("BaseTextBox6"), V("BaseDropDownList5"),
 			Checked(["BaseRadioButton6", "BaseRadioButton7", "BaseRadioButton8", "BaseRadioButton9"]), V("BaseTextBox7"), V("BaseTextBox8"),
 			V("BaseTextBox1"), V("BaseTextBox2"), V("BaseDropDownList6"), V("BaseTextBox4")];
