@@ -282,6 +282,18 @@ public class AdminContentTests
 	}
 
 	[Fact]
+	public void NewsMenuListsTheNewsOfEachType()
+	{
+		string n = Name("nt");
+		site.Query("insert into HR_NewsInfor (NewsId,NewsType,State,IsTop,NewsTitle) values (@p0,2,3,1,@p1)", Id(), n);
+		var b = AdminSystemTests.Admin(site);
+		string menu = b.Html;
+		Func<string, string> link = name => System.Web.HttpUtility.HtmlDecode(Regex.Match(menu, "href=\"([^\"]*)\"[^>]*>" + name + "<").Groups[1].Value);
+		Assert.Contains(n, b.Get(A + link("企业新闻")));
+		Assert.DoesNotContain(n, b.Get(A + link("行业资讯")));
+	}
+
+	[Fact]
 	public void ExposAreAddedEditedApprovedAndDeleted()
 	{
 		string n = Name("ex");

@@ -1,5 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="PelviLin.admin.Index" %>
 <%@ Import Namespace="System.Data.SqlClient" %>
+<%@ Import Namespace="System.Text.RegularExpressions" %>
 <html>
 <head>
 	<meta http-equiv="Content-Type" content="text/html; charset=utf-8" /><title>网站后台管理</title>
@@ -22,7 +23,8 @@
 			while (r.Read())
 			{
 				if (r["ParentName"].ToString() != group) { group = r["ParentName"].ToString(); %><h4><%= HttpUtility.HtmlEncode(group) %></h4><% }
-				%><a href="<%= folders[Convert.ToInt32(r["ParentId"])] + "/" + r["FileName"] %>" target="Content"><%= HttpUtility.HtmlEncode(r["Name"].ToString()) %></a><br /><%
+				// News_Manage reads its type from ParentId; the right's NewsType=n stays before the '&', where CheckRights (and Add_News) match it
+				%><a href="<%= folders[Convert.ToInt32(r["ParentId"])] + "/" + Regex.Replace(r["FileName"].ToString(), @"^News_Manage\.aspx\?NewsType=(\d+)$", "$0&ParentId=$1") %>" target="Content"><%= HttpUtility.HtmlEncode(r["Name"].ToString()) %></a><br /><%
 			}
 	}
 %>
