@@ -184,6 +184,12 @@ public class MemberPublishTests
 		Assert.Contains("过期信息(1)", b.Html);
 		b.Post(F(), Link(b.Html, "已发布货", 1));
 		Assert.Empty(site.Query("select * from HR_WareInfor where WareId=@p0", w).Rows);
+
+		site.Query("insert into HR_WareInfor (WareId,UserId,State,WareStyle,WareTitle,WareKey,EndDate) values (@p0,@p1,3,'供应','供电机','电机',dateadd(day,5,getdate())),(@p2,@p1,3,'求购','求电机','电机',dateadd(day,5,getdate()))", w + 2, id, w + 3);
+		b.Get("/Member/Manage_WarePassed.aspx");
+		b.Post(F("BaseDropDownList1", "求购", "BaseTextBox2", "电机", "Button1", "查询"));
+		Assert.Contains("求电机", b.Html);
+		Assert.DoesNotContain("供电机", b.Html);
 	}
 
 	[Fact]
@@ -325,7 +331,7 @@ public class MemberPublishTests
 		int a = id * 10;
 		site.Query("insert into HR_AskInfor (AskId,UserId,AskTitle,Add_Cents,State,IsResolved,EndDate) values (@p0,@p1,'无人回答',5,3,0,dateadd(day,15,getdate()))", a, id);
 		site.Query("insert into HR_AskInfor (AskId,UserId,AskTitle,Add_Cents,State,IsResolved,EndDate) values (@p0,@p1,'已有回答',0,3,0,dateadd(day,15,getdate()))", a + 1, id);
-		site.Query("insert into HR_AnswerInfor (AnswerId,AskId,UserId,State,Content,IsOK) values (@p0,@p1,@p2,3,'答案','未采纳')", a, a + 1, id);
+		site.Query("insert into HR_AnswerInfor (AnswerId,AskId,UserId,State,Content,IsOK) values (@p0,@p1,@p2,3,'答案','未采纳'),(@p3,@p1,0,3,'别人的','未采纳')", a, a + 1, id, a + 1);
 		site.Query("insert into HR_AskCollection (Id,UserId,AskId) values (@p0,@p1,@p2)", a, id, a + 1);
 
 		b.Get("/Member/Manage_MyQuestion.aspx");
@@ -338,7 +344,8 @@ public class MemberPublishTests
 
 		b.Get("/Member/Manage_MyAnswer.aspx");
 		b.Post(F(), Link(b.Html, "已有回答", 0));
-		Assert.Equal("该问题已经有回答，不允许删除，请联系系统管理员！", Alert(b.Html));
+		Assert.Equal("别人的", Cell("select Content from HR_AnswerInfor where AskId=@p0", a + 1));
+		Assert.Single(site.Query("select * from HR_AnswerInfor where AskId=@p0", a + 1).Rows);
 
 		b.Get("/Member/Manage_AskCollection.aspx");
 		Assert.Contains("/zhidao/Ask_Detail/" + (a + 1) + ".aspx", b.Html);
