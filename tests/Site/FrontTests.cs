@@ -182,13 +182,13 @@ public class FrontTests
 		int news = Id();
 		site.Query("insert into HR_NewsInfor (NewsId,NewsClassId,State,CanSay,HitNum,NewsTitle,Content) values (@p0,1,3,1,0,'分页新闻','第一段[page]第二段[page]第三段')", news);
 		var b = new Browser(site);
-		b.Get("/news/News_View.aspx?NewsId=" + news);
+		b.Get("/News/" + news + ".aspx");
 		Assert.Contains("第一段", b.Html);
-		b.Get("/news/News_View.aspx?Page=3&NewsId=" + news);
+		for (int i = 0; i < 2; i++) b.Get(new Uri(new Uri(b.Url), Regex.Match(b.Html, "id=\"lnkNext\" href=\"([^\"]*)\"").Groups[1].Value).PathAndQuery);
 		Assert.Contains("第三段", b.Html);
 		Assert.DoesNotContain("第二段", b.Html);
 		Assert.Contains("id=\"lblPageCount\">3<", b.Html);
-		Assert.Equal(2, Convert.ToInt32(site.Query("select HitNum from HR_NewsInfor where NewsId=@p0", news).Rows[0][0]));
+		Assert.Equal(3, Convert.ToInt32(site.Query("select HitNum from HR_NewsInfor where NewsId=@p0", news).Rows[0][0]));
 		var form = new Dictionary<string, string> { ["BaseTextBox1"] = name, ["BaseTextBox2"] = "wrong", ["MuliteTextBox1"] = "好文章", ["SaveButton1"] = "发表评论" };
 		b.Post(form);
 		Assert.Contains("输入密码不正确", b.Html);
