@@ -13,11 +13,11 @@ export MONO_IOMAP=all
 pids=()
 trap 'kill ${pids[@]} 2>/dev/null; wait' EXIT INT TERM
 
-mono "$ROOT/stubs/SqlServerStandIn/bin/Debug/SqlServerStandIn.exe" --port "$SQL_PORT" --db "$DATA/HRb2b.db" \
-	--init "$ROOT/006_PelviLin/src/Install/HRb2b.sql" > "$DATA/sql.log" 2>&1 & pids+=($!)
+# the site's relative DocumentPath and PhysicalAttachPath (also in the backup files it names to the server) are taken from the site root
+(cd "$SITE" && exec mono "$ROOT/stubs/SqlServerStandIn/bin/Debug/SqlServerStandIn.exe" --port "$SQL_PORT" --db "$DATA/HRb2b.db" \
+	--init "$ROOT/006_PelviLin/src/Install/HRb2b.sql" > "$DATA/sql.log" 2>&1) & pids+=($!)
 for i in $(seq 100); do grep -q listening "$DATA/sql.log" && break; sleep 0.2; done
 
-# the site's relative DocumentPath and PhysicalAttachPath are taken from the site root
 (cd "$SITE" && exec fastcgi-mono-server4 --applications=/:"$SITE" --socket=tcp:127.0.0.1:"$FCGI_PORT" \
 	--logfile="$DATA/fastcgi.log" --loglevels=Standard) & pids+=($!)
 sed -e "s|@DATA@|$DATA|g; s|@PORT@|$PORT|g; s|@SITE@|$SITE|g; s|@FCGI_PORT@|$FCGI_PORT|g; s|@ROOT@|$ROOT|g" \

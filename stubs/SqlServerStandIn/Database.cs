@@ -164,8 +164,8 @@ namespace SqlServerStandIn
 			Exec("DELETE FROM sysprocesses; DELETE FROM sysdatabases; INSERT INTO sysdatabases VALUES(1,'master'),(2,'tempdb'),(3,'model'),(4,'msdb')");
 			Query("INSERT INTO sysdatabases VALUES(5, @name)", new Dictionary<string, object> { { "@name", Name } });
 			foreach (Session s in Session.All())
-				Query("INSERT INTO sysprocesses VALUES(@spid, 5, @login, @host, @app)", new Dictionary<string, object>
-					{ { "@spid", s.Spid }, { "@login", s.Login }, { "@host", s.Host }, { "@app", s.App } });
+				Query("INSERT INTO sysprocesses VALUES(@spid, (SELECT dbid FROM sysdatabases WHERE name=@db), @login, @host, @app)", new Dictionary<string, object>
+					{ { "@spid", s.Spid }, { "@db", s.Db }, { "@login", s.Login }, { "@host", s.Host }, { "@app", s.App } });
 		}
 
 		// Triggers of a table made by CREATE TABLE: '' in a number column becomes 0, in a date column
@@ -227,6 +227,7 @@ namespace SqlServerStandIn
 			lock (Lock)
 			{
 				if (!File.Exists(file)) throw new SqlError(3201, "Cannot open backup device '" + file + "'.");
+				if (Session.All().Any(s => s.Db.Equals(Name, StringComparison.OrdinalIgnoreCase))) throw new SqlError(3101, "Exclusive access could not be obtained because the database is in use.");
 				conn.Close();
 				SqliteConnection.ClearAllPools();
 				foreach (string ext in new[] { "-wal", "-shm" }) if (File.Exists(FilePath + ext)) File.Delete(FilePath + ext);

@@ -304,6 +304,7 @@ namespace SqlServerStandIn
 
 		static ResultSet Query(Session s, List<Token> t, Dictionary<string, Variable> vars, bool raw = false)
 		{
+			t = t.Select(k => k.Kind == TokKind.Var && k.Text.Equals("@@spid", StringComparison.OrdinalIgnoreCase) ? new Token(TokKind.Num, s.Spid.ToString()) : k).ToList();
 			string sql = SqlRewriter.Rewrite(t, n => { Variable v; return vars.TryGetValue(n, out v) && (v.Type == null ? v.Value is string : v.Type.Contains("char") || v.Type.Contains("text")); }, Database.DateColumns);
 			var ps = new Dictionary<string, object>();
 			foreach (Token k in t.Where(x => x.Kind == TokKind.Var && !x.Text.StartsWith("@@")))
@@ -350,8 +351,10 @@ namespace SqlServerStandIn
 					return;
 				case "return":
 					throw new ReturnSignal(t.Count > 1 ? (int)Convert.ToInt64(Eval(s, t.Skip(1).ToList(), vars)) : 0);
-				case "print":
 				case "use":
+					if (t.Count > 1) s.Db = t[1].Text.Trim('"');
+					return;
+				case "print":
 				case "end":
 					return;
 				case "begin":
@@ -395,7 +398,7 @@ namespace SqlServerStandIn
 				case "restore":
 					int at = t.FindIndex(x => x.Is("disk")) + 2;
 					int to = t.FindIndex(x => x.Is("with"));
-					if (at < 2) throw new SqlError(102, "Incorrect syntax near '" + first + "'.");
+					if (at < 2 || !t[1].Is("database")) throw new SqlError(102, "Incorrect syntax near '" + (at < 2 ? first : t[1].Text) + "'.");
 					string file = Convert.ToString(Eval(s, t.GetRange(at, (to < 0 ? t.Count : to) - at), vars));
 					if (first == "backup") Database.Backup(file); else Database.Restore(file);
 					return;

@@ -28,7 +28,7 @@ namespace SqlServerStandIn
 		static readonly byte[] CollationBytes = { 0x04, 0x08, 0xD0, 0x00, 0x00 };
 
 		public int Spid;
-		public string Login = "", Host = "", App = "", Db = "";
+		public string Login = "", Host = "", App = "", Db = "", LoginDb = "";
 		public int TxId, TranCount;
 		readonly TcpClient client;
 		readonly Stream stream;
@@ -56,6 +56,7 @@ namespace SqlServerStandIn
 
 		public void Kill()
 		{
+			lock (sessions) sessions.Remove(Spid);
 			client.Close();
 		}
 
@@ -67,7 +68,7 @@ namespace SqlServerStandIn
 				byte[] data;
 				while (Read(out type, out status, out data))
 				{
-					if ((status & 0x08) != 0 && TxId != 0) EndTransaction(false);
+					if ((status & 0x08) != 0) { Db = LoginDb; if (TxId != 0) EndTransaction(false); }
 					switch (type)
 					{
 						case 0x12: PreLogin(); break;
@@ -172,6 +173,7 @@ namespace SqlServerStandIn
 			App = str(48);
 			Db = str(68);
 			if (Db == "") Db = Database.Name;
+			LoginDb = Db;
 			EnvChange(1, Db, "master");
 			B(0xE3);
 			U16(3 + CollationBytes.Length);

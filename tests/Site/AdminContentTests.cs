@@ -323,6 +323,24 @@ public class AdminContentTests
 	}
 
 	[Fact]
+	public void RestoringABackupUndoesTheChangesMadeSinceIt()
+	{
+		var b = AdminSystemTests.Admin(site);
+		string er = Cell("select er from HR_BaseInfor");
+		b.Get(A + "system_tool/DataBackup.aspx");
+		b.Post(F("TextBox1", "/App_Data/", "Button1", "备份数据库"));
+		string file = Cell("select BackFileName from HR_DataBackup where Id=(select max(Id) from HR_DataBackup)");
+		b.Get(A + "system_setting/base_setting.aspx");
+		b.Post(F("BaseTextBox6", er + "-1", "SaveButton1", "保存"));
+		Assert.Equal(er + "-1", Cell("select er from HR_BaseInfor"));
+		b.Get(A + "system_tool/DataRestore.aspx");
+		b.Post(F(), Target(Row(b.Html, file), 0));
+		Assert.Contains("alert('restore database HRb2b from disk=\\'", b.Html);
+		System.Data.SqlClient.SqlConnection.ClearAllPools(); // the restore closed every other connection to the database
+		Assert.Equal(er, Cell("select er from HR_BaseInfor"));
+	}
+
+	[Fact]
 	public void LoginRecordIsListedAndDeletedAndTheStatisticsCount()
 	{
 		var b = AdminSystemTests.Admin(site);

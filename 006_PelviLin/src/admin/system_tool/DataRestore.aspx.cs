@@ -48,7 +48,7 @@ namespace PelviLin.admin.system_tool
                 conn.Open();
                 SqlCommand comm = new SqlCommand("SELECT spid FROM master.dbo.sysprocesses ,master.dbo.sysdatabases "+ 
                 "WHERE master.dbo.sysprocesses.dbid=master.dbo.sysdatabases.dbid "+
-                "AND master.dbo.sysdatabases.Name=@DatabaseName", conn); 
+                "AND master.dbo.sysdatabases.Name=@DatabaseName AND spid<>@@SPID", conn); 
                 comm.Parameters.AddWithValue("@DatabaseName", databaseName);
 
                 SqlDataReader sdr = comm.ExecuteReader(); 
@@ -71,10 +71,13 @@ namespace PelviLin.admin.system_tool
                 sqlCmd.CommandType = CommandType.Text;
                 sqlCmd.Connection = conn;
 
-                sqlCmd.CommandText = "restore database"+databaseName+"from disk='"+strFilename2+"'";
+                sqlCmd.CommandText = "restore database "+databaseName+" from disk='"+strFilename2+"'";
+                conn.ChangeDatabase("master");
+                sqlCmd.ExecuteNonQuery();
+                SqlConnection.ClearAllPools();
                 #endregion
 
-                RegisterMessageBox(sqlCmd.CommandText.ToString());
+                RegisterMessageBox(sqlCmd.CommandText.ToString().Replace("'", "\\'"));
 
             }
             GridDataBind();
