@@ -53,6 +53,26 @@ public class HomeTests
 	}
 
 	[Fact]
+	public void HomeBuyAndNewsPagesShowTheRowsOfTheirPlacedControls()
+	{
+		int buy = Id(), job = Id(), person = Id(), news = Id();
+		site.Query("insert into HR_WareInfor (WareId,UserId,State,WareStyle,WareType,WareTitle,ImageName1,UpdateDate,EndDate) values (@p0,0,3,'求购','紧急求购',@p1,'u.png',dateadd(hour,1,getdate()),dateadd(day,30,getdate()))", buy, "急购" + buy);
+		site.Query("insert into HR_JobInfor (JobID,UserId,State,JobTitle,BeginDate) values (@p0,0,3,'职位',getdate())", job);
+		site.Query("insert into HR_PersonUser (PersonId,State,RealName,ForPost,CreateDate) values (@p0,3,'王五','会计',getdate())", person);
+		site.Query("insert into HR_NewsInfor (NewsId,NewsClassId,NewsKind,State,NewsTitle,NewsImageName,BeginDate) values (@p0,2,2,3,'图片新闻',@p1,getdate())", news, news + ".png");
+
+		string home = new Browser(site).Get("/Index.aspx"), buyHome = new Browser(site).Get("/buy/Buy.aspx"), newsHome = new Browser(site).Get("/news/News.aspx");
+		Assert.Matches(@"MuchBuy1\S+ href=""BuyDetail/" + buy + @"\.aspx"">急购" + buy, home);
+		Assert.Matches(@"AutoJob1\S+ href=""JobView/" + job + @"\.aspx""", home);
+		Assert.Matches(@"AutoLookJob1\S+ href=""SeekJobView/" + person + @"\.aspx"" target=""_blank"">王五 会计", home);
+		Assert.Matches(@"AutoImageNews21\S+ href=""News/" + news + @"\.aspx""", home);
+		Assert.Contains("[求购]</span><a href='' target='_blank' >急购" + buy + "</a>", buyHome);
+		Assert.Contains("<a href='/BuyDetail/" + buy + ".aspx' target='_blank'><image border=0 src='../UploadFiles/Ware/u.png'", buyHome);
+		Assert.Contains("src='/UploadFiles/News/" + news + ".png' width=130 height=90>", newsHome);
+		Assert.Contains("NewsHeader1$SaveButton1", newsHome);
+	}
+
+	[Fact]
 	public void HeaderSearchSendsEachChoiceWithTheKeyWordToItsListPage()
 	{
 		var pages = new Dictionary<string, string>

@@ -1,5 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="PelviLin.news.NewsList" %>
 <%@ Register TagPrefix="uc" TagName="Header" Src="~/Include/Header.ascx" %>
+<%@ Register TagPrefix="uc" TagName="NewsHeader" Src="~/news/NewsHeader.ascx" %>
 <%@ Register TagPrefix="uc" TagName="Footer" Src="~/Include/Footer.ascx" %>
 <%@ Register TagPrefix="uc" TagName="AutoNews" Src="~/UserControl/AutoNews.ascx" %>
 <%@ Register TagPrefix="uc" TagName="AutoIndexNews" Src="~/UserControl/AutoIndexNews.ascx" %>
@@ -14,6 +15,7 @@
 <body>
 <form id="form1" runat="server">
 <uc:Header ID="Header1" runat="server" />
+<uc:NewsHeader ID="NewsHeader1" runat="server" />
 <uc:AutoIndexNews ID="AutoIndexNews1" runat="server" SelectRow="10" />
 <div>当前位置：<a href="/Index.aspx">首页</a> &gt; <a href="/News/News.aspx">资讯</a> &gt; <asp:HyperLink ID="HyperLink3" runat="server" /> <asp:HyperLink ID="HyperLink2" runat="server" /></div>
 <asp:Panel ID="Panel1" runat="server"><uc:WareClassForPrice ID="WareClassForPrice1" runat="server" NewsClassID="0" /></asp:Panel>

@@ -1,5 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="PelviLin.news.News_View" %>
 <%@ Register TagPrefix="uc" TagName="Header" Src="~/Include/Header.ascx" %>
+<%@ Register TagPrefix="uc" TagName="NewsHeader" Src="~/news/NewsHeader.ascx" %>
 <%@ Register TagPrefix="uc" TagName="Footer" Src="~/Include/Footer.ascx" %>
 <%@ Register TagPrefix="uc" TagName="AutoNews" Src="~/UserControl/AutoNews.ascx" %>
 <%@ Register TagPrefix="uc" TagName="AutoIndexNews" Src="~/UserControl/AutoIndexNews.ascx" %>
@@ -13,6 +14,7 @@
 <body>
 <form id="form1" runat="server">
 <uc:Header ID="Header1" runat="server" />
+<uc:NewsHeader ID="NewsHeader1" runat="server" />
 <uc:AutoIndexNews ID="AutoIndexNews1" runat="server" SelectRow="10" />
 <div>当前位置：<a href="/Index.aspx">首页</a> &gt; <a href="/News/News.aspx">资讯</a> &gt; <asp:HyperLink ID="HyperLink1" runat="server" /> &gt; <asp:HyperLink ID="HyperLink2" runat="server" /></div>
 <h1><ez:BaseLabel ID="BaseLabel1" runat="server" /></h1>

@@ -1,5 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="PelviLin.news.Price" %>
 <%@ Register TagPrefix="uc" TagName="Header" Src="~/Include/Header.ascx" %>
+<%@ Register TagPrefix="uc" TagName="NewsHeader" Src="~/news/NewsHeader.ascx" %>
 <%@ Register TagPrefix="uc" TagName="Footer" Src="~/Include/Footer.ascx" %>
 <%@ Register TagPrefix="uc" TagName="AutoNewWare" Src="~/UserControl/AutoNewWare.ascx" %>
 <%@ Register TagPrefix="uc" TagName="AutoIndexNews" Src="~/UserControl/AutoIndexNews.ascx" %>
@@ -14,6 +15,7 @@
 <body>
 <form id="form1" runat="server">
 <uc:Header ID="Header1" runat="server" />
+<uc:NewsHeader ID="NewsHeader1" runat="server" />
 <uc:AutoIndexNews ID="AutoIndexNews1" runat="server" SelectRow="10" />
 <div>当前位置：<a href="/Index.aspx">首页</a> &gt; 价格行情</div>
 <asp:Panel ID="Panel1" runat="server"><uc:WareClassForPrice ID="WareClassForPrice1" runat="server" NewsClassID="3" /></asp:Panel>

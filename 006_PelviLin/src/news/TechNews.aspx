@@ -1,5 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="PelviLin.news.TechNews" %>
 <%@ Register TagPrefix="uc" TagName="Header" Src="~/Include/Header.ascx" %>
+<%@ Register TagPrefix="uc" TagName="NewsHeader" Src="~/news/NewsHeader.ascx" %>
 <%@ Register TagPrefix="uc" TagName="Footer" Src="~/Include/Footer.ascx" %>
 <%@ Register TagPrefix="uc" TagName="AutoNewWare" Src="~/UserControl/AutoNewWare.ascx" %>
 <%@ Register TagPrefix="uc" TagName="WareClassForPrice" Src="~/UserControl/WareClassForPrice.ascx" %>
@@ -13,6 +14,7 @@
 <body>
 <form id="form1" runat="server">
 <uc:Header ID="Header1" runat="server" />
+<uc:NewsHeader ID="NewsHeader1" runat="server" />
 <div>当前位置：<a href="/Index.aspx">首页</a> &gt; 技术资料</div>
 <uc:WareClassForPrice ID="WareClassForPrice1" runat="server" NewsClassID="0" />
 <ez:EzBaseDataGrid ID="EzBaseDataGrid1" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="20" ShowHeader="false" OnPageNavigate="EzBaseDataGrid1_PageNavigate">
