@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
-using System.Data.SqlClient;
 using System.Web.UI.WebControls;
 using JalneMex.Web.UI.WebControls.EzListBox;
 using JalneMex.Web.UI.WebControls.EzRadioButton;
@@ -32,16 +31,6 @@ namespace PelviLin.Member
 
 		DataTable ware;
 		int UserId { get { return int.Parse(Session["FrontUserId"].ToString()); } }
-
-		// 以参数 @p0、@p1… 执行 SQL
-		DataTable Query(string sql, params object[] values)
-		{
-			SqlDataAdapter adapter = new SqlDataAdapter(sql, ConfigurationManager.AppSettings.GetValues("MSqlDSN")[0]);
-			for (int i = 0; i < values.Length; i++) adapter.SelectCommand.Parameters.AddWithValue("@p" + i, values[i]);
-			DataTable table = new DataTable();
-			adapter.Fill(table);
-			return table;
-		}
 
 		void ClassBind(BaseListBox list, int parentId)
 		{

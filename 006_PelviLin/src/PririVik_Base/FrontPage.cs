@@ -104,16 +104,25 @@ namespace PelviLin.PririVik_Base
 			dv.Dispose();
 			if (Session["FrontUserId"] != null)
 			{
-				SqlDataAdapter adapter = new SqlDataAdapter("select UserName,CompanyName from HR_CompanyUser,HR_CompanyInfor where HR_CompanyUser.UserId=HR_CompanyInfor.UserId and HR_CompanyUser.UserId=@UserId", System.Configuration.ConfigurationManager.AppSettings.GetValues("MSqlDSN")[0]);
-				adapter.SelectCommand.Parameters.AddWithValue("@UserId", int.Parse(Session["FrontUserId"].ToString()));
-				DataTable member = new DataTable();
-				adapter.Fill(member);
+				DataTable member = Query("select UserName,CompanyName from HR_CompanyUser,HR_CompanyInfor where HR_CompanyUser.UserId=HR_CompanyInfor.UserId and HR_CompanyUser.UserId=@p0", int.Parse(Session["FrontUserId"].ToString()));
 				if (member.Rows.Count > 0)
 				{
 					UserName = member.Rows[0]["UserName"].ToString();
 					CompanyName = member.Rows[0]["CompanyName"].ToString();
 				}
 			}
+		}
+
+		/// <summary>
+		/// 以参数 @p0、@p1… 执行 SQL
+		/// </summary>
+		protected DataTable Query(string sql, params object[] values)
+		{
+			SqlDataAdapter adapter = new SqlDataAdapter(sql, System.Configuration.ConfigurationManager.AppSettings.GetValues("MSqlDSN")[0]);
+			for (int i = 0; i < values.Length; i++) adapter.SelectCommand.Parameters.AddWithValue("@p" + i, values[i]);
+			DataTable table = new DataTable();
+			adapter.Fill(table);
+			return table;
 		}
 
 		/// <summary>

@@ -1,8 +1,6 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using PelviLin.PririVik_Base;
-using Quatalin.SystemManage.SqlHelper;
 
 namespace PelviLin.job
 {
@@ -37,17 +35,14 @@ namespace PelviLin.job
             if (!Page.IsPostBack)
             {
                 int personId;
-                DataSet ds = new DataSet();
+                DataTable person = new DataTable();
                 if (ContactKey(Request.QueryString.AllKeys, "PersonId") && int.TryParse(Request.QueryString["PersonId"], out personId))
                 {
-                    SqlCommand command = (SqlCommand)DataSqlHelper.Instance.GetCommand(DataSqlHelper.Instance.GetConnection(), "select * from HR_PersonUser where State in(3,4) and PersonId=@PersonId");
-                    command.Parameters.AddWithValue("@PersonId", personId);
-                    DataSqlHelper.Instance.GetDataAdapter(command).Fill(ds);
-                    DataSqlHelper.Instance.DiposeConnection(command.Connection);
+                    person = Query("select * from HR_PersonUser where State in(3,4) and PersonId=@p0", personId);
                 }
-                if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
+                if (person.Rows.Count > 0)
                 {
-                    SystemPanel1.Dt = ds.Tables[0];
+                    SystemPanel1.Dt = person;
                     SystemPanel1.Retrieve();
                 }
                 else

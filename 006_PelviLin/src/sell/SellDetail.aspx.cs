@@ -1,10 +1,8 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using System.Web;
 using System.Web.UI.WebControls;
 using PelviLin.PririVik_Base;
-using Quatalin.SystemManage.SqlHelper;
 
 namespace PelviLin.sell
 {
@@ -73,18 +71,13 @@ namespace PelviLin.sell
             DataView dv = new DataView();
             if (ContactKey(Request.QueryString.AllKeys, "WareId") && int.TryParse(Request.QueryString["WareId"], out wareId))
             {
-                SqlCommand command = (SqlCommand)DataSqlHelper.Instance.GetCommand(DataSqlHelper.Instance.GetConnection(), "select HR_WareInfor.*,"
+                dv = Query("select HR_WareInfor.*,"
                     + " (Select Name from HR_WareClass where HR_WareClass.WareClassId=HR_WareInfor.BigId) as BigName,"
                     + " (Select Name from HR_WareClass where HR_WareClass.WareClassId=HR_WareInfor.MediumId) as MediumName,"
                     + " (Select Name from HR_WareClass where HR_WareClass.WareClassId=HR_WareInfor.SmallId) as SmallName,"
                     + " (select UserName from HR_CompanyUser where HR_CompanyUser.UserId=HR_WareInfor.UserId) as UserName,"
                     + " HR_CompanyInfor.CompanyName,HR_CompanyInfor.RealName,HR_CompanyInfor.Tel,HR_CompanyInfor.Phone,HR_CompanyInfor.Fax,HR_CompanyInfor.Email,HR_CompanyInfor.Address"
-                    + " from HR_WareInfor,HR_CompanyInfor where HR_CompanyInfor.UserId=HR_WareInfor.UserId and HR_WareInfor.State in(3,4) and HR_WareInfor.EndDate>=getdate() and HR_WareInfor.WareId=@WareId");
-                command.Parameters.AddWithValue("@WareId", wareId);
-                DataSet ds = new DataSet();
-                DataSqlHelper.Instance.GetDataAdapter(command).Fill(ds);
-                DataSqlHelper.Instance.DiposeConnection(command.Connection);
-                dv = ds.Tables[0].DefaultView;
+                    + " from HR_WareInfor,HR_CompanyInfor where HR_CompanyInfor.UserId=HR_WareInfor.UserId and HR_WareInfor.State in(3,4) and HR_WareInfor.EndDate>=getdate() and HR_WareInfor.WareId=@p0", wareId).DefaultView;
             }
             if (dv.Count == 0)
             {
