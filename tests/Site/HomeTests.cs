@@ -66,7 +66,7 @@ public class HomeTests
 		Assert.Matches(@"AutoJob1\S+ href=""JobView/" + job + @"\.aspx""", home);
 		Assert.Matches(@"AutoLookJob1\S+ href=""SeekJobView/" + person + @"\.aspx"" target=""_blank"">王五 会计", home);
 		Assert.Matches(@"AutoImageNews21\S+ href=""News/" + news + @"\.aspx""", home);
-		Assert.Contains("[求购]</span><a href='' target='_blank' >急购" + buy + "</a>", buyHome);
+		Assert.Contains("[求购]</span><a href='/BuyDetail/" + buy + ".aspx' target='_blank' >急购" + buy + "</a>", buyHome);
 		Assert.Contains("<a href='/BuyDetail/" + buy + ".aspx' target='_blank'><image border=0 src='../UploadFiles/Ware/u.png'", buyHome);
 		Assert.Contains("src='/UploadFiles/News/" + news + ".png' width=130 height=90>", newsHome);
 		Assert.Contains("NewsHeader1$SaveButton1", newsHome);

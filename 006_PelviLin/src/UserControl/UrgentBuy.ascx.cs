@@ -25,7 +25,8 @@ namespace PelviLin.UserControl
                 dv = DataSqlHelper.Instance.ExecuteDataView("select top 30  WareTitle,WareId from HR_WareInfor where    State in(3,4) and WareType='紧急求购'  and enddate>='" + System.DateTime.Now.ToString() + "' order by UpdateDate desc", "HR_WareInfor");
                 if(dv.Count>0)
                 {
-                    
+                DataView view2 = DataSqlHelper.Instance.ExecuteDataView("select CreateHtml From HR_OperateInfor", "HR_OperateInfor");
+                string htmlExt = (view2.Count > 0 && view2[0]["CreateHtml"].ToString() == "1") ? ".html" : ".aspx";
                 int i = 0;
                 int j = 0;
                 // Renders 10 rows of 3 items, giving 30 slots to match "top 30". For example, row
@@ -42,8 +43,7 @@ namespace PelviLin.UserControl
                         // every row keeps three cells.
                         if (j < dv.Count)
                         {
-                            // url is always empty here, so each title links to the current page.
-                            url = "";
+                            url = "/BuyDetail/" + dv[j]["WareId"].ToString() + htmlExt;
                             Label1.Text = Label1.Text + "<li><span class='font_red'>[求购]</span><a href='" + url + "' target='_blank' >" + HttpUtility.HtmlEncode(dv[j]["WareTitle"].ToString()) + "</a></li>";
                         }
                         else
