@@ -231,9 +231,15 @@ public class FrontTests
 		var b = new Browser(site);
 		b.Get("/Member/ValidCode.aspx");
 		b.Get("/job/LookJob.aspx");
-		Captcha(b, "TextBox1", new Dictionary<string, string> { ["BaseTextBox1"] = "seeker", ["BaseTextBox2"] = "王五", ["BaseTextBox7"] = post, ["BaseTextBox10"] = "w@example.cn", ["SaveButton1"] = "提交" },
-			() => site.Query("select * from HR_PersonUser where ForPost=@p0", post).Rows.Count > 0);
-		Assert.Equal("王五", site.Query("select RealName from HR_PersonUser where ForPost=@p0", post).Rows[0][0]);
+		site.Query("update HR_OperateInfor set PersonalJob=0");
+		try
+		{
+			Captcha(b, "TextBox1", new Dictionary<string, string> { ["BaseTextBox1"] = "seeker", ["BaseTextBox2"] = "王五", ["BaseTextBox7"] = post, ["BaseTextBox10"] = "w@example.cn", ["SaveButton1"] = "提交" },
+				() => site.Query("select * from HR_PersonUser where ForPost=@p0", post).Rows.Count > 0);
+		}
+		finally { site.Query("update HR_OperateInfor set PersonalJob=1"); }
+		Assert.Contains("alert('已经提交成功，正在等待审核！')", b.Html);
+		Assert.Equal("王五|1", site.Query("select RealName + '|' + cast(State as varchar) from HR_PersonUser where ForPost=@p0", post).Rows[0][0]);
 	}
 
 	[Fact]

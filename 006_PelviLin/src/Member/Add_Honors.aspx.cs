@@ -157,7 +157,7 @@ namespace PelviLin.Member
 
                     SystemPanel1.SaveDataUseMaxNo(drNew, "HonorId");
 
-                    if (drNew["State"].ToString() == "0")
+                    if (drNew["State"].ToString() == "1")
                     {
                         NavigateManage.Instance.RedirectionS("已经提交成功，正在等待审核！", "SaveHonor", Response);
                     }

@@ -122,7 +122,7 @@ namespace PelviLin.job
                 drNew["PersonId"] = maxNo;
                 SystemPanel1.SaveDataUseMaxNo(drNew, "PersonId");
 
-                if (drNew["State"].ToString() == "0")
+                if (drNew["State"].ToString() == "1")
                 {
                     NavigateManage.Instance.RedirectionS("已经提交成功，正在等待审核！", "RegisterPerson", Response);
                 }
