@@ -185,10 +185,17 @@ public class MemberPublishTests
 		b.Post(F(), Link(b.Html, "已发布货", 1));
 		Assert.Empty(site.Query("select * from HR_WareInfor where WareId=@p0", w).Rows);
 
-		site.Query("insert into HR_WareInfor (WareId,UserId,State,WareStyle,WareTitle,WareKey,EndDate) values (@p0,@p1,3,'供应','供电机','电机',dateadd(day,5,getdate())),(@p2,@p1,3,'求购','求电机','电机',dateadd(day,5,getdate()))", w + 2, id, w + 3);
+		site.Query("insert into HR_WareInfor (WareId,UserId,State,WareStyle,WareTitle,WareKey,EndDate,UpdateDate) values (@p0,@p1,3,'供应','供电机','电机',dateadd(day,5,getdate()),'2001-1-1'),(@p2,@p1,3,'求购','求电机','电机',dateadd(day,5,getdate()),getdate())", w + 2, id, w + 3);
+		for (int i = 4; i < 24; i++)
+			site.Query("insert into HR_WareInfor (WareId,UserId,State,WareStyle,WareTitle,WareKey,EndDate,UpdateDate) values (@p0,@p1,3,'求购','求电机','电机',dateadd(day,5,getdate()),getdate())", w + i, id);
 		b.Get("/Member/Manage_WarePassed.aspx");
 		b.Post(F("BaseDropDownList1", "求购", "BaseTextBox2", "电机", "Button1", "查询"));
 		Assert.Contains("求电机", b.Html);
+		Assert.DoesNotContain("供电机", b.Html);
+		b.Post(F(), Regex.Match(b.Html, @"__doPostBack\(&#39;([^&]*next)").Groups[1].Value);
+		Assert.Contains("求电机", b.Html);
+		Assert.DoesNotContain("供电机", b.Html);
+		b.Post(F(), Link(b.Html, "求电机", 0));
 		Assert.DoesNotContain("供电机", b.Html);
 	}
 
@@ -296,6 +303,11 @@ public class MemberPublishTests
 		b.Get("/Member/Manage_Honors.aspx");
 		b.Post(F(), Link(b.Html, "质量奖", 0));
 		Assert.Empty(site.Query("select * from HR_CompanyHonors where HonorId=@p0", r[0]).Rows);
+		site.Query("update HR_OperateInfor set ProductJob=0");
+		try { b.Get("/Member/Add_Honors.aspx"); Submit(b, F("BaseTextBox1", "待审奖", "SaveButton1", "保存"), Png()); }
+		finally { site.Query("update HR_OperateInfor set ProductJob=1"); }
+		Assert.Contains("alert('已经提交成功，正在等待审核！')", b.Html);
+		Assert.Equal("1", site.Query("select State from HR_CompanyHonors where UserId=@p0", id).Rows[0][0].ToString());
 
 		b.Get("/Member/Add_CompanyProof.aspx");
 		Submit(b, F("SaveButton1", "提交"), Png());

@@ -16,6 +16,10 @@ namespace PelviLin.Member
     {
         protected void Button1_Click(object sender, EventArgs e)
         {
+            WareFilter();
+        }
+        private void WareFilter()
+        {
             string newWare = FindCondition;
             if (BaseDropDownList1.SelectedValue.Trim() != "所有信息")
             {
@@ -46,11 +50,11 @@ namespace PelviLin.Member
                 sql = "update HR_WareInfor set UpdateDate=GetDate() where WareId=" + WareID + " and UserId=" + this.Session["FrontUserId"].ToString();
                 DataSqlHelper.Instance.ExecuteNonQuery(sql);
             }
-            GridDataBind(FindCondition);
+            WareFilter();
         }
         protected void EzBaseDataGrid1_PageNavigate(object sender, EventArgs e)
         {
-            GridDataBind(FindCondition);
+            WareFilter();
         }
         private void FormatData(DataView dv)
         {
