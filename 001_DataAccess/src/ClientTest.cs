@@ -204,7 +204,7 @@ namespace DataAccess
 						{
 							for (intMoveByte = 1; intMoveByte <= intI; intMoveByte++)
 								intJ = intJ * 10;
-							intRound = double.Parse(arrNumber[0] + "." + stSmall) + 1d/intJ;
+							intRound = double.Parse(arrNumber[0] + "." + stSmall) + (dbParm < 0 ? -1d : 1d)/intJ;
 						} 
 						else
 						{
