@@ -8,9 +8,9 @@ namespace JalneMex.Data
 	{
 		private string connectString;
 
-		private static OleDbTransaction oledbTransaction;
-		private static OleDbConnection oledbCon;
-		private static OleDbCommand oledbCmd; 
+		private OleDbTransaction oledbTransaction;
+		private OleDbConnection oledbCon;
+		private OleDbCommand oledbCmd; 
  
 		public OleDbDataHelper()
 		{
