@@ -8,9 +8,9 @@ namespace JalneMex.Data
 	{
 		private string connectString;
 
-		private static OdbcTransaction OdbcTransaction;
-		private static OdbcConnection sqlCon;
-		private static OdbcCommand sqlCmd; 
+		private OdbcTransaction OdbcTransaction;
+		private OdbcConnection sqlCon;
+		private OdbcCommand sqlCmd; 
 
 		public OracelDataHelper()
 		{
