@@ -8,9 +8,9 @@ namespace JalneMex.Data
 	{
 		private string connectString;
 
-		private static SqlTransaction sqlTransaction;
-		private static SqlConnection sqlCon;
-		private static SqlCommand sqlCmd; 
+		private SqlTransaction sqlTransaction;
+		private SqlConnection sqlCon;
+		private SqlCommand sqlCmd; 
 
 		public SqlDataHelper()
 		{
