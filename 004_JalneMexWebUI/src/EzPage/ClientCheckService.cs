@@ -156,8 +156,11 @@ namespace JalneMex.Web.UI.EzPage
 				}
 
 					
-				js = js +CreateInfoMsg(infoMsg,node.Attributes["ControlId"].Value.Trim());
-				js = js +"}";
+				if (infoMsg != "")
+				{
+					js = js +CreateInfoMsg(infoMsg,node.Attributes["ControlId"].Value.Trim());
+					js = js +"}";
+				}
 			}
 
 			// Each of these checks is wrapped in isEmpty, so an empty field passes them. A
