@@ -75,6 +75,7 @@ namespace JalneMex.Web.Service
 			string strSql="";
 			string tableName="";
 			string conditionSql="";
+			string oldConditionSql="";
 			System.Collections.ArrayList primaryKeyList=new ArrayList();
 			int i=0;
 			//得到主键,如果没有则返回为空
@@ -94,13 +95,15 @@ namespace JalneMex.Web.Service
 					if(i==0)
 					{
 						conditionSql=FormatUpdateConditionSql(((EzDataColumn)dr.Table.Columns[primaryKeyList[i].ToString()]).ColumnType,primaryKeyList[i].ToString(),dr[primaryKeyList[i].ToString()].ToString(),oldDr[primaryKeyList[i].ToString()].ToString());
+						oldConditionSql=FormatConditionSql(((EzDataColumn)dr.Table.Columns[primaryKeyList[i].ToString()]).ColumnType,primaryKeyList[i].ToString(),oldDr[primaryKeyList[i].ToString()].ToString());
 					}
 					else
 					{
 						conditionSql=conditionSql+" and "+FormatUpdateConditionSql(((EzDataColumn)dr.Table.Columns[primaryKeyList[i].ToString()]).ColumnType,primaryKeyList[i].ToString(),dr[primaryKeyList[i].ToString()].ToString(),oldDr[primaryKeyList[i].ToString()].ToString());
+						oldConditionSql=oldConditionSql+" and "+FormatConditionSql(((EzDataColumn)dr.Table.Columns[primaryKeyList[i].ToString()]).ColumnType,primaryKeyList[i].ToString(),oldDr[primaryKeyList[i].ToString()].ToString());
 					}
 				}
-				strSql="Select Count(*) from "+tableName+" where "+conditionSql;
+				strSql="Select Count(*) from "+tableName+" where "+conditionSql+" and not ("+oldConditionSql+")";
 				return strSql;
 			}
 			else
@@ -310,13 +313,13 @@ namespace JalneMex.Web.Service
 			switch(dataType)
 			{
 				case DataType.StringType:
-					strSql="("+columnName+"<>'"+judge.ReplaceChar(oldColumnValue)+"' and "+columnName+"='"+judge.ReplaceChar(columnValue.Trim())+"')";
+					strSql="("+columnName+"='"+judge.ReplaceChar(columnValue.Trim())+"')";
 					break;
 				case DataType.DateTimeType:
-					strSql="(DateDiff(day, "+columnName.Trim()+", '"+FormatDateValue(oldColumnValue)+"')<>0 and DateDiff(day, "+columnName.Trim()+", '"+FormatDateValue(columnValue)+"')=0)";
+					strSql="(DateDiff(day, "+columnName.Trim()+", '"+FormatDateValue(columnValue)+"')=0)";
 					break;
 				case DataType.NumberType:
-					strSql="("+columnName+"<>"+FormatNumberValue(oldColumnValue)+" and "+columnName.Trim()+"="+FormatNumberValue(columnValue)+")";
+					strSql="("+columnName.Trim()+"="+FormatNumberValue(columnValue)+")";
 					break;
 			}
 			return strSql;
