@@ -158,15 +158,22 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
             if (state != null)
             {
                 int i = 0;
-                Pair pair1 = (Pair)state;
+                Pair pair1 = state as Pair;
 
                 this._viewState.Clear();
 
-                ArrayList list1 = (ArrayList)pair1.First;
-                ArrayList list2 = (ArrayList)pair1.Second;
-                for (i = 0; i < list1.Count; i++)
+                if (pair1 != null)
                 {
-                    this._viewState.Add(list1[i].ToString(), list2[i]);
+                    ArrayList list1 = (ArrayList)pair1.First;
+                    ArrayList list2 = (ArrayList)pair1.Second;
+                    for (i = 0; i < list1.Count; i++)
+                    {
+                        this._viewState.Add(list1[i].ToString(), list2[i]);
+                    }
+                }
+                else
+                {
+                    ((IStateManager)this._viewState).LoadViewState(state);
                 }
 
 				// A missing CommandName gives an empty string and Int32.Parse throws, so state
