@@ -54,6 +54,7 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
 					cell.DataBinding+=new EventHandler(cell_HeaderDataBinding);
 					CheckBox headerCheck = new CheckBox();
 					headerCheck.AutoPostBack = true;
+					headerCheck.CheckedChanged += new EventHandler(headerCheck_CheckedChanged);
 					// The click returns whatever SelectAll returns. That function comes from the
 					// script block registered just below.
 					headerCheck.Attributes.Add("onclick","javascript:return SelectAll(this);");
