@@ -166,9 +166,11 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
 						money = this.Unit + money;
 						break;
 					case "3":
+						money  = HttpUtility.HtmlEncode(parm);
 						money += this.Unit;
 						break;
 					case "4":
+						money = HttpUtility.HtmlEncode(parm);
 						money = this.Unit + money;
 						break;
 				}
@@ -194,10 +196,10 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
 				{
 					case "1":
 						pValue  = pValue * 100 ;
-						percent = pValue.ToString() + "//%";
+						percent = pValue.ToString() + "%";
 						break;
 					case "2":
-						percent = pValue.ToString() + "//%";
+						percent = pValue.ToString() + "%";
 						break;
 				}				
 
