@@ -107,11 +107,11 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
             DataView dv = (DataView)DataSource;
             int i = 0;
             int j = 0; int k = 0;
-            // The count comes from dv.Table.Rows, the whole table, not the rows left after the
-            // view's filter. With PageSize 20: 45 rows give j=2, k=5, last index 2; 40 rows give
+            // The count comes from dv.Count, the rows left after the view's filter.
+            // With PageSize 20: 45 rows give j=2, k=5, last index 2; 40 rows give
             // j=2, k=0, last index 1.
-            j = dv.Table.Rows.Count / PageSize;
-            k = dv.Table.Rows.Count - j * PageSize;
+            j = dv.Count / PageSize;
+            k = dv.Count - j * PageSize;
             if (k > 0)
             {
                 i = j;
@@ -120,8 +120,8 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
             {
                 i = j - 1;
             }
-            // Without this step an empty table would give j-1 = -1.
-            if (dv.Table.Rows.Count == 0)
+            // Without this step an empty view would give j-1 = -1.
+            if (dv.Count == 0)
             {
                 i = 0;
             }
