@@ -36,7 +36,7 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
             {
                 if (clientClickJs != "")
                 {
-                    buttonColumn.Text = "<span onclick='javascript:return DeleteCheck()," + clientClickJs + ";'>" + deleteText + "</span>";
+                    buttonColumn.Text = "<span onclick='javascript:if (!DeleteCheck()) return false; return " + clientClickJs + ";'>" + deleteText + "</span>";
                 }
                 else
                 {
@@ -89,7 +89,7 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
             {
                 if (clientClickJs != "")
                 {
-                    buttonColumn.Text = "<IMG  alt='" + inforText + "' onclick='javascript:return DeleteCheck()," + clientClickJs + ";' Src='" + imagePath + "' border=0>";
+                    buttonColumn.Text = "<IMG  alt='" + inforText + "' onclick='javascript:if (!DeleteCheck()) return false; return " + clientClickJs + ";' Src='" + imagePath + "' border=0>";
                 }
                 else
                 {
