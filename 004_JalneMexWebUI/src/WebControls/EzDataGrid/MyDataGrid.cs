@@ -120,8 +120,9 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
 							((ButtonColumn)thisColumn).ButtonType = ButtonColumnType.PushButton;
 						}
 						// Config column i goes to index i+1, leaving index 0 for a numbering or
-						// check box column; for example, i=2 lands at index 3.
-						this.Columns.AddAt(i+1,thisColumn); 
+						// check box column; for example, i=2 lands at index 3. When fewer columns
+						// exist yet, it goes to the end.
+						this.Columns.AddAt(Math.Min(i+1,this.Columns.Count),thisColumn); 
 						break;
 					case "DateTime":
 						thisColumn = new DateTimeGridColumn();
@@ -129,12 +130,12 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
 						((DateTimeGridColumn)thisColumn).DateFormat =xNode.ChildNodes[0].Attributes["DateFormat"].Value.Trim() ;
 						((DateTimeGridColumn)thisColumn).NowFormat =xNode.ChildNodes[0].Attributes["NowFormat"].Value.Trim() ;
 						((DateTimeGridColumn)thisColumn).Split=xNode.ChildNodes[0].Attributes["SplitChar"].Value ;
-						this.Columns.AddAt(i+1,thisColumn); 
+						this.Columns.AddAt(Math.Min(i+1,this.Columns.Count),thisColumn); 
 						break;
 					case "Label":
 						thisColumn = new LabelGridColumn();
 						((BoundColumn)thisColumn).DataField =xNode.Attributes["ColumnName"].Value.Trim() ;
-						this.Columns.AddAt(i+1,thisColumn); 
+						this.Columns.AddAt(Math.Min(i+1,this.Columns.Count),thisColumn); 
 						break;
 					case "CheckBox":
 						thisColumn = new CheckBoxGridColumn(); 
@@ -148,7 +149,7 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
 						((HyperLinkColumn)thisColumn).NavigateUrl=xNode.ChildNodes[0].Attributes["Src"].Value.Trim() ;
 						//当前列的导航URL
 						((HyperLinkColumn)thisColumn).Target=xNode.ChildNodes[0].Attributes["TargetName"].Value.Trim() ;//当前列的Target
-						this.Columns.AddAt(i+1,thisColumn); 
+						this.Columns.AddAt(Math.Min(i+1,this.Columns.Count),thisColumn); 
 						break;
 					case "OpenWin":
 						thisColumn = new OpenWinGridColumn();
@@ -165,12 +166,12 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
 							((OpenWinGridColumn)thisColumn).ParmName.Add(childNodes.ChildNodes[j].Attributes["ParmName"].Value.Trim());
 							((OpenWinGridColumn)thisColumn).ParmValue.Add(childNodes.ChildNodes[j].Attributes["ParmValue"].Value.Trim());
 						}
-						this.Columns.AddAt(i+1,thisColumn); 
+						this.Columns.AddAt(Math.Min(i+1,this.Columns.Count),thisColumn); 
 						break;
 					case "Mulite":
 						thisColumn = new MuliteGridColumn();
 						((BoundColumn)thisColumn).DataField =xNode.Attributes["ColumnName"].Value.Trim() ;
-							this.Columns.AddAt(i+1,thisColumn); 
+							this.Columns.AddAt(Math.Min(i+1,this.Columns.Count),thisColumn); 
 						break;
 				}
 
