@@ -42,6 +42,7 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
             // The preview is a plain DataGrid. If TableName or DocumentPath is empty, an empty
             // grid is rendered.
             DataGrid myDg = new DataGrid();
+			this.buttonItems = new CommandItemCollection();
 			if( myDataGrid.TableName != "" && myDataGrid.DocumentPath != "" )
 			{
 				
@@ -83,6 +84,7 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
 				if( tableNode.Attributes["ShowNo"].Value.Trim() == "True")
 				{
 					OrderGridColumn order = new OrderGridColumn();
+					myDg.Columns.AddAt(0,order);
 				}
 
 				// The last child of the table holds one node per data column.
@@ -95,7 +97,7 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
 					BoundColumn dbColumn = null;
 					dbColumn = new BoundColumn();
 					dbColumn.DataField = columnNode.Attributes["ColumnName"].Value.Trim();
-					myDg.Columns.AddAt(i+1,dbColumn);
+					myDg.Columns.Add(dbColumn);
 					// The caption is inserted as raw HTML inside a bold, non-wrapping 12px header
 					// table.
 					dbColumn.HeaderText = "<TABLE cellSpacing='0'><TBODY><TR><TD noWrap align='center'><font style='font-size:12px'>" 
