@@ -73,8 +73,6 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
 		public override void InitializeCell(TableCell cell, int columnIndex, ListItemType itemType) 
 		{
 			base.InitializeCell(cell, columnIndex, itemType);
-			parmName.Clear();
-			parmValue.Clear();
 			switch (itemType) 
 			{
 				case System.Web.UI.WebControls.ListItemType.Header:
@@ -99,15 +97,16 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
 			TableCell c = (TableCell)sender;
 			string url;
 			int i =0;
+			ArrayList vals = new ArrayList();
 			DataGridItem d = (DataGridItem)c.NamingContainer;
 			DataView s = (DataView)Owner.DataSource ;
-			c.Text  = HttpUtility.HtmlEncode(s[d.ItemIndex][dataField].ToString()) ;
+			c.Text  = HttpUtility.HtmlEncode(s[d.DataSetIndex][dataField].ToString()) ;
 			if (c.Text.Trim() !="")
 			{
 				i = 0;
 				while (i<parmName.Count)
 				{
-					parmValue[i]= HttpUtility.UrlEncode(s[d.ItemIndex][parmValue[i].ToString()].ToString(), c.Page.Response.ContentEncoding);
+					vals.Add(HttpUtility.UrlEncode(s[d.DataSetIndex][parmValue[i].ToString()].ToString(), c.Page.Response.ContentEncoding));
 					i++;
 				}
 				if (parmName.Count==0)
@@ -122,11 +121,11 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
 					{
 						if (i==0) 
 						{
-							 url =url+parmName[i].ToString()+"="+parmValue[i].ToString();
+							 url =url+parmName[i].ToString()+"="+vals[i].ToString();
 						}
 						else
 						{
-							url =url+"&"+parmName[i].ToString()+"="+parmValue[i].ToString();
+							url =url+"&"+parmName[i].ToString()+"="+vals[i].ToString();
 						}
 						i++;
 					}
