@@ -130,7 +130,8 @@ namespace JalneMex.Web.UI.WebControls.EzDropDownList
             }
             set
             {
-                this.Enabled = value;
+                ViewState["ControlReadOnly"] = value;
+                this.Enabled = !value;
             }
         }
 
