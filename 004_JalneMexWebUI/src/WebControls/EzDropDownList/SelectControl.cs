@@ -166,7 +166,7 @@ namespace JalneMex.Web.UI.WebControls.EzDropDownList
 			img.AlternateText = this.showTitle;
 
 			//对控件动态附属脚本属性
-			img.Attributes.Add("onclick","javascript:return " + this.ClientID.Trim() + "Fun(document.forms[0]." + fileterName.Trim() +".value);");
+			img.Attributes.Add("onclick","javascript:return " + this.ClientID.Trim() + "Fun(" + (fileterName.Trim() == "" ? "''" : "document.forms[0]." + fileterName.Trim() + ".value") + ");");
 
 			this.Controls.Add(img);
 			img.Style.Add("cursor","Hand");;
@@ -177,7 +177,7 @@ namespace JalneMex.Web.UI.WebControls.EzDropDownList
 		protected override void  AddAttributesToRender(HtmlTextWriter writer)
 		{	
 			base.AddAttributesToRender(writer);			
-			if(this.ViewState["ControlReadOnly"] != null && (bool)this.ViewState["ControlReadOnly"] == true)
+			if(readOnly || (this.ViewState["ControlReadOnly"] != null && (bool)this.ViewState["ControlReadOnly"] == true))
 			{
 				TextBox txt = (TextBox)this.Controls[0];
 				txt.Attributes["ReadOnly"] = "ReadOnly";
