@@ -133,12 +133,13 @@ namespace JalneMex.Web.UI.WebControls.EzListBox
                 }
             set
             {
+                this.ViewState["ControlReadOnly"] = value;
                 if (value)
                 {
-                    this.Enabled = true;
+                    this.Enabled = false;
                 }
                 else
-                this.Enabled=false;
+                this.Enabled=true;
             }
         }
 		#endregion
