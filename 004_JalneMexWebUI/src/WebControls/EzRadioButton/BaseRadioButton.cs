@@ -146,7 +146,8 @@ namespace JalneMex.Web.UI.WebControls.EzRadioButton
          set
          {
 				//打开或关闭控件
-				Enabled=value;
+				ViewState["ControlReadOnly"]=value;
+				Enabled=!value;
          }
       }
       #endregion
