@@ -174,12 +174,13 @@ namespace JalneMex.Web.UI.WebControls.EzRadioButton
 			}
 			set
 			{
+				this.ViewState ["ControlReadOnly"] = value;
 				//设置子控件的可用属性
 				for( int i = 0; i < this.Controls.Count;i++)
 				{
 					if( this.Controls[i] is BaseRadioButton)
 					{
-						((BaseRadioButton)this.Controls[i]).Enabled = value;
+						((BaseRadioButton)this.Controls[i]).Enabled = !value;
 					}
 				}
 			}
