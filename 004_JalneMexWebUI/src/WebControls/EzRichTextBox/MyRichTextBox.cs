@@ -145,16 +145,16 @@ namespace JalneMex.Web.UI.WebControls.EzRichTextBox
 		{
 			get
 			{
-				// The getter reads a view state key that this setter never writes, so it reports
-				// true until that key is stored.
+				// An unset read-only flag reads as true.
 				if(ViewState["ControlReadOnly"] !=null)
 					return(bool) ViewState["ControlReadOnly"];
 				return true;
 			}
 			set 
 			{
-                // The flag is passed straight to Enabled.
-                base.Enabled = value;
+                // The flag is stored and its inverse is passed to Enabled.
+                ViewState["ControlReadOnly"] = value;
+                base.Enabled = !value;
 			}
 		}
 
