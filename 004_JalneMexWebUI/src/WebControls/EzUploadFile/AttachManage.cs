@@ -18,8 +18,9 @@ namespace JalneMex.Web.UI.WebControls.EzUploadFile
 		{
 			string result="";
 			JudgeFunction judge=new JudgeFunction();
-			result=judge.FormatString(DateTime.Today.Year.ToString(),"0000")+judge.FormatString(DateTime.Today.Month.ToString(),"00")+judge.FormatString(DateTime.Today.Day.ToString(),"00");
-			result=result+judge.FormatString(DateTime.Now.Hour.ToString(),"00")+judge.FormatString(DateTime.Now.Minute.ToString(),"00")+judge.FormatString(DateTime.Now.Second.ToString(),"00");
+			DateTime now=DateTime.Now;
+			result=judge.FormatString(now.Year.ToString(),"0000")+judge.FormatString(now.Month.ToString(),"00")+judge.FormatString(now.Day.ToString(),"00");
+			result=result+judge.FormatString(now.Hour.ToString(),"00")+judge.FormatString(now.Minute.ToString(),"00")+judge.FormatString(now.Second.ToString(),"00")+Guid.NewGuid().ToString("N");
 			return result;
 		}
 		
