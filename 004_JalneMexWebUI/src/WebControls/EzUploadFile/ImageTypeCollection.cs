@@ -257,7 +257,10 @@ namespace JalneMex.Web.UI.WebControls.EzUploadFile
 		/// <returns></returns>
 		public int Add(ImageType value)
 		{
-			return items.Add(value);
+			int index = items.Add(value);
+			if (flag)
+				((IStateManager)value).TrackViewState();
+			return index;
 		}
 
 		public ImageType this[int index]
