@@ -492,8 +492,18 @@ namespace JalneMex.Web.UI.WebControls.EzUploadFile
 		public bool LoadPostData(string postDataKey, NameValueCollection postCollection)
 		{
 			//给上传文件个数重新取值，由于根据用户操作可能会导致个数变化
-			string FileNum = postCollection[this.UniqueID+"_FileNum"].ToString();
-			count = int.Parse(FileNum);
+			string fileNumKey = this.UniqueID + "_FileNum";
+			string FileNum = null;
+			foreach (string name in postCollection.AllKeys)
+			{
+				if (name != null && (name == fileNumKey || name.EndsWith("$" + fileNumKey))) FileNum = postCollection[name];
+			}
+			if (FileNum != null)
+			{
+				try { count = int.Parse(FileNum); }
+				catch (FormatException) {}
+				catch (OverflowException) {}
+			}
 			return false;
 		}		
 
@@ -644,6 +654,7 @@ namespace JalneMex.Web.UI.WebControls.EzUploadFile
 				string postFilePath = this.FilePath + virtualPath + "\\" +virtualPath;
 				try
 				{
+					Directory.CreateDirectory(this.FilePath + virtualPath);
 					postedFile.SaveAs(postFilePath);
 					fileInfo.Add(virtualPath);
 				}
