@@ -66,7 +66,9 @@ public class JalneMexTests
 		date.ColumnType = DataType.DateTimeType;
 		date.FindExpression = exp;
 		date.ControlText = "2020-1-2";
-		Assert.Equal("Price" + op + "12.5 and Qty" + op + "'1,5' and DateDiff(day,AddDate,'2020-01-02')" + op + "0",
+		// Ordering compares the column with the date as with numbers: Greater is AddDate after 2020-01-02.
+		string days = exp == FilterExpression.Equal || exp == FilterExpression.NotEqual ? "AddDate,'2020-01-02'" : "'2020-01-02',AddDate";
+		Assert.Equal("Price" + op + "12.5 and Qty" + op + "'1,5' and DateDiff(day," + days + ")" + op + "0",
 			Where(Find("Price", DataType.NumberType, exp, "12.5"), Find("Qty", DataType.Number, exp, "1,5"), date));
 	}
 

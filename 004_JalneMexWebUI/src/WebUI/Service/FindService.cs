@@ -107,7 +107,7 @@ namespace WebUI.Service
 			return sFilter;
 		}
 		/// <summary>
-		/// Compares whole days: DateDiff(day, column, 'text') op 0, so Equal matches any time on
+		/// Compares whole days: the day difference from 'text' to column, op 0, so Equal matches any time on
 		/// the given date. Expressions not listed yield an empty string.
 		/// </summary>
 		private static string MakeFilterFromDateTime(Control control)
@@ -124,19 +124,19 @@ namespace WebUI.Service
 						+ GetFilterExpression.GetExpression(((IEzFindControl)control).FindExpression) + "0";
 					break;
 				case FilterExpression.Greater:					
-					sFilter = sFilter + "DateDiff(day," + ((IEzControl)control).ColumnName + ",'" + SqlText(((IEzControl)control).ControlText) + "')"
+					sFilter = sFilter + "DateDiff(day,'" + SqlText(((IEzControl)control).ControlText) + "'," + ((IEzControl)control).ColumnName + ")"
 						+ GetFilterExpression.GetExpression(((IEzFindControl)control).FindExpression) + "0";
 					break;			
 				case FilterExpression.GreaterOrEqual:					
-					sFilter = sFilter + "DateDiff(day," + ((IEzControl)control).ColumnName + ",'" + SqlText(((IEzControl)control).ControlText) + "')"
+					sFilter = sFilter + "DateDiff(day,'" + SqlText(((IEzControl)control).ControlText) + "'," + ((IEzControl)control).ColumnName + ")"
 						+ GetFilterExpression.GetExpression(((IEzFindControl)control).FindExpression) + "0";
 					break;			
 				case FilterExpression.Less:					
-					sFilter = sFilter + "DateDiff(day," + ((IEzControl)control).ColumnName + ",'" + SqlText(((IEzControl)control).ControlText) + "')"
+					sFilter = sFilter + "DateDiff(day,'" + SqlText(((IEzControl)control).ControlText) + "'," + ((IEzControl)control).ColumnName + ")"
 						+ GetFilterExpression.GetExpression(((IEzFindControl)control).FindExpression) + "0";
 					break;
 				case FilterExpression.LessOrEqual:					
-					sFilter = sFilter + "DateDiff(day," + ((IEzControl)control).ColumnName + ",'" + SqlText(((IEzControl)control).ControlText) + "')"
+					sFilter = sFilter + "DateDiff(day,'" + SqlText(((IEzControl)control).ControlText) + "'," + ((IEzControl)control).ColumnName + ")"
 						+ GetFilterExpression.GetExpression(((IEzFindControl)control).FindExpression) + "0";
 					break;
 			}
