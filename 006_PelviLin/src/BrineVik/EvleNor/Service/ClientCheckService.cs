@@ -217,15 +217,15 @@ namespace BrineVik.EvleNor.Service
 		private string CreateUserJs(string controlId)
 		{
 			string js = "if (!isEmpty(document.forms[0]."+controlId.Trim()+".value)){";
-			js = js+"if (!Verifyname(document.frm.username.value)){";
+			js = js+"if (!Verifyname(document.forms[0]."+controlId.Trim()+".value)){";
 			js = js+CreateInfoMsg("用户名只能使用字母、数字以及 - 和 _ 和. 并且不能使用汉字！",controlId);
 			return js+"}}";
 		}
 		private string CreatePasswordJs(string controlId)
 		{
 			string js = "if (!isEmpty(document.forms[0]."+controlId.Trim()+".value)){";
-			js = js+"if (!Verifyname(document.frm.username.value)){";
-			js = js+CreateInfoMsg("用户名只能使用字母、数字以及 - 和 _ 和. 并且不能使用汉字！",controlId);
+			js = js+"if (!Verifyname(document.forms[0]."+controlId.Trim()+".value)){";
+			js = js+CreateInfoMsg("密码只能使用字母、数字以及 - 和 _ 和. 并且不能使用汉字！",controlId);
 			return js+"}}";
 		}
 		private string CreateMobileJs(string controlId)
