@@ -24,8 +24,8 @@ namespace BrineVik.EvleNor.Service
 				{
 					if(xmlNodeList[i].Name.Trim()==className.Trim())
 					{
-						executePath=executePath+xmlNodeList[i].Attributes["Assembly"].Value.Trim();
-						return ClassService.CreateComponent(executePath,xmlNodeList[i].Attributes["Class"].Value.Trim());
+						string assemblyPath=executePath+xmlNodeList[i].Attributes["Assembly"].Value.Trim();
+						return ClassService.CreateComponent(assemblyPath,xmlNodeList[i].Attributes["Class"].Value.Trim());
 					}
 				}
 			}
@@ -45,8 +45,8 @@ namespace BrineVik.EvleNor.Service
 				{
 					if(xmlNodeList[i].Name.Trim()==className.Trim())
 					{
-						executePath=executePath+xmlNodeList[i].Attributes["Assembly"].Value.Trim();
-						return ClassService.CreateComponentManager(executePath,xmlNodeList[i].Attributes["Class"].Value.Trim());
+						string assemblyPath=executePath+xmlNodeList[i].Attributes["Assembly"].Value.Trim();
+						return ClassService.CreateComponentManager(assemblyPath,xmlNodeList[i].Attributes["Class"].Value.Trim());
 					}
 				}
 			}
@@ -62,8 +62,8 @@ namespace BrineVik.EvleNor.Service
 			if (xmlNodeList != null) {
 				for (int i = 0; i < xmlNodeList.Count; i++) {
 					if (xmlNodeList[i].Name.Trim() == className.Trim()) {
-						executePath = executePath + xmlNodeList[i].Attributes["Assembly"].Value.Trim();
-						return ClassService.CreateComponentManagerP(executePath, xmlNodeList[i].Attributes["Class"].Value.Trim());
+						string assemblyPath = executePath + xmlNodeList[i].Attributes["Assembly"].Value.Trim();
+						return ClassService.CreateComponentManagerP(assemblyPath, xmlNodeList[i].Attributes["Class"].Value.Trim());
 					}
 				}
 			}
