@@ -23,9 +23,11 @@ public class SiteTests
 	[Fact]
 	public void InstalledAdminLogsInAndAWrongPasswordIsRefused()
 	{
-		var b = new Browser(site);
+		var b = AdminSystemTests.Admin(site);
 		b.Send("/ajax/PelviLin.HRb2b_Base.SystemAjax.UserLoginM,PelviLin.ashx?method=Install", "[\"测试站\",\"" + site.BaseUrl + "/\",\"boss\",\"s3cret\"]", Json);
 		Assert.Contains("\"value\":\"\"", b.Html);
+		b = new Browser(site);
+		Assert.Contains("没有权限", b.Send("/ajax/PelviLin.HRb2b_Base.SystemAjax.UserLoginM,PelviLin.ashx?method=Install", "[\"测试站\",\"" + site.BaseUrl + "/\",\"boss\",\"other\"]", Json));
 
 		b.Get("/admin/Login.aspx");
 		b.Post(Login("boss", "wrong"));

@@ -76,7 +76,7 @@ public class AdminSystemTests
 		Assert.Contains("Install: function(sitname, siturl, username, password, callback)", page);
 		try
 		{
-			b.Send(LoginM + "Install", "[\"安装站\",\"/\",\"" + user + "\",\"pw\"]", Json);
+			Admin(site).Send(LoginM + "Install", "[\"安装站\",\"/\",\"" + user + "\",\"pw\"]", Json);
 			Assert.Equal(Cell("select count(*) from HR_AdminRightList"), Cell("select count(*) from HR_SysAddRight r, HR_SysUser u where r.UserId=u.UserId and u.UserName=@p0", user));
 			Assert.Equal("安装站", Cell("select Name from HR_BaseInfor where Id=1"));
 		}

@@ -167,7 +167,7 @@ public class ZhidaoTests
 		int ask = NewAsk(0, 1, n + "问", 0);
 		site.Query("insert into HR_AnswerInfor (AnswerId,AskId,UserId,State,Content,ShortContent) select max(AnswerId)+1,@p0,0,3,'答','答' from HR_AnswerInfor", ask);
 		Assert.DoesNotContain("Button7", new Browser(site).Get("/zhidao/Ask_Detail/" + ask + ".aspx"));
-		var b = new Browser(site);
+		var b = AdminSystemTests.Admin(site);
 		const string Ajax = "/ajax/PelviLin.HRb2b_Base.SystemAjax.UserLoginM,PelviLin.ashx?method=";
 		b.Send(Ajax + "Install", "[\"测试站\",\"" + site.BaseUrl + "/\",\"zdadmin\",\"s3cret\"]", "application/json; charset=utf-8");
 		b.Send(Ajax + "SysUserLogin", "[\"zdadmin\",\"s3cret\"]", "application/json; charset=utf-8");

@@ -50,6 +50,15 @@ namespace PelviLin.HRb2b_Base.SystemAjax
 			string sql="";
 			int maxUserID;
 
+			if(HttpContext.Current.Session["SysUserId"] == null || HttpContext.Current.Session["SysUserId"].ToString()=="")
+			{
+				sql = "select UserId from HR_SysUser";
+				if(DataSqlHelper.Instance.ExecuteDataView(sql,"HR_SysUser").Count > 0)
+				{
+					return "没有权限！";
+				}
+			}
+
 			sql = "update HR_BaseInfor set Name='" + SqlText(sitname) + "',Url='" + SqlText(siturl) + "' where Id=1";
 			DataSqlHelper.Instance.ExecuteNonQuery(sql);
 
