@@ -48,6 +48,13 @@ namespace PelviLin.Member
                     return;
                 }
 
+                string strExtension = System.IO.Path.GetExtension(BaseUploadFile1.PostedFile.FileName.Trim()).ToLowerInvariant();
+                if (Array.IndexOf(new string[] { ".jpg", ".jpeg", ".gif", ".png", ".bmp" }, strExtension) < 0)
+                {
+                    RegisterMessageBox("只允许上传图片文件！");
+                    return;
+                }
+
                 if (BaseUploadFile1.PostedFile.ContentLength >
                     SystemControls.SqlHelper.CommonService.Instance.GetUploadImageSize())
                 {
