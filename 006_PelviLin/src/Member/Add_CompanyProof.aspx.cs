@@ -93,6 +93,11 @@ namespace PelviLin.Member
 					RegisterMessageBox(tmpResult);
 					return;
 				}
+				if(!IsImageExtension(BaseUploadFile1.PostedFile.FileName))
+				{
+					RegisterMessageBox("您上传的文件不是图片格式，请重新选择！");
+					return;
+				}
 				if(BaseUploadFile1.PostedFile.ContentLength>SystemControls.SqlHelper.CommonService.Instance.GetUploadImageSize())
 				{
 					RegisterMessageBox("您上传的图片超过规定大小，只允许上传不超过"+SystemControls.SqlHelper.CommonService.Instance.GetUploadImageSize()+"字节大小的图片！");
@@ -129,6 +134,15 @@ namespace PelviLin.Member
 				SelectData();
 			}
 			if(dv!=null) dv.Dispose();
+		}
+
+		/// <summary>
+		/// 判断文件扩展名是否为图片
+		/// </summary>
+		private static bool IsImageExtension(string fileName)
+		{
+			string ext = System.IO.Path.GetExtension(fileName.Trim()).ToLower();
+			return ext == ".jpg" || ext == ".jpeg" || ext == ".gif" || ext == ".png" || ext == ".bmp";
 		}
 
 		/// <summary>
