@@ -102,10 +102,11 @@ namespace PelviLin.Member
             }
             else
             {
-                int _value = int.Parse(Request.Form["BaseListBox2"].ToString());
+                int _value;
+                bool _hasValue = int.TryParse(Request.Form["BaseListBox2"], out _value);
 
                 TwoClassBind(BaseListBox2, int.Parse(BaseListBox1.SelectedItem.Value.Trim()));
-                BaseListBox2.SelectItemFromValue(_value.ToString());
+                if (_hasValue) BaseListBox2.SelectItemFromValue(_value.ToString());
             }
         }
 
@@ -187,13 +188,22 @@ namespace PelviLin.Member
 
             if (ContactKey(Request.QueryString.AllKeys, "WareId"))
             {
+                DataView ownerDv = DataSqlHelper.Instance.ExecuteDataView("select WareId from HR_WareInfor where WareId=" + int.Parse(Request.QueryString["WareId"].ToString()).ToString() + " and UserId=" + Session["FrontUserId"].ToString());
+                int ownerCount = ownerDv.Count;
+                ownerDv.Dispose();
+                if (ownerCount == 0)
+                {
+                    this.RegisterMessageBox("修改失败请重新提交");
+                    return;
+                }
                 //水印判断
                 if (BaseCheckBox1.Checked == true)
                 {
                     flag = "1";
-                    if ((Label1.Text != "1") && (BaseLabel2.Text.Trim() != ""))
+                    if ((Label1.Text != "1") && (BaseLabel2.Text.Trim() != "") && (fileName == ""))
                     {
                         imageFile = System.Configuration.ConfigurationSettings.AppSettings["PhysicalAttachPath"].Trim() + "/UploadFiles\\Ware\\" + BaseLabel2.Text.Trim();
+                        FileCutPath = System.Configuration.ConfigurationSettings.AppSettings["PhysicalAttachPath"].Trim() + "/UploadFiles\\WareCut\\" + BaseLabel2.Text.Trim();
                         ImageWater(imageFile);
                         //添加一张缩略图
                         PelviLin.PririVik_Base.FrontPage.GetThumbnail(imageFile, FileCutPath, 100, 100, 1);
@@ -274,6 +284,10 @@ namespace PelviLin.Member
 
 
 
+                if ((BaseCheckBox1.Checked != true) && fileName != "")
+                {
+                    PelviLin.PririVik_Base.FrontPage.GetThumbnail(imageFile, FileCutPath, 100, 100, 1);
+                }
                 int _Id = DataSqlHelper.Instance.GetMaxNo("WareId", this.SystemPanel1.TableName) + 1;
                 packMessage = new string[][] {
 													new string[] {"WareId",_Id.ToString()},
