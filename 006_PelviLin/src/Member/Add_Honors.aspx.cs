@@ -54,7 +54,7 @@ namespace PelviLin.Member
                 if (ContactKey(Request.QueryString.AllKeys, "HonorId"))
                 {
                     int intId = int.Parse(Request.QueryString["HonorId"].ToString());
-                    DataView dvwNews = DataSqlHelper.Instance.ExecuteDataView("select * from HR_CompanyHonors where HonorId=" + intId.ToString());
+                    DataView dvwNews = DataSqlHelper.Instance.ExecuteDataView("select * from HR_CompanyHonors where HonorId=" + intId.ToString() + " and UserId='" + Session["FrontUserId"].ToString().Replace("'", "''") + "'");
                     if (dvwNews.Count > 0)
                     {
                         SystemPanel1.Dt = dvwNews.Table;
@@ -116,6 +116,11 @@ namespace PelviLin.Member
                 //编辑是Uodate添加是Insert
                 if (ContactKey(Request.QueryString.AllKeys, "HonorId"))
                 {
+                    int intId = int.Parse(Request.QueryString["HonorId"].ToString());
+                    if (DataSqlHelper.Instance.ExecuteDataView("select HonorId from HR_CompanyHonors where HonorId=" + intId.ToString() + " and UserId='" + Session["FrontUserId"].ToString().Replace("'", "''") + "'").Count == 0)
+                    {
+                        return;
+                    }
                     DataRow dr = JalneMex.Web.Service.WebDataService.CreateNewDr(SystemPanel1);
                     DataRow oldDr = JalneMex.Web.Service.WebDataService.CreateOldDr(SystemPanel1);
 
