@@ -69,7 +69,11 @@ namespace PelviLin.Member
 				{
 
 					int tempId=int.Parse(Request.QueryString["JobID"].ToString());
-					dv2=DataSqlHelper.Instance.ExecuteDataView("select * from HR_JobInfor where JobID="+tempId.ToString());
+					dv2=DataSqlHelper.Instance.ExecuteDataView("select * from HR_JobInfor where JobID="+tempId.ToString()+" and UserId="+this.Session["FrontUserId"].ToString());
+					if(dv2.Count==0)
+					{
+						this.SaveButton1.Enabled=false;
+					}
 					if(dv2.Count>0)
 					{
 						this.SystemPanel1.Dt=dv2.Table;
@@ -102,9 +106,10 @@ namespace PelviLin.Member
 			else
 			{
 				//显示二类
-				int tempBaseListBox2Id=int.Parse(Request.Form["BaseListBox2"].ToString());
+				string tempBaseListBox2Value=Request.Form["BaseListBox2"];
+				int tempBaseListBox2Id=tempBaseListBox2Value==null?0:int.Parse(tempBaseListBox2Value);
 				this.TwoClassBind(this.BaseListBox2,int.Parse(this.BaseListBox1.SelectedItem.Value.Trim()));
-				BaseListBox2.SelectItemFromValue(tempBaseListBox2Id.ToString());
+				if(tempBaseListBox2Value!=null) BaseListBox2.SelectItemFromValue(tempBaseListBox2Id.ToString());
 
 
 			}
@@ -146,6 +151,11 @@ namespace PelviLin.Member
 			DataRow dm=WebDataService.CreateNewDr(this.SystemPanel1);
 			if(this.ContactKey(Request.QueryString.AllKeys,"JobID"))   //修改
 			{
+				int editJobId=int.Parse(Request.QueryString["JobID"].ToString());
+				DataView dvOwner=DataSqlHelper.Instance.ExecuteDataView("select JobID from HR_JobInfor where JobID="+editJobId.ToString()+" and UserId="+this.Session["FrontUserId"].ToString());
+				int ownerCount=dvOwner.Count;
+				dvOwner.Dispose();
+				if(ownerCount==0) return;
 				DataRow dm1=WebDataService.CreateNewDr(this.SystemPanel1) ;
 				DataRow dm2=WebDataService.CreateOldDr(this.SystemPanel1);
 				dm1["JobBigID"]=this.BaseListBox1.SelectedItem.Value;
