@@ -91,7 +91,7 @@ namespace PelviLin.Member{
             {
                 if(int.Parse(Request.QueryString["PayId"].ToString())==1)
                 {
-                    Response.Write(" <script language='javascript'>window.open('Send.aspx?PayMoney="+BaseTextBox2.Text.Trim()+"') </script>");
+                    Response.Write(" <script language='javascript'>window.open('Send.aspx?PayMoney="+HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(BaseTextBox2.Text.Trim()))+"') </script>");
 
                 }
                 else
