@@ -32,14 +32,14 @@ public class AdminContentTests
 	// Ticks the grid row that shows the text and presses a button under the grid.
 	static void Tick(Browser b, string text, string button) => b.Post(F(Regex.Match(Row(b.Html, text), @"name=""([^""]*CheckBox1)""").Groups[1].Value, "on", button, "x"));
 
-	// Posts the current form as multipart/form-data, as a browser does for a form with a file field.
+	// Posts the current form as multipart/form-data, as a browser does for a form with a file field (a 1x1 GIF).
 	static void Upload(Browser b, Dictionary<string, string> fields, string file = "")
 	{
 		var form = Browser.Fields(b.Html);
 		foreach (var kv in fields) form[kv.Key] = kv.Value;
 		var s = new StringBuilder();
 		foreach (var kv in form) s.Append("--b15\r\nContent-Disposition: form-data; name=\"" + kv.Key + "\"\r\n\r\n" + kv.Value + "\r\n");
-		s.Append("--b15\r\nContent-Disposition: form-data; name=\"BaseUploadFile1\"; filename=\"" + file + "\"\r\nContent-Type: image/gif\r\n\r\n" + (file == "" ? "" : "GIF89a") + "\r\n--b15--\r\n");
+		s.Append("--b15\r\nContent-Disposition: form-data; name=\"BaseUploadFile1\"; filename=\"" + file + "\"\r\nContent-Type: image/gif\r\n\r\n" + (file == "" ? "" : "GIF89a\x01\0\x01\0\0\0\0,\0\0\0\0\x01\0\x01\0\0\x02\x02\x44\x01\0;") + "\r\n--b15--\r\n");
 		b.Send(new Uri(b.Url).PathAndQuery, s.ToString(), "multipart/form-data; boundary=b15");
 	}
 

@@ -37,6 +37,12 @@ namespace PelviLin.Member
         protected Quatalin.SystemManage.Controls.SystemPanel SystemPanel1;
         protected System.Web.UI.WebControls.TextBox TextBox1;
 
+        private static bool IsImageExtension(string fileName)
+        {
+            string strExt = System.IO.Path.GetExtension(fileName.Trim()).ToLower();
+            return strExt == ".jpg" || strExt == ".jpeg" || strExt == ".gif" || strExt == ".png" || strExt == ".bmp";
+        }
+
         private void BindClassList(JalneMex.Web.UI.WebControls.EzDropDownList.BaseDropDownList dropDown)
         {
            DataView dvwMemberType = DataSqlHelper.Instance.ExecuteDataView("select * from HR_NewsClass where ParentID=2 order by ClassSort ", "HR_NewsClass");
@@ -64,7 +70,7 @@ namespace PelviLin.Member
                 if (ContactKey(Request.QueryString.AllKeys, "NewsId"))
                 {
                     int intId = int.Parse(Request.QueryString["NewsId"].ToString());
-                    dvwNews = DataSqlHelper.Instance.ExecuteDataView("select * from HR_NewsInfor where NewsId=" + intId.ToString());
+                    dvwNews = DataSqlHelper.Instance.ExecuteDataView("select * from HR_NewsInfor where NewsId=" + intId.ToString() + " and UserId=" + Session["FrontUserId"].ToString());
                     if (dvwNews.Count > 0)
                     {
                         SystemPanel1.Dt = dvwNews.Table;
@@ -138,6 +144,11 @@ namespace PelviLin.Member
                     RegisterMessageBox(strErrCode);
                     return;
                 }
+                if (!IsImageExtension(BaseUploadFile1.PostedFile.FileName))
+                {
+                    RegisterMessageBox("您上传的文件格式不正确！");
+                    return;
+                }
 
                 //检查上传文件大小是否合法
                 if (BaseUploadFile1.PostedFile.ContentLength > CommonService.Instance.GetUploadImageSize())
@@ -152,7 +163,14 @@ namespace PelviLin.Member
             //编辑是Uodate添加是Insert
             if (ContactKey(Request.QueryString.AllKeys, "NewsId"))
             {
-                string strNewsId = Request.QueryString["NewsId"].ToString();
+                string strNewsId = int.Parse(Request.QueryString["NewsId"].ToString()).ToString();
+                DataView dvwOwner = DataSqlHelper.Instance.ExecuteDataView("select NewsId from HR_NewsInfor where NewsId=" + strNewsId + " and UserId=" + Session["FrontUserId"].ToString());
+                if (dvwOwner == null || dvwOwner.Count == 0)
+                {
+                    RegisterMessageBox("修改失败请重新提交");
+                    return;
+                }
+                dvwOwner.Dispose();
                 if (strFileName == "")
                 {
                     strFileName = BaseLabel6.Text.Trim().ToString();
