@@ -175,7 +175,8 @@ namespace PelviLin.Member
                 {
                     this.ClientScript.RegisterStartupScript(GetType(), "qjp", "<script>Panel2Visible();</script>");
                 }
-                int twoid = int.Parse(Request.Form["BaseListBox2"].ToString());
+                int twoid;
+                int.TryParse(Convert.ToString(Request.Form["BaseListBox2"]), out twoid);
                 TwoClassBind(BaseListBox2, int.Parse(BaseListBox1.SelectedItem.Value.Trim()));
                 BaseListBox2.SelectItemFromValue(twoid.ToString());
             }
@@ -202,6 +203,17 @@ namespace PelviLin.Member
         //------------------------------------------------------------------------------
         //    自定义方法 "TwoClassBind" 结束
         //------------------------------------------------------------------------------
+
+        private static bool IsImageExtension(string fileName)
+        {
+            string ext = System.IO.Path.GetExtension(fileName).ToUpperInvariant();
+            if (ext == "") return false;
+            foreach (System.Drawing.Imaging.ImageCodecInfo codec in System.Drawing.Imaging.ImageCodecInfo.GetImageDecoders())
+            {
+                if (Array.IndexOf(codec.FilenameExtension.ToUpperInvariant().Split(';'), "*" + ext) >= 0) return true;
+            }
+            return false;
+        }
 
         protected void SaveButton1_Click(object sender, System.EventArgs e)
         {
@@ -246,6 +258,10 @@ namespace PelviLin.Member
             {
                 string returntype;
                 returntype = ImageIllegal(BaseUploadFile1.PostedFile.ContentType.ToString());
+                if (returntype == "0" && !IsImageExtension(BaseUploadFile1.PostedFile.FileName))
+                {
+                    returntype = "您上传的文件不是允许的图片格式！";
+                }
                 if (returntype != "0")
                 {
                     RegisterMessageBox(returntype);
@@ -273,9 +289,10 @@ namespace PelviLin.Member
                 {
                     Proxy = "1";
 
-                    if (Label1.Text != "1" && BaseLabel2.Text.Trim() != "")//不加水印
+                    if (imagename == "" && Label1.Text != "1" && BaseLabel2.Text.Trim() != "")//不加水印
                     {
                         virtualname = ConfigurationSettings.AppSettings["PhysicalAttachPath"].Trim() + "/UploadFiles\\Ware\\" + BaseLabel2.Text.Trim();
+                        virtualnamecut = ConfigurationSettings.AppSettings["PhysicalAttachPath"].Trim() + "/UploadFiles\\WareCut\\" + BaseLabel2.Text.Trim();
 
                         ImageWater(virtualname);
                         FrontPage.GetThumbnail(virtualname, virtualnamecut, 100, 100, 1);
@@ -349,6 +366,10 @@ namespace PelviLin.Member
                 {
                     Proxy = "1";
                     ImageWater(virtualname);
+                    FrontPage.GetThumbnail(virtualname, virtualnamecut, 100, 100, 1);
+                }
+                else if (imagename != "")
+                {
                     FrontPage.GetThumbnail(virtualname, virtualnamecut, 100, 100, 1);
                 }
 
