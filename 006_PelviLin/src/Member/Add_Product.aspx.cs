@@ -114,7 +114,7 @@ namespace PelviLin.Member
                 {
                     SaveButton2.Visible = true;
                     int WareId = int.Parse(Request.QueryString["WareId"].ToString());
-                    dataView = Quatalin.SystemManage.SqlHelper.DataSqlHelper.Instance.ExecuteDataView("select * from HR_WareInfor where WareId=" + WareId.ToString());
+                    dataView = Quatalin.SystemManage.SqlHelper.DataSqlHelper.Instance.ExecuteDataView("select * from HR_WareInfor where WareId=" + WareId.ToString() + " and UserId=" + Session["FrontUserId"].ToString());
                     if (dataView.Count > 0)
                     {
                         SystemPanel1.Dt = dataView.Table;
@@ -246,12 +246,21 @@ namespace PelviLin.Member
             //修改信息
             if (ContactKey(Request.QueryString.AllKeys, "WareId"))
             {
+                System.Data.DataView ownerView = Quatalin.SystemManage.SqlHelper.DataSqlHelper.Instance.ExecuteDataView("select WareId from HR_WareInfor where WareId=" + int.Parse(Request.QueryString["WareId"].ToString()).ToString() + " and UserId=" + Session["FrontUserId"].ToString());
+                if (ownerView.Count == 0)
+                {
+                    ownerView.Dispose();
+                    RegisterMessageBox("修改失败请重新提交");
+                    return;
+                }
+                ownerView.Dispose();
                 if (BaseCheckBox1.Checked)
                 {
                     imageWater = "1";
-                    if (Label1.Text != "1" && BaseLabel2.Text.Trim() != "")//还没有修改图片 且以水印开关打开
+                    if (imageName == "" && Label1.Text != "1" && BaseLabel2.Text.Trim() != "")//还没有修改图片 且以水印开关打开
                     {
                         shortname = System.Configuration.ConfigurationSettings.AppSettings["PhysicalAttachPath"].Trim() + "/UploadFiles\\Ware\\" + BaseLabel2.Text.Trim();
+                        cutImagePath = System.Configuration.ConfigurationSettings.AppSettings["PhysicalAttachPath"].Trim() + "/UploadFiles\\WareCut\\" + BaseLabel2.Text.Trim();
                         ImageWater(shortname);
                         PelviLin.PririVik_Base.FrontPage.GetThumbnail(shortname, cutImagePath, 100, 100, 1);
                     }
