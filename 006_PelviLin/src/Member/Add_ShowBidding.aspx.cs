@@ -74,7 +74,7 @@ namespace PelviLin.Member
                 if (ContactKey(Request.QueryString.AllKeys, "Id"))
                 {
                  int id=int.Parse(Request.QueryString["Id"].ToString());
-                 dataView = DataSqlHelper.Instance.ExecuteDataView("select * from HR_ShowBidding where Id=" +id );
+                 dataView = DataSqlHelper.Instance.ExecuteDataView("select * from HR_ShowBidding where Id=" +id + " and UserId=" + this.Session["FrontUserId"].ToString());
                  if (dataView.Count>0)
                  {
                      this.SystemPanel1.Dt = dataView.Table;
@@ -106,6 +106,12 @@ namespace PelviLin.Member
 
             if (ContactKey(Request.QueryString.AllKeys, "Id"))
             {
+                int id = int.Parse(Request.QueryString["Id"].ToString());
+                dataView = DataSqlHelper.Instance.ExecuteDataView("select * from HR_ShowBidding where Id=" + id + " and UserId=" + this.Session["FrontUserId"].ToString(), "HR_ShowBidding");
+                if (dataView.Count == 0)
+                {
+                    return;
+                }
                 DataRow dr2 = JalneMex.Web.Service.WebDataService.CreateNewDr(this.SystemPanel1);
                 DataRow dr3 = JalneMex.Web.Service.WebDataService.CreateOldDr(this.SystemPanel1);
                 this.SystemPanel1.UpdateDataNoCheck(dr2, dr3);
