@@ -120,7 +120,7 @@ namespace PelviLin.Member
             {
                 SqlHelper.DataSqlHelper.Instance.RollBackTransaction();
                 Response.Write(ex);
-
+                return;
             }
             RegisterMessageBox("修改成功！");
         }
