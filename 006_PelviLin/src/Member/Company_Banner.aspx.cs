@@ -18,6 +18,10 @@ namespace PelviLin.Member
             if (BaseUploadFile1.PostedFile.FileName.Trim() != "")
             {
                 string strMsg = this.ImageIllegal(BaseUploadFile1.PostedFile.ContentType.ToString());
+                if (strMsg == "0")
+                {
+                    strMsg = this.ImageIllegal(MimeMapping.GetMimeMapping(BaseUploadFile1.PostedFile.FileName.Trim()));
+                }
                 if (strMsg != "0")
                 {
                     RegisterMessageBox(strMsg);
