@@ -134,18 +134,24 @@ namespace PelviLin.Member
 			DataView dvn= DataSqlHelper.Instance.ExecuteDataView("select * from HR_CompanyInfor where userId="+Session["FrontUserId"].ToString(),"HR_CompanyInfor");
 			SystemPanel1.Dt=dvn.Table;
 			SystemPanel1.Retrieve();
+			if(dvn.Count>0)
+			{
 			//产品分类二级		
+			if(dvn[0]["BigId"]!=System.DBNull.Value&&dvn[0]["BigId"].ToString()!="")
+			{
 			this.TwoClassBind(this.BaseListBox2,int.Parse(dvn[0]["BigId"].ToString()));
 			this.BaseListBox2.SelectItemFromValue(dvn[0]["BigID"].ToString());
+			}
 			//产品分类三级		
+			if(dvn[0]["MediumID"]!=System.DBNull.Value&&dvn[0]["MediumID"].ToString()!="")
+			{
 			this.TwoClassBind(this.BaseListBox3,int.Parse(dvn[0]["MediumID"].ToString()));
 			this.BaseListBox3.SelectItemFromValue(dvn[0]["MediumID"].ToString());
+			}
 			//将FCKeditor.aspx.cs隐藏域中的值放入FCKeditor1.Value中
 			FCKeditor1.Value=dvn[0]["ComanyIntro"].ToString();
 			BaseListBox2.SelectedValue=dvn[0]["MediumID"].ToString();
 			BaseListBox3.SelectedValue=dvn[0]["SmallId"].ToString();
-			if(dvn.Count>0)
-			{
 				if(dvn[0]["SaleProduct"]!=System.DBNull.Value&&dvn[0]["SaleProduct"].ToString()!="")   //这是有问题的
 				{
 					string[] strs=dvn[0]["SaleProduct"].ToString().Split(',','，');
@@ -193,6 +199,16 @@ namespace PelviLin.Member
 			
 			
 			if(dvn!=null){dvn.Dispose();}
+		}
+		private static bool IsLocalUrl(string url)
+		{
+			if(url==null||url.Length==0) return false;
+			string path=url.Split('?','#')[0];
+			foreach(char c in path)
+			{
+				if(c<' '||c==':'||c=='\\') return false;
+			}
+			return !path.StartsWith("//");
 		}
 		private void TwoClassBind(BaseListBox baselistbox,int upId)
 		{
@@ -289,7 +305,7 @@ namespace PelviLin.Member
 				
 				SystemPanel1.UpdateDataNoCheck(dr,OldDr);
 				//修改完成开始进行JS跳转
-				if(ContactKey(Request.QueryString.AllKeys,"ReturnPage"))
+				if(ContactKey(Request.QueryString.AllKeys,"ReturnPage")&&IsLocalUrl(Request.QueryString["ReturnPage"]))
 				{
 					string Url=Request.QueryString["ReturnPage"].ToString();//创建URL链接地址
 					Response.Redirect(Url);//返回到执行页面
