@@ -119,7 +119,7 @@ public class MemberTests
 		foreach (Match m in Regex.Matches(b.Html, @"<input type=""hidden"" name=""([^""]*)"" id=""[^""]*"" value=""([^""]*)"""))
 			body += "--" + bound + "\r\nContent-Disposition: form-data; name=\"" + m.Groups[1].Value + "\"\r\n\r\n" + System.Web.HttpUtility.HtmlDecode(m.Groups[2].Value) + "\r\n";
 		body += "--" + bound + "\r\nContent-Disposition: form-data; name=\"" + button + "\"\r\n\r\n上传\r\n";
-		body += "--" + bound + "\r\nContent-Disposition: form-data; name=\"BaseUploadFile1\"; filename=\"" + file + "\"\r\nContent-Type: " + type + "\r\n\r\nGIF89a\r\n--" + bound + "--\r\n";
+		body += "--" + bound + "\r\nContent-Disposition: form-data; name=\"BaseUploadFile1\"; filename=\"" + file + "\"\r\nContent-Type: " + type + "\r\n\r\nGIF89a\x01\0\x01\0\0\0\0,\0\0\0\0\x01\0\x01\0\0\x02\x02\x44\x01\0;\r\n--" + bound + "--\r\n";
 		b.Send(new Uri(b.Url).PathAndQuery, body, "multipart/form-data; boundary=" + bound);
 	}
 
