@@ -77,6 +77,28 @@ namespace PelviLin.Member
 					RegisterMessageBox(str);
 					return;
 				}
+				//判断上传的文件内容是否为图片
+				bool isImage;
+				try
+				{
+					using(System.Drawing.Image img=System.Drawing.Image.FromStream(BaseUploadFile1.PostedFile.InputStream))
+					{
+						isImage=true;
+					}
+				}
+				catch(Exception)
+				{
+					isImage=false;
+				}
+				finally
+				{
+					BaseUploadFile1.PostedFile.InputStream.Position=0;
+				}
+				if(!isImage)
+				{
+					RegisterMessageBox("您上传的文件不是有效的图片！");
+					return;
+				}
 				//判断上传的文件大小是否符合要求
 				if(BaseUploadFile1.PostedFile.ContentLength>SystemControls.SqlHelper.CommonService.Instance.GetUploadImageSize())
 				{
