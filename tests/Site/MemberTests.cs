@@ -150,6 +150,9 @@ public class MemberTests
 		Assert.Equal("1", Cell("select WebSiteShow from HR_WareInfor where WareId=@p0", ware));
 		b.Post(F("BaseTextBox1", "我的橱窗", "SaveButton1", "保存"));
 		Assert.Equal("我的橱窗", Cell("select WindowTitle from HR_CompanyInfor where UserId=@p0", id));
+		for (int i = 1; i <= 16; i++)
+			site.Query("insert into HR_WareInfor (WareId,UserId,State,WareStyle,WareTitle,WebSiteShow) values (@p0,@p1,3,'供应','橱窗货',0)", ware * 20 + i, id);
+		Assert.Equal(16, Regex.Matches(b.Get("/Member/Company_Window.aspx"), @"name=""DataList1[^""]*Button1""").Count);
 	}
 
 	[Fact]

@@ -232,9 +232,9 @@ namespace PelviLin.Member
 				+ "?Page=" + Convert.ToString(a) + "&CompanyId=" + Session["FrontUserId"].ToString() + "";    
 
 
-			// The list is rebound to the full view after the paged bind, so the final data source
-			// is not the 16-row page.
-			DataList1.DataSource=dv;
+			// The list is rebound to the paged source, so the final data source is the 16-row
+			// page.
+			DataList1.DataSource=objPage;
 			DataList1.DataBind();
 			if(dv!=null)
 			{
