@@ -288,7 +288,7 @@ namespace PelviLin.Member
             {
                 if (ContactKey(Request.QueryString.AllKeys, "CollectStyle"))
                 {
-                    string strValue = Request.QueryString["CollectStyle"].ToString();
+                    string strValue = int.Parse(Request.QueryString["CollectStyle"].ToString()).ToString();
                     ClientScript.RegisterStartupScript(this.GetType(), "qjp", "<script>Change('" + strValue + "');</script>");
                 }
                 else
