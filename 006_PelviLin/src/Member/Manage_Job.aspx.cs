@@ -182,7 +182,7 @@ namespace PelviLin.Member
                 if (ContactKey(Request.QueryString.AllKeys, "State"))
                 {
                     string state = Request.QueryString["State"].ToString();
-                    ClientScript.RegisterStartupScript(this.GetType(), "qjp", "<script>Change('" + state + "');</script>");
+                    ClientScript.RegisterStartupScript(this.GetType(), "qjp", "<script>Change('" + HttpUtility.JavaScriptStringEncode(state) + "');</script>");
                 }
                 else
                     ClientScript.RegisterStartupScript(this.GetType(), "qjp", "<script>Change('3');</script>");
