@@ -190,7 +190,7 @@ namespace PelviLin.Member
 			{
 				if(this.ContactKey(Request.QueryString.AllKeys,"FriendClass"))
 				{
-					state=Request.QueryString["FriendClass"].ToString();
+					state=int.Parse(Request.QueryString["FriendClass"].ToString()).ToString();
 					ClientScript.RegisterStartupScript(GetType(),"qjp","<script>Change('"+state+"');</script>");
 				}
 				else
