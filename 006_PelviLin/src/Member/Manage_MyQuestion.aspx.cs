@@ -126,7 +126,7 @@ namespace PelviLin.Member
                     }
                     else
                     {
-                        this.FindCondition = "where HR_AskInfor.UserId=" + this.Session["FrontUserId"].ToString() + " and enddate<='" + System.DateTime.Now.ToString() + "'";
+                        this.FindCondition = "where IsResolved=0 and HR_AskInfor.UserId=" + this.Session["FrontUserId"].ToString() + " and enddate<'" + System.DateTime.Now.ToString() + "'";
                     }
                     string strOpenId = base.Request.QueryString["State"].ToString();
                     base.ClientScript.RegisterStartupScript(base.GetType(), "qjp", "<script>Change('" + strOpenId + "');</script>");
@@ -143,7 +143,7 @@ namespace PelviLin.Member
             }
             else if (this.ContactKey(base.Request.QueryString.AllKeys, "State"))
             {
-                string str3 = base.Request.QueryString["State"].ToString();
+                string str3 = int.Parse(base.Request.QueryString["State"].ToString()).ToString();
                 base.ClientScript.RegisterStartupScript(base.GetType(), "qjp", "<script>Change('" + str3 + "');</script>");
             }
             else
