@@ -46,7 +46,7 @@ namespace PelviLin.Member
 
 		protected void Button1_Click(object sender, System.EventArgs e)
 		{
-			string condation="";
+			string condation=this.FindCondition;
 			if(BaseDropDownList1.SelectedValue.Trim()!="所有信息")
 			{
 				int classid = int.Parse(BaseDropDownList1.SelectedItem.Value);	
@@ -258,7 +258,7 @@ namespace PelviLin.Member
 			{
 				if(this.ContactKey(Request.QueryString.AllKeys,"State"))
 				{
-					state=Request.QueryString["State"].ToString();
+					state=int.Parse(Request.QueryString["State"].ToString()).ToString();
 					ClientScript.RegisterStartupScript(GetType(),"qjp","<script>Change('"+state+"');</script>");
 				}
 				else
