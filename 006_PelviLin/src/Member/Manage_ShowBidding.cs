@@ -60,7 +60,7 @@ namespace PelviLin.Member{
             string selectstr="";
             if(e.CommandName=="Select")
             {
-                System.Data.DataView dv=DataSqlHelper.Instance.ExecuteDataView("select * from HR_ShowBidding where Id="+Id.ToString(),"HR_ShowBidding");
+                System.Data.DataView dv=DataSqlHelper.Instance.ExecuteDataView("select * from HR_ShowBidding where Id="+Id.ToString()+" and UserId="+this.Session["FrontUserId"].ToString(),"HR_ShowBidding");
                 if(dv.Count>0)
                 {
                     if(dv[0]["State"].ToString()=="1")
