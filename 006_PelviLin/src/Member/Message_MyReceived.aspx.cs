@@ -206,7 +206,7 @@ namespace PelviLin.Member
             }
             else if (this.ContactKey(base.Request.QueryString.AllKeys, "MessageType"))
             {
-                string str3 = base.Request.QueryString["MessageType"].ToString();
+                string str3 = int.Parse(base.Request.QueryString["MessageType"].ToString()).ToString();
                 base.ClientScript.RegisterStartupScript(base.GetType(), "qjp", "<script>Change('" + str3 + "');</script>");
             }
             else
