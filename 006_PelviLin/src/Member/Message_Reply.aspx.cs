@@ -107,6 +107,13 @@ namespace PelviLin.Member
 		}
 		protected int MessageID=0;
 
+		private bool IsOwnMessage(int id)
+		{
+			string uid=Session["FrontUserId"].ToString();
+			DataView dvown=Quatalin.SystemManage.SqlHelper.DataSqlHelper.Instance.ExecuteDataView("select * from HR_Message where MessageID="+id.ToString(),"HR_Message");
+			return dvown.Count>0 && (dvown[0]["UserID"].ToString()==uid || dvown[0]["ForUserId"].ToString()==uid);
+		}
+
 		protected void LinkButton2_Click(object sender, System.EventArgs e)
 		{
 			if(ContactKey(Request.QueryString.AllKeys,"MessageID"))
@@ -139,6 +146,11 @@ namespace PelviLin.Member
 					else
 					{
 					MessageID=int.Parse(Request.QueryString["MessageID"].ToString());
+					if(!IsOwnMessage(MessageID))
+					{
+						this.SystemPanel1.Visible=false;
+						return;
+					}
 					string Sqlstr="update HR_Message set IsRead='已阅读' where MessageID="+ MessageID.ToString() + " and ForUserId<>"+ Session["FrontUserId"].ToString();
 					Quatalin.SystemManage.SqlHelper.DataSqlHelper.Instance.ExecuteNonQuery(Sqlstr);
 					SelectData(MessageID);
@@ -168,6 +180,10 @@ namespace PelviLin.Member
 				if(ContactKey(Request.QueryString.AllKeys,"MessageID"))
 				{
 					MessageID=int.Parse(Request.QueryString["MessageID"].ToString());
+					if(!IsOwnMessage(MessageID))
+					{
+						return;
+					}
 					string sqlstr="select * from HR_Message where MessageID="+MessageID.ToString();
 					DataView dvmessage=Quatalin.SystemManage.SqlHelper.DataSqlHelper.Instance.ExecuteDataView(sqlstr,"HR_Message");
 
