@@ -186,6 +186,7 @@ namespace PelviLin.PririVik_Base
                 Response.Write("<script language='javascript'>");
                 Response.Write("top.location.href='/admin/Login.aspx';");
                 Response.Write("</script>");
+                Response.End();
                 return;
             }
             else
