@@ -114,7 +114,7 @@ namespace PelviLin
                     }
                     sb.Append("</a>");
 
-                    Response.Write("document.write(\"" + sb.ToString() + "\");");
+                    Response.Write("document.write(\"" + sb.ToString().Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n").Replace("\u2028", "\\u2028").Replace("\u2029", "\\u2029") + "\");");
                 }
                 else
                 {
