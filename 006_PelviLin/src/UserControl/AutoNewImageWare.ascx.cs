@@ -41,7 +41,7 @@ namespace PelviLin.UserControl
                 Label label2 = (Label) this.DataList1.Items[index].FindControl("Label1");
                 Label label3 = (Label) this.DataList1.Items[index].FindControl("Label2");
                 Label label4 = (Label) this.DataList1.Items[index].FindControl("Label3");
-                findControl.Text = SystemControls.SqlHelper.CommonService.Instance.GetSubString(view[index]["WareTitle"].ToString(), 10);
+                findControl.Text = base.Server.HtmlEncode(SystemControls.SqlHelper.CommonService.Instance.GetSubString(view[index]["WareTitle"].ToString(), 10));
                 if (this.WareStyle == "求购")
                 {
                     findControl.NavigateUrl = "~/BuyDetail/" + label4.Text.ToString() + htmlExt;
