@@ -120,7 +120,7 @@ namespace PelviLin.UserControl
                     maxNoSql = "select name from HR_NewsClass where ID=" + view[index]["NewsClassId"].ToString();
                     view2 = DataSqlHelper.Instance.ExecuteDataView(maxNoSql, "HR_NewsClass");
                     Literal literal4 = (Literal) this.Repeater1.Items[index].FindControl("Literal2");
-                    literal4.Text = "[" + view2[0]["Name"].ToString() + "]";
+                    literal4.Text = (view2.Count > 0) ? "[" + view2[0]["Name"].ToString() + "]" : "";
                     literal4.Visible = true;
                     Literal literal5 = (Literal) this.Repeater1.Items[index].FindControl("Literal3");
                     literal5.Visible = false;
