@@ -48,9 +48,9 @@ namespace PelviLin.UserControl
 				Str=Literal1.Text;
 				//前台显示的旗帜代码
 				Literal1.Text=Str+
-					"<li><a href='"+myDataView2[k]["FriendUrl"].ToString()+"' target='_blank'>"+
+					"<li><a href='"+SafeUrl(myDataView2[k]["FriendUrl"].ToString())+"' target='_blank'>"+
 					"<IMG height='31' "+
-						" src='"+myDataView2[k]["ImageURL"].ToString()+"' width='88' border=0 alt='"+HttpUtility.HtmlAttributeEncode(myDataView2[k]["FriendName"].ToString())+"'></a></li>";
+						" src='"+SafeUrl(myDataView2[k]["ImageURL"].ToString())+"' width='88' border=0 alt='"+HttpUtility.HtmlAttributeEncode(myDataView2[k]["FriendName"].ToString())+"'></a></li>";
 			}
 			#endregion 
 
@@ -77,5 +77,18 @@ namespace PelviLin.UserControl
 			
 		}
 		#endregion 
+
+		private static string SafeUrl(string url)
+		{
+			string v = url.Trim();
+			int colon = v.IndexOf(':');
+			int slash = v.IndexOf('/');
+			if (colon >= 0 && (slash < 0 || colon < slash))
+			{
+				string scheme = v.Substring(0, colon).ToLower();
+				if (scheme != "http" && scheme != "https") v = "";
+			}
+			return HttpUtility.HtmlAttributeEncode(v);
+		}
 	}
 }
