@@ -108,7 +108,7 @@ namespace PelviLin.admin.Ware_manage
                   // be rebound for that parent before MediumID can be selected in it.
                   TwoClassBind(BaseListBox2,int.Parse(dv[0]["BigId"].ToString()));
 
-                   BaseListBox2.SelectItemFromValue( dv[0]["BigID"].ToString());
+                   BaseListBox1.SelectItemFromValue( dv[0]["BigID"].ToString());
                  BaseListBox2.SelectedValue =dv[0]["MediumID"].ToString();  
 
                   // An empty ImageName1 means the listing has no picture, so a placeholder is
@@ -146,12 +146,15 @@ namespace PelviLin.admin.Ware_manage
                 int selectid;
                 
                 // Reads the raw posted value because the list's items are rebuilt on the client by
-                // GetClass1; a missing or non-numeric value throws here.
-                selectid = int.Parse(Request.Form["BaseListBox2"].ToString());
+                // GetClass1; a non-numeric value throws here.
+                string postedId = Request.Form["BaseListBox2"];
+                bool hasSelect = !string.IsNullOrEmpty(postedId);
+                selectid = hasSelect ? int.Parse(postedId) : 0;
                 
                 TwoClassBind(BaseListBox2, int.Parse(BaseListBox1.SelectedItem.Value.Trim()));
 
-                BaseListBox2.SelectItemFromValue(selectid.ToString()); 
+                if (hasSelect)
+                    BaseListBox2.SelectItemFromValue(selectid.ToString()); 
             }
             
             
@@ -217,11 +220,12 @@ namespace PelviLin.admin.Ware_manage
 	            {
                 Imagewater = "1";
 		            // This branch takes BaseLabel2 as the current stored file name and rebuilds
-		            // strPath from it. Note that imagepath is set only when a new file was
+		            // strPath and imagepath from it; it is taken only when no new file was
 		            // uploaded.
-		            if(Label1.Text!="1" && BaseLabel2.Text.Trim()!="")
+		            if(strFile=="" && Label1.Text!="1" && BaseLabel2.Text.Trim()!="")
 		            {                 
 		              strPath=System.Configuration.ConfigurationSettings.AppSettings["PhysicalAttachPath"].Trim()+"/UploadFiles\\Ware\\"+BaseLabel2.Text.Trim();
+		              imagepath=System.Configuration.ConfigurationSettings.AppSettings["PhysicalAttachPath"].Trim()+"/UploadFiles\\WareCut\\"+BaseLabel2.Text.Trim();
 				          ImageWater(strPath); 
 				          PelviLin.PririVik_Base.FrontPage.GetThumbnail(strPath, imagepath, 100, 100, 1);	
             			
