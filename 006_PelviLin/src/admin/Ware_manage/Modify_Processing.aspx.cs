@@ -162,11 +162,14 @@ namespace PelviLin.admin.Ware_manage
                 }
                 //传递不回来，已控件形式 收集
 
-                int BaseListBox2value = int.Parse(Request.Form["BaseListBox2"].ToString());    //收集规格值
+                string BaseListBox2value = Request.Form["BaseListBox2"];    //收集规格值
 
 
                 TwoClassBind(BaseListBox2, int.Parse(BaseListBox1.SelectedItem.Value.Trim()));
-                BaseListBox2.SelectItemFromValue(BaseListBox2value.ToString());
+                if (BaseListBox2value != null)
+                {
+                    BaseListBox2.SelectItemFromValue(int.Parse(BaseListBox2value).ToString());
+                }
             }
 
         }
@@ -240,9 +243,10 @@ namespace PelviLin.admin.Ware_manage
                 {
                     ImageWatermark = "1";
                     //这样修改就成了有没有重新附件，重新打水印    
-                    if (Label1.Text != "1" && BaseLabel2.Text.Trim() != "")//没有加了水印,但是上传的图片没有改变
+                    if (Label1.Text != "1" && BaseLabel2.Text.Trim() != "" && ImageId == "")//没有加了水印,但是上传的图片没有改变
                     {
                         phypath = System.Configuration.ConfigurationSettings.AppSettings["PhysicalAttachPath"].Trim() + "/UploadFiles\\Ware\\" + BaseLabel2.Text.Trim();
+                        cutpath = System.Configuration.ConfigurationSettings.AppSettings["PhysicalAttachPath"].Trim() + "/UploadFiles\\WareCut\\" + BaseLabel2.Text.Trim();
                         //打水印
                         ImageWater(phypath);
                         //打小图
