@@ -348,9 +348,10 @@ namespace PelviLin.admin.Ware_manage
                 {
                     WorkImage = "1";
 
-                    if (Label1.Text != "1" && BaseLabel2.Text.Trim() != "")
+                    if (fileName == "" && Label1.Text != "1" && BaseLabel2.Text.Trim() != "")
                     {
                         tempFileName = ConfigurationSettings.AppSettings["PhysicalAttachPath"].Trim() + "/UploadFiles\\Ware\\" + BaseLabel2.Text.Trim();
+                        tempFileName2 = ConfigurationSettings.AppSettings["PhysicalAttachPath"].Trim() + "/UploadFiles\\WareCut\\" + BaseLabel2.Text.Trim();
                         //图片加水印处理 
                         ImageWater(tempFileName);
 
