@@ -69,7 +69,7 @@ namespace PelviLin.admin.Ware_manage
                         // Each child list is bound from its parent's id before a value is selected
                         // in it. Selecting first would find no matching item.
                         TwoClassBind(BaseListBox2, int.Parse(dv[0]["BigId"].ToString()));
-                        BaseListBox2.SelectItemFromValue(dv[0]["BigID"].ToString());
+                        BaseListBox1.SelectItemFromValue(dv[0]["BigID"].ToString());
                         TwoClassBind(BaseListBox3, int.Parse(dv[0]["MediumID"].ToString()));
                         BaseListBox3.SelectItemFromValue(dv[0]["MediumID"].ToString());
                         // These two assignments run after the SelectItemFromValue calls, so the
@@ -130,9 +130,13 @@ namespace PelviLin.admin.Ware_manage
                 // The posted medium category is read before the list is rebound, because rebinding
                 // clears its items. The list is then rebuilt under the posted top category and the
                 // same value is selected again.
-                int mediumId = int.Parse(Request.Form["BaseListBox2"].ToString());
+                string postedMedium = Request.Form["BaseListBox2"];
                 TwoClassBind(BaseListBox2, int.Parse(BaseListBox1.SelectedItem.Value.Trim()));
-                BaseListBox2.SelectItemFromValue(mediumId.ToString());
+                if (postedMedium != null)
+                {
+                    int mediumId = int.Parse(postedMedium);
+                    BaseListBox2.SelectItemFromValue(mediumId.ToString());
+                }
             }
         }
 
@@ -197,15 +201,16 @@ namespace PelviLin.admin.Ware_manage
             }
             if (ContactKey(Request.QueryString.AllKeys, "WareId"))
             {
-                // Label1 holds the stored watermark flag. An existing image that is not yet
-                // watermarked gets the mark and a new 100x100 thumbnail. Otherwise only a newly
-                // uploaded file is marked.
+                // Label1 holds the stored watermark flag. Without a new upload, an existing image
+                // that is not yet watermarked gets the mark and a new 100x100 thumbnail. Otherwise
+                // only a newly uploaded file is marked.
                 if (BaseCheckBox1.Checked)
                 {
                     watermark = "1";
-                    if (Label1.Text != "1" && BaseLabel2.Text.Trim() != "")
+                    if (fileName == "" && Label1.Text != "1" && BaseLabel2.Text.Trim() != "")
                     {
                         imagePath = ConfigurationSettings.AppSettings["PhysicalAttachPath"].Trim() + "/UploadFiles\\Ware\\" + BaseLabel2.Text.Trim();
+                        thumbnailPath = ConfigurationSettings.AppSettings["PhysicalAttachPath"].Trim() + "/UploadFiles\\WareCut\\" + BaseLabel2.Text.Trim();
                         ImageWater(imagePath);
                         FrontPage.GetThumbnail(imagePath, thumbnailPath, 100, 100, 1);
                     }
