@@ -130,6 +130,7 @@ public class AdminContentTests
 			Assert.Equal(p + " <p>" + p + "</p> " + medium, string.Join(" ", site.Query("select WareTitle, Content, MediumId from HR_WareInfor where WareId=@p0", w).Rows[0].ItemArray));
 		}
 		Assert.Equal("服务", Cell("select WareStyle from HR_WareInfor where WareId=@p0", w));
+		b.Get(A + "Ware_manage/Modify_Service.aspx?WareId=" + Id());
 	}
 
 	[Fact]

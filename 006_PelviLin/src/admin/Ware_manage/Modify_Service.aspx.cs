@@ -129,12 +129,15 @@ namespace PelviLin.admin.Ware_manage
                     BaseRadioButton1.Attributes["onclick"] = "javascript:return Panel1Visible();";
                     BaseRadioButton2.Attributes["onclick"] = "javascript:return Panel2Visible();";
                     BaseRadioButton3.Attributes["onclick"] = "javascript:return Panel2Visible();";
-                    // This reads the first row even when the WareId query matched nothing, so an
-                    // unknown WareId throws here rather than showing an empty form.
-                    int userid = Int32.Parse(dvFrom[0]["UserId"].ToString());
-                    dvFrom = DataSqlHelper.Instance.ExecuteDataView("select * from HR_CompanyInfor where userId=" + userid, "HR_CompanyInfor");
-                    this.SystemPanel3.Dt = dvFrom.Table;
-                    this.SystemPanel3.Retrieve();
+                    // The company details are read only when the WareId query matched a record,
+                    // so an unknown WareId leaves the form empty.
+                    if (dvFrom.Count > 0)
+                    {
+                        int userid = Int32.Parse(dvFrom[0]["UserId"].ToString());
+                        dvFrom = DataSqlHelper.Instance.ExecuteDataView("select * from HR_CompanyInfor where userId=" + userid, "HR_CompanyInfor");
+                        this.SystemPanel3.Dt = dvFrom.Table;
+                        this.SystemPanel3.Retrieve();
+                    }
 
                     // dvFrom was dereferenced just above, so this null check cannot change the
                     // outcome.
@@ -160,11 +163,13 @@ namespace PelviLin.admin.Ware_manage
 
                 // On postback the second-level list is rebuilt from the posted first-level choice,
                 // so the posted second-level value is read from the raw form before the rebind
-                // clears it, then reselected afterwards; Int32.Parse throws if that field is
-                // missing or empty.
-                int p = Int32.Parse(Request.Form["BaseListBox2"].ToString());
+                // clears it, then reselected afterwards when that field is present.
+                string p = Request.Form["BaseListBox2"];
                 TwoClassBind(BaseListBox2, Int32.Parse(BaseListBox1.SelectedItem.Value.Trim()));
-                BaseListBox2.SelectItemFromValue(p.ToString());
+                if (!String.IsNullOrEmpty(p))
+                {
+                    BaseListBox2.SelectItemFromValue(p);
+                }
             }
 		}
 
@@ -221,12 +226,18 @@ namespace PelviLin.admin.Ware_manage
             if (BaseUploadFile1.PostedFile.FileName.Trim() != "")
             {
                 // ImageIllegal returns "0" for an accepted content type and a message otherwise;
-                // the check uses the browser-reported MIME type, not the file bytes.
+                // that check uses the browser-reported MIME type, so the file bytes are decoded below.
                 string ImageResult = ImageIllegal(BaseUploadFile1.PostedFile.ContentType.ToString());
 
                 if (ImageResult != "0")
                 {
                     this.RegisterMessageBox(ImageResult);
+                    return;
+                }
+
+                if (!IsImageStream(BaseUploadFile1.PostedFile.InputStream))
+                {
+                    this.RegisterMessageBox("您上传的文件不是有效的图片！");
                     return;
                 }
 
@@ -258,16 +269,15 @@ namespace PelviLin.admin.Ware_manage
 
 
                     //只有点击水印才有效
-                    if (Label1.Text != "1" && BaseLabel2.Text.Trim() != "")
+                    if (img != "")
                     {
-                        imgsite = ConfigurationSettings.AppSettings["PhysicalAttachPath"].Trim() + "/UploadFiles\\Ware\\" + BaseLabel2.Text.Trim();
                         ImageWater(imgsite);
-                        // imgsiteCut is only set when a new file was uploaded, so in this branch
-                        // without an upload the thumbnail target path is empty.
                         PelviLin.PririVik_Base.FrontPage.GetThumbnail(imgsite, imgsiteCut, 100, 100, 1);
                     }
-                    else if (img != "")
+                    else if (Label1.Text != "1" && BaseLabel2.Text.Trim() != "")
                     {
+                        imgsite = ConfigurationSettings.AppSettings["PhysicalAttachPath"].Trim() + "/UploadFiles\\Ware\\" + BaseLabel2.Text.Trim();
+                        imgsiteCut = ConfigurationSettings.AppSettings["PhysicalAttachPath"].Trim() + "/UploadFiles\\WareCut\\" + BaseLabel2.Text.Trim();
                         ImageWater(imgsite);
                         PelviLin.PririVik_Base.FrontPage.GetThumbnail(imgsite, imgsiteCut, 100, 100, 1);
                     }
@@ -354,6 +364,24 @@ namespace PelviLin.admin.Ware_manage
                 }
             }
 		}
+        private static bool IsImageStream(System.IO.Stream stream)
+        {
+            try
+            {
+                using (System.Drawing.Image image = System.Drawing.Image.FromStream(stream))
+                {
+                    return true;
+                }
+            }
+            catch (ArgumentException)
+            {
+                return false;
+            }
+            finally
+            {
+                stream.Position = 0;
+            }
+        }
 		//唯一一级类别的绑定
         void OneClassBind(BaseListBox baselistbox)
         {
