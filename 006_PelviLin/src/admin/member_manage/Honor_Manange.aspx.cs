@@ -125,7 +125,7 @@ namespace PelviLin.admin.member_manage
                     {
                         Label Label2 = (Label)this.EzBaseDataGrid1.Items[i].FindControl("Label5");
                         sql = "Delete from  HR_CompanyHonors  where HonorId=" + Label2.Text.ToString();
-                        DataSqlHelper.Instance.ExecuteNonQuery(sql);
+                        DataSqlHelper.Instance.ExecuteNonQueryUseTrans(sql);
                     }
                 }
                 DataSqlHelper.Instance.CommitTransaction();
