@@ -75,7 +75,11 @@ namespace PelviLin.admin.member_manage
 
         protected void EzBaseDataGrid1_PageNavigate(object sender, EventArgs e)
         {
-            GridDataBind(FindCondition);
+            string strWhere = TextBox1.Text.Trim();
+            if (strWhere != "")
+                GridDataBind(FindCondition + " and HR_CompanyInfor.CompanyName like '%" + strWhere.Replace("'", "''") + "%'");
+            else
+                GridDataBind(FindCondition);
         }
 
         private void FormatData()
@@ -222,55 +226,55 @@ namespace PelviLin.admin.member_manage
 
                         //删除会员信息
                         sql = "Delete from  HR_CompanyUser  where UserId=" + sUserId;
-                        DataSqlHelper.Instance.ExecuteNonQuery(sql);
+                        DataSqlHelper.Instance.ExecuteNonQueryUseTrans(sql);
 
                         //删除资料
                         sql = "delete HR_CompanyInfor where UserId=" + sUserId; 
-                        DataSqlHelper.Instance.ExecuteNonQuery(sql);
+                        DataSqlHelper.Instance.ExecuteNonQueryUseTrans(sql);
 
                         //删除产品
                         sql = "delete HR_WareInfor where UserId=" + sUserId; 
-                        DataSqlHelper.Instance.ExecuteNonQuery(sql);
+                        DataSqlHelper.Instance.ExecuteNonQueryUseTrans(sql);
 
                         //产品类别
                         sql = "delete HR_WareMyClass where UserId=" + sUserId; 
-                        DataSqlHelper.Instance.ExecuteNonQuery(sql);
+                        DataSqlHelper.Instance.ExecuteNonQueryUseTrans(sql);
 
                         //删除资讯
                         sql = "delete HR_NewsInfor where UserId=" + sUserId;
-                        DataSqlHelper.Instance.ExecuteNonQuery(sql);
+                        DataSqlHelper.Instance.ExecuteNonQueryUseTrans(sql);
 
                         //删除招聘
                         sql = "delete HR_JobInfor where UserId=" + sUserId;
-                        DataSqlHelper.Instance.ExecuteNonQuery(sql);
+                        DataSqlHelper.Instance.ExecuteNonQueryUseTrans(sql);
 
                         //删除企业留言与回复
                         sql = "delete HR_Message where UserId=" + sUserId;
-                        DataSqlHelper.Instance.ExecuteNonQuery(sql);
+                        DataSqlHelper.Instance.ExecuteNonQueryUseTrans(sql);
 
                         sql = "delete HR_Message where ForUserId=" + sUserId;
-                        DataSqlHelper.Instance.ExecuteNonQuery(sql);
+                        DataSqlHelper.Instance.ExecuteNonQueryUseTrans(sql);
 
 
                         //删除证件
                         sql = "delete HR_CompanyProof where UserId=" + sUserId;
-                        DataSqlHelper.Instance.ExecuteNonQuery(sql);
+                        DataSqlHelper.Instance.ExecuteNonQueryUseTrans(sql);
 
                         //删除形像图片
                         sql = "delete HR_CompanyImages where UserId=" + sUserId;
-                        DataSqlHelper.Instance.ExecuteNonQuery(sql);
+                        DataSqlHelper.Instance.ExecuteNonQueryUseTrans(sql);
 
                         //删除荣誉
                         sql = "delete HR_CompanyHonors where UserId=" + sUserId;
-                        DataSqlHelper.Instance.ExecuteNonQuery(sql);
+                        DataSqlHelper.Instance.ExecuteNonQueryUseTrans(sql);
 
 
                         //删除友情链接
                         sql = "delete HR_Friend where UserId=" + sUserId;
-                        DataSqlHelper.Instance.ExecuteNonQuery(sql);
+                        DataSqlHelper.Instance.ExecuteNonQueryUseTrans(sql);
 
                         sql = "delete HR_FriendUrl where UserId=" + sUserId;
-                        DataSqlHelper.Instance.ExecuteNonQuery(sql);
+                        DataSqlHelper.Instance.ExecuteNonQueryUseTrans(sql);
                     }
                 }
                 DataSqlHelper.Instance.CommitTransaction();    //提交事务，更新数据
