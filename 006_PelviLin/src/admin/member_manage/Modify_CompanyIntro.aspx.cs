@@ -148,13 +148,21 @@ namespace PelviLin.admin.member_manage
                 DataView dv = DataSqlHelper.Instance.ExecuteDataView("select * from HR_CompanyInfor where userId=" + UserId, "HR_CompanyInfor");
                 SystemPanel1.Dt = dv.Table;
                 SystemPanel1.Retrieve();
-                TwoClassBind(this.BaseListBox2, int.Parse(dv[0]["BigId"].ToString()));
-                this.BaseListBox2.SelectItemFromValue(dv[0]["BigID"].ToString());
-                TwoClassBind(this.BaseListBox3, int.Parse(dv[0]["MediumID"].ToString()));
-                this.BaseListBox3.SelectItemFromValue(dv[0]["MediumID"].ToString());
-                FCKeditor1.Value = dv[0]["ComanyIntro"].ToString();
-                BaseListBox2.SelectedValue = dv[0]["MediumID"].ToString();
-                BaseListBox3.SelectedValue = dv[0]["SmallId"].ToString();
+                if (dv.Count > 0)
+                {
+                    int bigId, mediumId;
+                    if (int.TryParse(dv[0]["BigId"].ToString(), out bigId))
+                        TwoClassBind(this.BaseListBox2, bigId);
+                    this.BaseListBox2.SelectItemFromValue(dv[0]["BigID"].ToString());
+                    if (int.TryParse(dv[0]["MediumID"].ToString(), out mediumId))
+                        TwoClassBind(this.BaseListBox3, mediumId);
+                    this.BaseListBox3.SelectItemFromValue(dv[0]["MediumID"].ToString());
+                    FCKeditor1.Value = dv[0]["ComanyIntro"].ToString();
+                    if (dv[0]["MediumID"] != DBNull.Value)
+                        BaseListBox2.SelectedValue = dv[0]["MediumID"].ToString();
+                    if (dv[0]["SmallId"] != DBNull.Value)
+                        BaseListBox3.SelectedValue = dv[0]["SmallId"].ToString();
+                }
                 if (dv.Count > 0 && dv[0]["SaleProduct"] != DBNull.Value && dv[0]["SaleProduct"].ToString() != "")
                 {
 
