@@ -21,37 +21,39 @@ namespace PelviLin.admin.news_manage
         /// <param name="e">事件参数</param>
         protected void Page_Load(object sender, System.EventArgs e)
         {
+            // The rights check runs on every request and uses the top-level category above
+            // ParentId; roots 1, 2 or 3 are each mapped to the News_Manage page with the
+            // matching NewsType; any other root skips the check.
+            if (ContactKey(Request.QueryString.AllKeys, "ParentId"))
+            {
+                ParentId= Request.QueryString["ParentId"].ToString();
+                string RootId = GetRootClassId(ParentId);
+
+                // CheckRights returning 0 means no right to that page, so the user is sent to
+                // the error page before any data is bound.
+                if (RootId == "1")
+                {
+                    if (CheckRights(this.Session["SysUserId"].ToString(), "http://localhost:6945/admin/news_manage/News_Manage.aspx?NewsType=1") == 0)
+                        Response.Redirect("/Error/Error.aspx?ErrorId=1");
+                }
+
+                if (RootId == "2")
+                {
+                    if (CheckRights(this.Session["SysUserId"].ToString(), "http://localhost:6945/admin/news_manage/News_Manage.aspx?NewsType=2") == 0)
+                        Response.Redirect("/Error/Error.aspx?ErrorId=1");
+                }
+                if (RootId == "3")
+                {
+                    if (CheckRights(this.Session["SysUserId"].ToString(), "http://localhost:6945/admin/news_manage/News_Manage.aspx?NewsType=3") == 0)
+                        Response.Redirect("/Error/Error.aspx?ErrorId=1");
+                }
+            }
             if (!Page.IsPostBack)
             {
                 // Registers "Id" as the primary key of the panel's table so the later
                 // SaveDataUseMaxNo call can fill and save the new row.
                 this.SystemPanel1.CreatePrimaryKeys(new string[] { "Id" });
                 TreeView1.Attributes.Add("onclick ", "GetTitle();return false ");
-                // The rights check only runs for ParentId 1, 2 or 3, each mapped to the
-                // News_Manage page with the matching NewsType; any other ParentId skips the check.
-                if (ContactKey(Request.QueryString.AllKeys, "ParentId"))
-                {
-                    ParentId= Request.QueryString["ParentId"].ToString();
-
-                    // CheckRights returning 0 means no right to that page, so the user is sent to
-                    // the error page before any data is bound.
-                    if (ParentId == "1")
-                    {
-                        if (CheckRights(this.Session["SysUserId"].ToString(), "http://localhost:6945/admin/news_manage/News_Manage.aspx?NewsType=1") == 0)
-                            Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                    }
-
-                    if (ParentId == "2")
-                    {
-                        if (CheckRights(this.Session["SysUserId"].ToString(), "http://localhost:6945/admin/news_manage/News_Manage.aspx?NewsType=2") == 0)
-                            Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                    }
-                    if (ParentId == "3")
-                    {
-                        if (CheckRights(this.Session["SysUserId"].ToString(), "http://localhost:6945/admin/news_manage/News_Manage.aspx?NewsType=3") == 0)
-                            Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                    }
-                }
 
                 // BindRoot(0) always builds the whole tree from the top level, whatever ParentId
                 // is in the query string.
@@ -64,6 +66,27 @@ namespace PelviLin.admin.news_manage
         }
 
         #endregion
+
+        private string GetRootClassId(string id)
+        {
+            int current;
+            if (!int.TryParse(id, out current))
+                return id;
+            ArrayList visited = new ArrayList();
+            while (!visited.Contains(current))
+            {
+                visited.Add(current);
+                DataView dv = DataSqlHelper.Instance.ExecuteDataView("select ParentId from HR_NewsClass where Id=" + current, "HR_NewsClass");
+                if (dv.Count == 0 || dv[0]["ParentId"] == DBNull.Value || dv[0]["ParentId"].ToString() == "0")
+                {
+                    dv.Dispose();
+                    break;
+                }
+                current = Convert.ToInt32(dv[0]["ParentId"]);
+                dv.Dispose();
+            }
+            return current.ToString();
+        }
 
         #region 级次树
         /// <summary>
