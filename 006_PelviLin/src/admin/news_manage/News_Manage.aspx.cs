@@ -82,7 +82,10 @@ namespace PelviLin.admin.news_manage
 
         protected void EzBaseDataGrid1_PageNavigate(object sender, EventArgs e)
         {
-            GridDataBind(FindCondition);
+            if (TextBox1.Text.Trim() != "")
+                SaveButton3_Click(sender, e);
+            else
+                GridDataBind(FindCondition);
         }
 
         
@@ -156,6 +159,7 @@ namespace PelviLin.admin.news_manage
             {
                 condition = " where State=1";
             }
+            FindCondition = condition;
             GridDataBind(condition);
          
         }
@@ -172,6 +176,7 @@ namespace PelviLin.admin.news_manage
             {
                 condition = " where State=3";
             }
+            FindCondition = condition;
             GridDataBind(condition);
         }
 
@@ -186,6 +191,7 @@ namespace PelviLin.admin.news_manage
             {
                 condition = " where State=4";
             }
+            FindCondition = condition;
             GridDataBind(condition);
         }
 
@@ -200,6 +206,7 @@ namespace PelviLin.admin.news_manage
             {
                 condition = " where State=2";
             }
+            FindCondition = condition;
             GridDataBind(condition);
         }
 
@@ -214,6 +221,7 @@ namespace PelviLin.admin.news_manage
             {
                 condition = " where HotNews=1";
             }
+            FindCondition = condition;
             GridDataBind(condition);
         }
 
@@ -228,6 +236,7 @@ namespace PelviLin.admin.news_manage
             {
                 condition = " where IsTop>0";
             }
+            FindCondition = condition;
             GridDataBind(condition);
         }
 
@@ -240,6 +249,7 @@ namespace PelviLin.admin.news_manage
             {
                 condition = " where NewsType='" + Request.QueryString["ParentId"].ToString().ToString().Replace("'", "''") + "'";
             }
+            FindCondition = condition;
            
             GridDataBind(condition);
         }
