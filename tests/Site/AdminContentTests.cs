@@ -310,6 +310,7 @@ public class AdminContentTests
 		b.Post(F("TextBox1", n, "SaveButton3", "搜索"));
 		Tick(b, n, "MyButton1");
 		Assert.Equal("3", Cell("select State from HR_ShowInfor where ShowId=@p0", id));
+		Assert.DoesNotContain(n, b.Get(A + "news_manage/Show_Manage.aspx?State=2"));
 		Assert.Contains("承办方", new Browser(site).Get("/expo/Expo_View.aspx?ShowId=" + id));
 		b.Get(A + "news_manage/Show_Manage.aspx");
 		b.Post(F("TextBox1", n, "SaveButton3", "搜索"));

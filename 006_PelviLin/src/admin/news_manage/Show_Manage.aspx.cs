@@ -192,7 +192,7 @@ namespace PelviLin.admin.news_manage
                 else if (ContactKey(Request.QueryString.AllKeys, "State"))
                 {
                     int State = Int32.Parse(Request.QueryString["State"].ToString());
-                    if (State == 1)
+                    if (State == 1 || State == 2)
                     {
                         FindCondition = FindCondition + " and State=" + State.ToString();
                     }
