@@ -98,6 +98,10 @@ namespace PelviLin.admin.other_setting
                 }
                 else
                 {
+                    if (CheckRights(this.Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+                    {
+                        Response.Redirect("/Error/Error.aspx?ErrorId=1");
+                    }
                     if (ContactKey(Request.QueryString.AllKeys, "Day"))
                     {
                         this.FindCondition = this.FindCondition + " and datediff(day,getdate(),HR_AdManage.enddate)<="
