@@ -152,6 +152,7 @@ public class AdminContentTests
 		Assert.Equal("1 2 2030-01-01", ads[0][1] + " " + ads[0][2] + " " + ((DateTime)ads[0][3]).ToString("yyyy-MM-dd"));
 		Assert.True(File.Exists(site.Site + ads[0][4]));
 		Assert.Equal("3 3 5", ads[1][1] + " " + ads[1][2] + " " + ads[1][5]);
+		Assert.Contains("http://ad.cn", b.Get(A + "other_setting/Add_Ad.aspx?Id=" + ads[0][0]));
 
 		b.Get(A + "other_setting/Ad_Manage.aspx");
 		b.Post(F(), Target(Row(b.Html, "<td>" + ads[1][0] + "</td><td>" + n + "</td>"), 0));

@@ -117,6 +117,10 @@ namespace PelviLin.admin.other_setting
                 this.BaseListBox2.Attributes["onchange"] = "javascript:return GetClass2(this);";
                 this.BaseListBox3.Attributes["onchange"] = "javascript:return GetClass3(this);";
                 DataView dataView = new DataView();
+                if (base.CheckRights(this.Session["SysUserId"].ToString(), base.Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+                {
+                    base.Response.Redirect("/Error/Error.aspx?ErrorId=1");
+                }
                 if (base.ContactKey(base.Request.QueryString.AllKeys, "Id"))
                 {
                     int upId = int.Parse(base.Request.QueryString["Id"].ToString());
@@ -148,10 +152,6 @@ namespace PelviLin.admin.other_setting
                         this.BaseTextBox10.Text = dataView[0]["ClassId"].ToString();
                         this.BaseTextBox11.Text = dataView[0]["ClassName"].ToString();
                     }
-                }
-                else if (base.CheckRights(this.Session["SysUserId"].ToString(), base.Request.Url.ToString()) == 0)
-                {
-                    base.Response.Redirect("/Error/Error.aspx?ErrorId=1");
                 }
             }
             else if (base.Request.Form["BaseDropDownList2"] != null)
