@@ -140,9 +140,9 @@ namespace PelviLin.admin.other_setting
                 }
 
 
-                // dv and the grid rows are matched by index, which only holds while the grid shows
-                // every row of dv in the same order.
-                myBaseDropDownList1.SelectedValue = dv[i]["ClassSort"].ToString();
+                // The preselected sort is read from the row's own ClassSort cell, so it matches
+                // the row on any page.
+                myBaseDropDownList1.SelectedValue = EzBaseDataGrid1.Items[i].Cells[1].Text;
 
             }
 
