@@ -82,7 +82,7 @@ namespace PelviLin.admin.other_setting
                 Label label2 = (Label)this.EzBaseDataGrid1.Items[i].FindControl("Label4");
                 Label label3 = (Label)this.EzBaseDataGrid1.Items[i].FindControl("label1");
                 DataView dr = DataSqlHelper.Instance.ExecuteDataView("select Name from HR_AdClass where   id=" + label2.Text.ToString(), "HR_AdClass");
-                if (dr[0]["Name"].ToString() != "")
+                if (dr.Count > 0 && dr[0]["Name"].ToString() != "")
                 {
                     label3.Text = dr[0]["Name"].ToString(); ;
                 }
