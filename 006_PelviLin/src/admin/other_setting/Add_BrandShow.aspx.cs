@@ -110,6 +110,11 @@ namespace PelviLin.admin.other_setting
                         RegisterMessageBox(ErrorInfo);
                         return;
                     }
+                    if (!IsRealImage(BaseUploadFile1.PostedFile))
+                    {
+                        RegisterMessageBox("您上传的文件不是有效的图片！");
+                        return;
+                    }
                     //检查大小
                     if (BaseUploadFile1.PostedFile.ContentLength > SystemControls.SqlHelper.CommonService.Instance.GetUploadImageSize())
                     {
@@ -170,6 +175,34 @@ namespace PelviLin.admin.other_setting
 			{
                 Response.Redirect("Manage_BrandShow.aspx");
 			}
+		}
+
+		/// <summary>
+		/// True when the file decodes as an image and its extension matches the decoded format.
+		/// </summary>
+		private static bool IsRealImage(HttpPostedFile file)
+		{
+			string ext = System.IO.Path.GetExtension(file.FileName).ToUpperInvariant();
+			if (ext.Length == 0)
+				return false;
+			try
+			{
+				using (System.Drawing.Image img = System.Drawing.Image.FromStream(file.InputStream))
+				{
+					foreach (System.Drawing.Imaging.ImageCodecInfo codec in System.Drawing.Imaging.ImageCodecInfo.GetImageDecoders())
+					{
+						if (codec.FormatID == img.RawFormat.Guid)
+							return Array.IndexOf(codec.FilenameExtension.ToUpperInvariant().Split(';'), "*" + ext) >= 0;
+					}
+				}
+			}
+			catch (ArgumentException) { }
+			catch (System.Runtime.InteropServices.ExternalException) { }
+			finally
+			{
+				file.InputStream.Position = 0;
+			}
+			return false;
 		}
 	}
 }
