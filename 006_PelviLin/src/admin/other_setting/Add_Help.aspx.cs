@@ -39,6 +39,10 @@ namespace PelviLin.admin.other_setting
                 DataView dv = new DataView();
                 if (ContactKey(Request.QueryString.AllKeys, "Id"))
                 {
+                    if (this.CheckRights(Session["SysUserId"].ToString(), this.Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+                    {
+                        this.Response.Redirect("/Error/Error.aspx?ErrorId=1");
+                    }
                     int Id = int.Parse(Request.QueryString["Id"].ToString());
                     dv = DataSqlHelper.Instance.ExecuteDataView("select * from HR_HelpInfor where Id=" + Id.ToString());
                     if (dv.Count > 0)
