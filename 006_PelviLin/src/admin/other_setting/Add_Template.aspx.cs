@@ -49,6 +49,10 @@ namespace PelviLin.admin.other_setting
                 DataView dv = new DataView();
                 if (this.ContactKey(this.Request.QueryString.AllKeys, "TemplateId"))
                 {
+                    if (this.CheckRights(this.Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+                    {
+                        Response.Redirect("/Error/Error.aspx?ErrorId=1");
+                    }
                     this.SaveButton2.Visible = true;
 
                     int id = int.Parse(this.Request.QueryString["TemplateId"].ToString());
