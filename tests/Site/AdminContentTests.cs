@@ -240,6 +240,9 @@ public class AdminContentTests
 			Tick(b, n, "MyButton1");
 			Assert.Equal("3", Cell("select State from " + tables[k] + "=@p0", i));
 		}
+		Assert.Contains(n, b.Get(A + "other_setting/Comment_Manage.aspx"));
+		b.Post(F("TextBox1", "zz", "SaveButton3", "搜索"));
+		Assert.Contains("<td>" + n + "</td>", b.Post(F("TextBox1", n, "SaveButton3", "搜索")));
 		Assert.Contains(n, b.Get(A + "other_setting/LookJob_Manage.aspx?State=3"));
 		b.Post(F("TextBox1", n, "SaveButton3", "搜索"));
 		Assert.Contains(n, b.Html);

@@ -81,7 +81,7 @@ namespace PelviLin.admin.other_setting
             string Company = this.TextBox1.Text.Trim();
             if (Company != "")
             {
-                FindCondition = FindCondition + " and SayContent like '%" + Company.Replace("'", "''") + "%'";
+                FindCondition = " where ID>0 and SayContent like '%" + Company.Replace("'", "''") + "%'";
                 GridDataBind(FindCondition);
             }
         }
