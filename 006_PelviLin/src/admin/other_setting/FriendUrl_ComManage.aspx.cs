@@ -172,6 +172,13 @@ namespace PelviLin.admin.other_setting
             string Condition = TextBox1.Text.Trim();
             if (Condition != "")
             {
+                this.FindCondition = " where HR_FriendUrl.UserId=HR_CompanyInfor.UserId and "
+                    + " HR_FriendUrl.FriendClass=2";
+                if (ContactKey(Request.QueryString.AllKeys, "IsChecked"))
+                {
+                    this.FindCondition = this.FindCondition + " and HR_FriendUrl.IsChecked="
+                    + int.Parse(Request.QueryString["IsChecked"].ToString());
+                }
                 this.FindCondition = this.FindCondition + " and  HR_FriendUrl.FriendName like '%"
                                 + Condition.Replace("'", "''") + "%'";
                 this.GridDataBind(this.FindCondition);
