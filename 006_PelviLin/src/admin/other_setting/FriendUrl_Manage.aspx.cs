@@ -179,13 +179,13 @@ namespace PelviLin.admin.other_setting
             if (!this.Page.IsPostBack)
             {
                 FindCondition = " where FriendClass=1";
+                if (CheckRights(this.Session["SysUserId"].ToString(), this.Request.Url.ToString().Split('?')[0]) == 0)
+                {
+                    this.Response.Redirect("/Error/Error.aspx?ErrorId=1");
+                }
                 if (this.Request.QueryString.Count == 0)
                 {
                     FindCondition = " where FriendClass=1";
-                    if (CheckRights(this.Session["SysUserId"].ToString(), this.Request.Url.ToString()) == 0)
-                    {
-                        this.Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                    }
                 }
                 else
                 {
@@ -196,6 +196,7 @@ namespace PelviLin.admin.other_setting
 
                     }
                 }
+                ViewState["BaseFindCondition"] = FindCondition;
 
 
 
@@ -230,7 +231,7 @@ namespace PelviLin.admin.other_setting
             {
         
 
-                FindCondition = FindCondition + " and  HR_FriendUrl.FriendName like '%" + str_FriendName + "%'";
+                FindCondition = ViewState["BaseFindCondition"] + " and  HR_FriendUrl.FriendName like '%" + str_FriendName + "%'";
 
                 GridDataBind(FindCondition);
             }
