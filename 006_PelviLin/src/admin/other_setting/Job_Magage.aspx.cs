@@ -35,11 +35,11 @@ namespace PelviLin.admin.other_setting
             if (!IsPostBack)
             {
                 FindCondition = " where JobID>0";
+                if (CheckRights(this.Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+                    Response.Redirect("/Error/Error.aspx?ErrorId=1");
                 if (Request.QueryString.Count == 0)
                 {
                     FindCondition = " where JobID>0";
-                    if (CheckRights(this.Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
-                        Response.Redirect("/Error/Error.aspx?ErrorId=1");
 
                 }
                 else
