@@ -158,13 +158,13 @@ namespace PelviLin.admin.other_setting
             if (!base.Page.IsPostBack)
             {
                 base.FindCondition = " where PersonId>0";
+                if (base.CheckRights(this.Session["SysUserId"].ToString(), base.Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+                {
+                    base.Response.Redirect("/Error/Error.aspx?ErrorId=1");
+                }
                 if (base.Request.QueryString.Count == 0)
                 {
                     base.FindCondition = " where PersonId>0";
-                    if (base.CheckRights(this.Session["SysUserId"].ToString(), base.Request.Url.ToString()) == 0)
-                    {
-                        base.Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                    }
                 }
                 else if (base.ContactKey(base.Request.QueryString.AllKeys, "State"))
                 {
