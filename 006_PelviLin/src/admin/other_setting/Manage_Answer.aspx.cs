@@ -231,6 +231,11 @@ namespace PelviLin.admin.other_setting
             string strName = this.TextBox1.Text.Trim();
             if (strName != "")
             {
+                int pos = this.FindCondition.IndexOf(" and Content like '%");
+                if (pos >= 0)
+                {
+                    this.FindCondition = this.FindCondition.Substring(0, pos);
+                }
                 this.FindCondition = this.FindCondition
                                + " and Content like '%" + strName.Replace("'", "''") + "%'";
                 this.GridDataBind(this.FindCondition);
