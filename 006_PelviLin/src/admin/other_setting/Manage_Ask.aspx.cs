@@ -277,6 +277,11 @@ namespace PelviLin.admin.other_setting
 
             if (txt != "")
             {
+                int titlePos = FindCondition.IndexOf(" and AskTitle like '%", StringComparison.Ordinal);
+                if (titlePos >= 0)
+                {
+                    FindCondition = FindCondition.Substring(0, titlePos);
+                }
                 FindCondition = FindCondition + " and AskTitle like '%" + txt.Replace("'", "''") + "%'";
 
                 this.GridDataBind(FindCondition);
