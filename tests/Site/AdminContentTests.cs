@@ -231,6 +231,7 @@ public class AdminContentTests
 		site.Query("insert into HR_AskInfor (AskId, UserId, State, AskTitle) values (@p0, 0, 1, @p1)", i, n);
 		site.Query("insert into HR_AnswerInfor (AnswerId, AskId, UserId, State, Content, ShortContent) values (@p0, @p0, 0, 1, @p1, @p1)", i, n);
 		site.Query("insert into HR_Message (MessageID, UserId, ForUserId, MessageType, MessageTitle, MessageContent) values (@p0, 0, 0, 3, @p1, @p1)", i, n);
+		site.Query("insert into HR_Message (MessageID, UserId, ForUserId, MessageType) values (@p0, @p0, @p0, 3)", Id()); // from and to a member since deleted
 		var b = AdminSystemTests.Admin(site);
 		var pages = new[] { "Job_Magage", "LookJob_Manage", "Manage_Answer", "Manage_Ask", "Comment_Manage", "Message_Manage" };
 		var tables = new[] { "HR_JobInfor where JobID", "HR_PersonUser where PersonId", "HR_AnswerInfor where AnswerId", "HR_AskInfor where AskId", "HR_Comment where Id", "HR_Message where MessageID" };

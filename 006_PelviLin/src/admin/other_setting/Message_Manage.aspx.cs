@@ -90,7 +90,11 @@ namespace PelviLin.admin.other_setting
                     SQLSTR = "select * from HR_CompanyUser where userid=" + lblFromUserId.Text.ToString()
                               + "";
                     dv2 = DataSqlHelper.Instance.ExecuteDataView(SQLSTR, "HR_CompanyUser");
-                    if (TwoConfirm == "1")
+                    if (dv2.Count == 0)
+                    {
+                        hlFromCompanyUrl.NavigateUrl = "";
+                    }
+                    else if (TwoConfirm == "1")
                     {
 
                         hlFromCompanyUrl.NavigateUrl = "http://" + dv2[0]["UserName"].ToString()
@@ -107,7 +111,11 @@ namespace PelviLin.admin.other_setting
                     SQLSTR = "select * from HR_CompanyUser where userid=" + lblToUserId.Text.ToString()
                               + "";
                     dv2 = DataSqlHelper.Instance.ExecuteDataView(SQLSTR, "HR_CompanyUser");
-                    if (TwoConfirm == "1")
+                    if (dv2.Count == 0)
+                    {
+                        hlToCompanyUrl.NavigateUrl = "";
+                    }
+                    else if (TwoConfirm == "1")
                     {
                         hlToCompanyUrl.NavigateUrl = "http://" + dv2[0]["UserName"].ToString()
                             + this.TwoBack;
@@ -186,12 +194,12 @@ namespace PelviLin.admin.other_setting
             if (!this.IsPostBack)
             {
                 this.FindCondition = " where MessageID>0";
+                if (this.CheckRights(this.Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+                {
+                    Response.Redirect("/Error/Error.aspx?ErrorId=1");
+                }
                 if (this.Request.QueryString.Count == 0)
                 {
-                    if (this.CheckRights(this.Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
-                    {
-                        Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                    } 
                     this.FindCondition = " where MessageID>0";
                 }
                 else
@@ -210,7 +218,13 @@ namespace PelviLin.admin.other_setting
             string strName = this.TextBox1.Text.Trim();
             if (strName != "")
             {
-                this.FindCondition = this.FindCondition
+                string baseCondition = this.FindCondition;
+                int namePos = baseCondition.IndexOf(" and CompanyName like '");
+                if (namePos >= 0)
+                {
+                    baseCondition = baseCondition.Substring(0, namePos);
+                }
+                this.FindCondition = baseCondition
                                + " and CompanyName like '%" + strName.Replace("'", "''") + "%'";
                 this.GridDataBind(this.FindCondition);
             }
