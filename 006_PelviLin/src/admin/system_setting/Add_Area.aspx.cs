@@ -42,6 +42,10 @@ namespace PelviLin.admin.system_setting
             DataView dv = new DataView();
             if (ContactKey(Request.QueryString.AllKeys, "ParentId"))
             {
+                if (CheckRights(Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+                {
+                    Response.Redirect("/Error/Error.aspx?ErrorId=1");
+                }
                 ParentId = int.Parse(Request.QueryString["ParentId"].ToString()).ToString();
                 dv = DataSqlHelper.Instance.ExecuteDataView("select isnull(Max(ClassSort),0) + 1 as max1 from HR_AreaInfor where   ParentID=" + ParentId, "HR_AreaInfor");
                 ((BaseLabel)this.BaseLabel2).Text = dv[0]["max1"].ToString();
