@@ -43,7 +43,7 @@ namespace PelviLin.admin.system_setting
         private void ClassLevel()
         {
             DataView dv = new DataView(); 
-            if (ContactKey(Request.QueryString.AllKeys, "ParentId"))
+            if (ContactKey(Request.QueryString.AllKeys, "ParentId") && int.Parse(Request.QueryString["ParentId"].ToString()) != 0)
             {
                 // Parsing and re-stringing forces ParentId to be an integer before it is placed in
                 // SQL text.
@@ -281,8 +281,11 @@ namespace PelviLin.admin.system_setting
             {
                 ParentId = int.Parse(Request.QueryString["ParentId"].ToString()).ToString();
                 dv = DataSqlHelper.Instance.ExecuteDataView("select ParentId  from HR_WareClass where   WareClassId=" + ParentId, "HR_WareClass");
-                RegisterMessageBox(dv[0]["ParentId"].ToString());
-                Response.Redirect("Add_WareClass.aspx?ParentId=" + dv[0]["ParentId"].ToString());
+                if (dv.Count > 0)
+                {
+                    RegisterMessageBox(dv[0]["ParentId"].ToString());
+                    Response.Redirect("Add_WareClass.aspx?ParentId=" + dv[0]["ParentId"].ToString());
+                }
             }
         }
 
