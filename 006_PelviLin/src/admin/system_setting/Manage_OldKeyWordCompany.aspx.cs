@@ -255,10 +255,10 @@ namespace PelviLin.admin.system_setting {
                 //更新产品状态
                 string sql = "";
                 if (BaseLabel5.Text.Trim() == "2") {
-                    sql = "update HR_WareInfor set ForKeyTwo=2,IsTop=" + BaseRadioButtonGroup1.ControlText.ToString() + ",KeyPrice=" + BaseLabel1.Text + ",KeyPriceLevel='" + BaseLabel5.Text.Trim() + "' where WareId=" + BaseLabel2.Text.ToString() + "";
+                    sql = "update HR_WareInfor set ForKeyTwo=2,IsTop=" + int.Parse(BaseRadioButtonGroup1.ControlText.ToString()) + ",KeyPrice=" + BaseLabel1.Text + ",KeyPriceLevel='" + BaseLabel5.Text.Trim() + "' where WareId=" + BaseLabel2.Text.ToString() + "";
                 }
                 else {
-                    sql = "update HR_WareInfor set ForKeyTwo=0,IsTop=" + BaseRadioButtonGroup1.ControlText.ToString() + ",KeyPrice=" + BaseLabel1.Text + ",KeyPriceLevel='" + BaseLabel5.Text.Trim() + "' where WareId=" + BaseLabel2.Text.ToString() + "";
+                    sql = "update HR_WareInfor set ForKeyTwo=0,IsTop=" + int.Parse(BaseRadioButtonGroup1.ControlText.ToString()) + ",KeyPrice=" + BaseLabel1.Text + ",KeyPriceLevel='" + BaseLabel5.Text.Trim() + "' where WareId=" + BaseLabel2.Text.ToString() + "";
                 }
 
                 Quatalin.SystemManage.SqlHelper.DataSqlHelper.Instance.ExecuteNonQuery(sql);
