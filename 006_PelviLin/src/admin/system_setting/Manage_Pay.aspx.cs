@@ -84,12 +84,14 @@ namespace PelviLin.admin.system_setting
         {
             string txt = TextBox1.Text.Trim();
 
+            FindCondition = "where HR_CompanyInfor.UserId=HR_PayOrderInfor.UserId";
+
             if (txt != "")
             {
                 FindCondition = FindCondition + " and HR_CompanyInfor.CompanyName like '%" + txt.Replace("'", "''") + "%'";
-
-                this.GridDataBind(FindCondition);
             }
+
+            this.GridDataBind(FindCondition);
         }
     }
 }
