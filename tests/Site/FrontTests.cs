@@ -217,6 +217,7 @@ public class FrontTests
 		Assert.DoesNotContain("top.location.href", b.Html);
 		b.Get("/expo/Expo_View.aspx?ShowId=" + members);
 		Assert.Contains("top.location.href='/Member/UserLogin", b.Html);
+		Assert.DoesNotContain("会员展", b.Html);
 		Login(b, name);
 		b.Get("/expo/Expo_View.aspx?ShowId=" + members);
 		Assert.DoesNotContain("top.location.href", b.Html);

@@ -96,6 +96,7 @@ namespace PelviLin.expo
 					 Response.Write("alert('" + errormsg + "');");
 					 Response.Write("top.location.href='" + signin + "';");
 					 Response.Write("</script>");
+					 Response.End();
 				}
 			  if(CheckRightResult=="3") //高级
 			  {
@@ -108,6 +109,7 @@ namespace PelviLin.expo
 					  Response.Write("alert('" + errormsg + "');");
 					  Response.Write("top.location.href='" + signin + "';");
 					  Response.Write("</script>");
+					  Response.End();
 				  }
 				  else
 				  {
