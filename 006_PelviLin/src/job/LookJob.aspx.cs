@@ -89,7 +89,7 @@ namespace PelviLin.job
             }
             else
             {
-                if (TextBox1.Text != Session["ValidCode"].ToString())
+                if (Session["ValidCode"] == null || TextBox1.Text != Session["ValidCode"].ToString())
                 {
                     RegisterMessageBox("输入验证码不正确，请重新输入！");
                     return;
