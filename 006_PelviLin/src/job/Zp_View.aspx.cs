@@ -58,7 +58,7 @@ namespace PelviLin.job{
                     {
                         SystemPanel1.Dt=dv.Table;
                         SystemPanel1.Retrieve();
-                        HyperLink1.Text=dv[0]["CompanyName"].ToString();
+                        HyperLink1.Text=HttpUtility.HtmlEncode(dv[0]["CompanyName"].ToString());
                         if(TwoConfirm=="1")
                         {
                             HyperLink1.NavigateUrl="http://"+dv[0]["UserName"].ToString()+TwoBack;
@@ -67,8 +67,12 @@ namespace PelviLin.job{
                         {
                             HyperLink1.NavigateUrl="~/"+dv[0]["UserName"].ToString()+HRhtml;
                         }
-                        HyperLink2.Text=dv[0]["Website"].ToString();
-                        HyperLink2.NavigateUrl=dv[0]["Website"].ToString();
+                        string website=dv[0]["Website"].ToString();
+                        HyperLink2.Text=HttpUtility.HtmlEncode(website);
+                        if(website.StartsWith("http://",StringComparison.OrdinalIgnoreCase)||website.StartsWith("https://",StringComparison.OrdinalIgnoreCase))
+                        {
+                            HyperLink2.NavigateUrl=website;
+                        }
                     }
                     if (dv!=null) dv.Dispose();
                 }
