@@ -102,6 +102,7 @@ namespace PelviLin.message
                 }
                 else
                 {
+                    this.Session["ValidCode"] = null;
                     DataRow dr = WebDataService.CreateNewDr(this.SystemPanel1);
                     this.WareId = int.Parse(this.Request.QueryString["WareId"].ToString());
                     dr["MessageType"] = 1;
