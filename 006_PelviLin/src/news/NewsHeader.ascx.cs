@@ -182,7 +182,7 @@ namespace PelviLin.news
                 filter = filter + " and HR_NewsInfor.State=3";
             }
             #endregion
-            Response.Redirect("/News/NewsList.aspx?Filter=" + filter);//列表页
+            Response.Redirect("/News/NewsList.aspx?Filter=" + Server.UrlEncode(filter));//列表页
         }
 
         /// <summary>
