@@ -63,7 +63,7 @@ namespace PelviLin.template.bluesky
                 RegisterMessageBox("输入信息中含有敏感字符，请重新输入！");
                 return;
             }
-            if (BaseTextBox9.Text != Session["ValidCode"].ToString())
+            if (Session["ValidCode"] == null || BaseTextBox9.Text != Session["ValidCode"].ToString())
             {
                 RegisterMessageBox("输入验证码不正确，请重新输入！");
                 return;
