@@ -36,6 +36,7 @@ namespace PelviLin.zhidao
 		protected global::System.Web.UI.WebControls.TextBox TextBox2;
 		protected global::System.Web.UI.WebControls.TextBox TextBox3;
 		#endregion
+        private static readonly object AskIdLock = new object();
         /// <summary>
         /// 绑定一级分类（单选栏）
         /// </summary>
@@ -167,7 +168,11 @@ namespace PelviLin.zhidao
                 }
                 // The new id is the current maximum AskId plus one, and is also used for the
                 // redirect below.
-                int theid = DataSqlHelper.Instance.GetMaxNo("AskId", this.SystemPanel1.TableName) + 1;
+                int theid;
+                int result;
+                lock (AskIdLock)
+                {
+                theid = DataSqlHelper.Instance.GetMaxNo("AskId", this.SystemPanel1.TableName) + 1;
                 string[][] paras = new string[11][];
                 paras[0] = new string[2] { "AskId", theid.ToString() };
                 paras[1] = new string[2] { "UserId", Session["FrontUserId"].ToString() };
@@ -184,7 +189,8 @@ namespace PelviLin.zhidao
                 paras[10] = new string[2] { "EndDate", pFirst };
 
                 string[][] Parameters = paras;   //此处为存储过程的参数
-                int result = this.ExecuteProcedure("dbo.HRb2b_Ask_Add", Parameters);
+                result = this.ExecuteProcedure("dbo.HRb2b_Ask_Add", Parameters);
+                }
                 // A result of -1 is the failure signal; any other value is taken as success.
                 if (result != -1)
                 {
