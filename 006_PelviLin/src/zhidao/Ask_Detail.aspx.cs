@@ -143,7 +143,7 @@ namespace PelviLin.zhidao
             {
                 string str2 = base.Request.QueryString["AskId"].ToString();
                 int maxNo = DataSqlHelper.Instance.GetMaxNo("AnswerId", "HR_AnswerInfor") + 1;
-                string[][] parameterName = new string[][] { new string[] { "AnswerId", maxNo.ToString() }, new string[] { "UserId", this.Session["FrontUserId"].ToString() }, new string[] { "AskId", str2 }, new string[] { "Content", GetStringConvertHTML(this.MuliteTextBox1.Text.ToString()) }, new string[] { "State", str }, new string[] { "ShortContent", SystemControls.SqlHelper.CommonService.Instance.GetSubString(this.MuliteTextBox1.Text.ToString(), 100) } };
+                string[][] parameterName = new string[][] { new string[] { "AnswerId", maxNo.ToString() }, new string[] { "UserId", this.Session["FrontUserId"].ToString() }, new string[] { "AskId", str2 }, new string[] { "Content", GetStringConvertHTML(HttpUtility.HtmlEncode(this.MuliteTextBox1.Text.ToString())) }, new string[] { "State", str }, new string[] { "ShortContent", SystemControls.SqlHelper.CommonService.Instance.GetSubString(this.MuliteTextBox1.Text.ToString(), 100) } };
                 if (base.ExecuteProcedure("dbo.PririVik_Ask_AnswerAdd", parameterName) != -1)
                 {
                     base.ClientScript.RegisterStartupScript(base.GetType(), "", " <script>alert('发表成功');window.location.href=window.location.href </script>");
