@@ -45,7 +45,7 @@ namespace PelviLin.zhidao
                     DataView dataView = DataSqlHelper.Instance.ExecuteDataView("select AskTitle ,AskAdded from HR_AskInfor where AskId=" + askId.ToString(), "HR_AskInfor");
                     if (dataView.Count > 0)
                     {
-                        this.Literal1.Text = dataView[0]["AskTitle"].ToString();
+                        this.Literal1.Text = base.Server.HtmlEncode(dataView[0]["AskTitle"].ToString());
                         this.MuliteTextBox1.Text = dataView[0]["AskAdded"].ToString();
                     }
                 }
