@@ -69,7 +69,7 @@ namespace PelviLin.zhidao.MyControl
 					URL="/"+dv1[i]["UserName"].ToString()+str;;
 				}
 				
-				this.Literal1.Text=this.Literal1.Text+"<li>·<a href='"+URL+"'class='a02' target='_blank' >" +SystemControls.SqlHelper.CommonService.Instance.GetSubString(dv1[i]["CompanyName"].ToString(),this.SelectLength)+"</a></li>";
+				this.Literal1.Text=this.Literal1.Text+"<li>·<a href='"+System.Web.HttpUtility.HtmlEncode(URL)+"'class='a02' target='_blank' >" +System.Web.HttpUtility.HtmlEncode(SystemControls.SqlHelper.CommonService.Instance.GetSubString(dv1[i]["CompanyName"].ToString(),this.SelectLength))+"</a></li>";
 				
 
 
