@@ -36,7 +36,7 @@ namespace PelviLin.zhidao.MyControl
                 this.Literal1.Text = this.Literal1.Text + "  <li>";
                 string[] textArray1 = new string[] { "/zhidao/Ask_Detail/", dataView2[i]["AskId"].ToString(), str2 };
                 string str = string.Concat(textArray1);
-                this.Literal1.Text = this.Literal1.Text + " ·<a href='" + str + "' target='_blank' >" + SystemControls.SqlHelper.CommonService.Instance.GetSubString(dataView2[i]["AskTitle"].ToString(), this.SelectLength) + "</a><span><a href='/zhidao/AskClassList/1/" + dataView2[i]["BigId"].ToString() + str2 + "' target='_blank'>[" + dataView2[i]["ClassName"].ToString() + "]</a></span></li>";
+                this.Literal1.Text = this.Literal1.Text + " ·<a href='" + str + "' target='_blank' >" + System.Web.HttpUtility.HtmlEncode(SystemControls.SqlHelper.CommonService.Instance.GetSubString(dataView2[i]["AskTitle"].ToString(), this.SelectLength)) + "</a><span><a href='/zhidao/AskClassList/1/" + dataView2[i]["BigId"].ToString() + str2 + "' target='_blank'>[" + System.Web.HttpUtility.HtmlEncode(dataView2[i]["ClassName"].ToString()) + "]</a></span></li>";
             }
             if (dataView2 != null)
             {
