@@ -53,7 +53,7 @@ namespace PelviLin.zhidao
                 if (dv1.Count > 0)
                 {
 
-                    int sum = (int.Parse(dv1[0]["count1"].ToString())) / PageSize + 1;
+                    int sum = (int.Parse(dv1[0]["count1"].ToString()) - 1) / PageSize + 1;
                     if (!(int.Parse(this.TextBox1.Text.Trim()) < sum))
                     {
                         this.TextBox1.Text = sum.ToString();
@@ -106,7 +106,7 @@ namespace PelviLin.zhidao
                     this.Panel3.Visible = false;
                 }
 
-                int sum = (int.Parse(dv1[0]["count1"].ToString())) / PageSize + 1;
+                int sum = (int.Parse(dv1[0]["count1"].ToString()) - 1) / PageSize + 1;
                 this.Literal6.Text = "总共&nbsp;<font color=red>" + sum.ToString() + "</font>&nbsp;页&nbsp;当前是第&nbsp;<font color=red>" + MyPage.ToString() + "</font>&nbsp;页&nbsp;&nbsp;";
 
             }
@@ -182,7 +182,7 @@ namespace PelviLin.zhidao
             DataView dv1 = Quatalin.SystemManage.SqlHelper.DataSqlHelper.Instance.ExecuteDataView("select count(*) as count1 from HR_AskInfor,HR_AskClass where " + FindCondition, "HR_AskInfor");
             if (dv1.Count > 0)
             {
-                int sum = (int.Parse(dv1[0]["count1"].ToString())) / PageSize + 1;
+                int sum = (int.Parse(dv1[0]["count1"].ToString()) - 1) / PageSize + 1;
 
                 MyPage = sum;
                 this.GridDataBind(FindCondition, MyPage.ToString());
@@ -206,7 +206,7 @@ namespace PelviLin.zhidao
             DataView dv1 = Quatalin.SystemManage.SqlHelper.DataSqlHelper.Instance.ExecuteDataView("select count(*) as count1 from HR_AskInfor,HR_AskClass where " + FindCondition, "HR_AskInfor");
             if (dv1.Count > 0)
             {
-                int sum = (int.Parse(dv1[0]["count1"].ToString())) / PageSize + 1;
+                int sum = (int.Parse(dv1[0]["count1"].ToString()) - 1) / PageSize + 1;
                 if (!(MyPage == sum))
                 {
                     MyPage++;
