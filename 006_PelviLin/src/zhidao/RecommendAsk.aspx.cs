@@ -67,7 +67,7 @@ namespace PelviLin.zhidao
                 {
                     Panel3.Visible = false;
                 }
-                int Count1 = int.Parse(dv[0]["count1"].ToString()) / PageSize + 1;
+                int Count1 = (int.Parse(dv[0]["count1"].ToString()) - 1) / PageSize + 1;
                 Literal6.Text = "总共&nbsp;<font color=red>" + Count1.ToString() + "</font>&nbsp;页&nbsp;当前是第&nbsp;<font color=red>" + MyPage.ToString() + "</font>&nbsp;页&nbsp;&nbsp;";
 
             }
@@ -143,7 +143,7 @@ namespace PelviLin.zhidao
             DataView dv = Quatalin.SystemManage.SqlHelper.DataSqlHelper.Instance.ExecuteDataView("select count(*) as count1 from HR_AskInfor,HR_AskClass where " + FindCondition, "HR_AskInfor");
             if (dv.Count > 0)
             {
-                int Count1 = int.Parse(dv[0]["count1"].ToString()) / PageSize + 1;
+                int Count1 = (int.Parse(dv[0]["count1"].ToString()) - 1) / PageSize + 1;
                 MyPage = Count1;
                 GridDataBind(FindCondition, MyPage.ToString());
             }
@@ -156,7 +156,7 @@ namespace PelviLin.zhidao
             DataView dv = Quatalin.SystemManage.SqlHelper.DataSqlHelper.Instance.ExecuteDataView("select count(*) as count1 from HR_AskInfor,HR_AskClass where " + FindCondition, "HR_AskInfor");
             if (dv.Count > 0)
             {
-                int Count1 = int.Parse(dv[0]["count1"].ToString()) / PageSize + 1;
+                int Count1 = (int.Parse(dv[0]["count1"].ToString()) - 1) / PageSize + 1;
                 if (MyPage != Count1)
                 {
                     MyPage++;
@@ -217,7 +217,7 @@ namespace PelviLin.zhidao
                     DataView dv = Quatalin.SystemManage.SqlHelper.DataSqlHelper.Instance.ExecuteDataView("select count(*) as count1 from HR_AskInfor,HR_AskClass where " + FindCondition, "HR_AskInfor");
                     if (dv.Count > 0)
                     {
-                        int Count1 = int.Parse(dv[0]["count1"].ToString()) / PageSize + 1;
+                        int Count1 = (int.Parse(dv[0]["count1"].ToString()) - 1) / PageSize + 1;
                         if (int.Parse(TextBox1.Text.Trim()) >= Count1)
                         {
                             TextBox1.Text = Count1.ToString();
