@@ -17,6 +17,8 @@ namespace Quatalin.SystemManage.Controls
 	[ToolboxData("<{0}:SystemPanel runat=server></{0}:SystemPanel>")]
 	public class SystemPanel : JalneMex.Web.UI.WebControls.EzPanel.BasePanel
 	{
+		private static readonly object maxNoLock = new object();
+
 		#region 重载 OnInit(EventArgs e)
 		/// <summary>
 		/// 重载 OnInit(EventArgs e)
@@ -212,6 +214,8 @@ namespace Quatalin.SystemManage.Controls
 			string sqlStr = "";		
 			DataView dv = new DataView();
 
+			lock(maxNoLock)
+			{
 			int no = 0;
 			no = GetMaxNo(columnName,dr.Table.TableName) + 1;
 			dr[columnName] = no;
@@ -241,6 +245,7 @@ namespace Quatalin.SystemManage.Controls
 				DataSqlHelper.Instance.RollBackTransaction();
 				throw new Exception(e1.ToString());
 			}		
+			}
 		}
 
 		#endregion
