@@ -101,9 +101,9 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
 			DataView data = (DataView)Owner.DataSource ;
 			DataGridItem item = (DataGridItem)cell.NamingContainer;
 			//生成单元格控制代码 
-			if (item.ItemIndex < 0 || item.ItemIndex > data.Count - 1 )
+			if (item.ItemIndex < 0 || item.DataSetIndex > data.Count - 1 )
 				return ;
-			if (Convert.IsDBNull(data[item.ItemIndex][DataField]))
+			if (Convert.IsDBNull(data[item.DataSetIndex][DataField]))
 			{
 				cell.Text = "" ;
 			}
@@ -112,10 +112,10 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
 				switch (EditStyle)
 				{
 					case "Money":
-						cell.Text = this.InstanceMoney(data[item.ItemIndex][DataField].ToString());
+						cell.Text = this.InstanceMoney(data[item.DataSetIndex][DataField].ToString());
 						break;
 					case "Percent":
-						cell.Text = this.InstancePercent(data[item.ItemIndex][DataField].ToString());
+						cell.Text = this.InstancePercent(data[item.DataSetIndex][DataField].ToString());
 						break;
 				}
 			}
@@ -128,10 +128,10 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
 			JudgeFunction judgeRole = new JudgeFunction();
 			DataView data = (DataView)Owner.DataSource ;
 			DataGridItem item = (DataGridItem)cell.NamingContainer;
-			if (item.ItemIndex < 0 || item.ItemIndex > data.Count - 1)
+			if (item.ItemIndex < 0 || item.DataSetIndex > data.Count - 1)
 				return ;
 			//生成编辑模式下单元格控制代码 
-			if (Convert.IsDBNull(data[item.ItemIndex][DataField]))
+			if (Convert.IsDBNull(data[item.DataSetIndex][DataField]))
 			{
 				cell.Text = "" ;
 			}
@@ -140,10 +140,10 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
 				switch (EditStyle)
 				{
 					case "Money":
-						cell.Text = this.InstanceMoney(data[item.ItemIndex][DataField].ToString());
+						cell.Text = this.InstanceMoney(data[item.DataSetIndex][DataField].ToString());
 						break;
 					case "Percent":
-						cell.Text = this.InstancePercent(data[item.ItemIndex][DataField].ToString());					
+						cell.Text = this.InstancePercent(data[item.DataSetIndex][DataField].ToString());					
 						break;
 				}
 			}
