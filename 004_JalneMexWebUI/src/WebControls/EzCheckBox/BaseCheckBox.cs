@@ -192,13 +192,14 @@ namespace JalneMex.Web.UI.WebControls.EzCheckBox
 			}
 			set
 			{
+				ViewState["ControlReadOnly"] = value ;
 				if(value)
 				{
-					this.Enabled = true ;
+					this.Enabled = false ;
 				}				
 				else
 				{
-					this.Enabled = false ;
+					this.Enabled = true ;
 				}
 
 			}
