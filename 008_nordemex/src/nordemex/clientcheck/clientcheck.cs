@@ -213,7 +213,7 @@ namespace nordemex.clientcheck
 				{
 					if(double.Parse(ls_res.Substring(ls_res.IndexOf(".")+1,1))>=5)
 					{
-						ldb_return = double.Parse(ls_res.Substring(0,ls_res.IndexOf(".")))+1;
+						ldb_return = double.Parse(ls_res.Substring(0,ls_res.IndexOf(".")))+(ldb_source < 0 ? -1 : 1);
 					}
 					else
 						ldb_return = double.Parse(ls_res.Substring(0,ls_res.IndexOf(".")));
@@ -236,7 +236,7 @@ namespace nordemex.clientcheck
 					ls_tt = double.Parse(ls_temp);
 					if(int.Parse(ls_res.Substring(ls_res.IndexOf(".")+li_format+1,1))>=5)
 					{
-						ldb_return = double.Parse(ls_res.Substring(0,ls_res.IndexOf(".")+li_format+1))+ls_tt;
+						ldb_return = double.Parse(ls_res.Substring(0,ls_res.IndexOf(".")+li_format+1))+(ldb_source < 0 ? -ls_tt : ls_tt);
 					}
 					else
 						ldb_return = double.Parse(ls_res.Substring(0,ls_res.IndexOf(".")+li_format+1));
