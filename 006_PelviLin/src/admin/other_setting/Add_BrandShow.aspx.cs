@@ -180,7 +180,7 @@ namespace PelviLin.admin.other_setting
 		/// <summary>
 		/// True when the file decodes as an image and its extension matches the decoded format.
 		/// </summary>
-		private static bool IsRealImage(HttpPostedFile file)
+		internal static bool IsRealImage(HttpPostedFile file)
 		{
 			string ext = System.IO.Path.GetExtension(file.FileName).ToUpperInvariant();
 			if (ext.Length == 0)

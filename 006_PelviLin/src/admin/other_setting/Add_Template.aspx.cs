@@ -100,6 +100,11 @@ namespace PelviLin.admin.other_setting
                     base.RegisterMessageBox(msg);
                     return;
                 }
+                else if (!Add_BrandShow.IsRealImage(this.BaseUploadFile1.PostedFile))
+                {
+                    base.RegisterMessageBox("您上传的文件不是有效的图片！");
+                    return;
+                }
                 else if (this.BaseUploadFile1.PostedFile.ContentLength > CommonService.Instance.GetUploadImageSize())
                 {
                     base.RegisterMessageBox("您上传的图片超过规定大小，只允许上传不超过" + CommonService.Instance.GetUploadImageSize().ToString() + "字节大小的图片！");
