@@ -64,6 +64,11 @@ namespace PelviLin.admin.other_setting
             if (FindStr != "")
             {
                 //根据职位名称查询
+                int pos = FindCondition.IndexOf(" and JobTitle like '%");
+                if (pos >= 0)
+                {
+                    FindCondition = FindCondition.Substring(0, pos);
+                }
                 FindCondition = FindCondition + " and JobTitle like '%" + FindStr.Replace("'", "''") + "%'";
                 GridDataBind(FindCondition);
             }
