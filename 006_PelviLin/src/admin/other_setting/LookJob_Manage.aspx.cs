@@ -179,6 +179,11 @@ namespace PelviLin.admin.other_setting
             string str = this.TextBox1.Text.Trim();
             if (str != "")
             {
+                int pos = base.FindCondition.IndexOf(" and ForPost like '%");
+                if (pos >= 0)
+                {
+                    base.FindCondition = base.FindCondition.Substring(0, pos);
+                }
                 base.FindCondition = base.FindCondition + " and ForPost like '%" + str.Replace("'", "''") + "%'";
                 this.GridDataBind(base.FindCondition);
             }
