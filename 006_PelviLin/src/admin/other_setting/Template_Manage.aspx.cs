@@ -180,6 +180,11 @@ namespace PelviLin.admin.other_setting
             string KeyName = TextBox1.Text.Trim();
             if (KeyName != "")
             {
+                int pos = FindCondition.IndexOf(" and TemplateName like '%");
+                if (pos >= 0)
+                {
+                    FindCondition = FindCondition.Substring(0, pos);
+                }
                 FindCondition = FindCondition + " and TemplateName like '%" + KeyName.Replace("'", "''") + "%'";
                 GridDataBind(FindCondition);
             }
