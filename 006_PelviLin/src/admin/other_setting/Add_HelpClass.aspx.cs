@@ -80,7 +80,7 @@ namespace PelviLin.admin.other_setting
                     dropDown.Items.Remove(first);
                 }
 
-                dropDown.SelectedValue = dv[i]["ClassSort"].ToString();
+                dropDown.SelectedValue = EzBaseDataGrid1.Items[i].Cells[1].Text;
 
             }
             if (dv != null)
