@@ -172,9 +172,7 @@ namespace PelviLin.admin.member_manage
                         Label expoid = (Label)EzBaseDataGrid1.Items[i].FindControl("Label5");
 
                         strSql = "Delete from  HR_CompanyProof  where UserId=" + long.Parse(expoid.Text.Trim());
-                        // This delete goes through ExecuteNonQuery, not ExecuteNonQueryUseTrans,
-                        // so whether it is part of the transaction depends on that helper.
-                        DataSqlHelper.Instance.ExecuteNonQuery(strSql);
+                        DataSqlHelper.Instance.ExecuteNonQueryUseTrans(strSql);
                     }
                 }
                 DataSqlHelper.Instance.CommitTransaction();
