@@ -216,6 +216,9 @@ namespace PelviLin.admin.Ware_manage
                     RegisterMessageBox(TempMessage);
                     return;
                 }
+                try { System.Drawing.Image.FromStream(BaseUploadFile1.PostedFile.InputStream).Dispose(); }
+                catch (ArgumentException) { RegisterMessageBox("您上传的文件不是有效的图片！"); return; }
+                BaseUploadFile1.PostedFile.InputStream.Position = 0;
 
                 if (BaseUploadFile1.PostedFile.ContentLength > CommonService.Instance.GetUploadImageSize())
                 {
