@@ -330,6 +330,7 @@ namespace PelviLin.news
                     Response.Write("<script language='javascript'>");
                     Response.Write("top.location.href='" + signin + "';");
                     Response.Write("</script>");
+                    Response.End();
                 }
                 if (Right == "3")
                 {
@@ -340,6 +341,7 @@ namespace PelviLin.news
                         Response.Write("<script language='javascript'>");
                         Response.Write("top.location.href='" + signin + "';");
                         Response.Write("</script>");
+                        Response.End();
                     }
                     else
                     {
