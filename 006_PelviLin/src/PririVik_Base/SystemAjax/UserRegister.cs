@@ -90,7 +90,7 @@ namespace PelviLin.PririVik_Base.SystemAjax
         [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public string CheckValidCode(string ControlValue)
         {
-            if (ControlValue != HttpContext.Current.Session["ValidCode"].ToString())
+            if (HttpContext.Current.Session["ValidCode"] == null || ControlValue != HttpContext.Current.Session["ValidCode"].ToString())
             {
                 return "验证码错误";
             }
