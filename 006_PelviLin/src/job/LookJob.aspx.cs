@@ -94,6 +94,7 @@ namespace PelviLin.job
                     RegisterMessageBox("输入验证码不正确，请重新输入！");
                     return;
                 }
+                Session["ValidCode"] = null;
                 //1.获得一行新数据（所有的Panel列数据的新数据）
                 System.Data.DataRow drNew = WebDataService.CreateNewDr(SystemPanel1);
                 //注册审核开关
