@@ -68,6 +68,7 @@ namespace PelviLin.template.bluesky
                 RegisterMessageBox("输入验证码不正确，请重新输入！");
                 return;
             }
+            Session["ValidCode"] = null;
             DataRow newDr = WebDataService.CreateNewDr(SystemPanel1);
 
             newDr["CreateDate"] = DateTime.Now;
