@@ -52,7 +52,7 @@ namespace PelviLin.zhidao
                     DataView dv1 = DataSqlHelper.Instance.ExecuteDataView("select count(*) as count1 from HR_AskInfor,HR_AskClass where " + FindCondition, "HR_AskInfor");
                     if (dv1.Count > 0)
                     {
-                        int zdy = int.Parse(dv1[0]["count1"].ToString()) / PageSize + 1;
+                        int zdy = (int.Parse(dv1[0]["count1"].ToString()) - 1) / PageSize + 1;
                         if (int.Parse(TextBox1.Text.Trim()) >= zdy)
                         {
                             TextBox1.Text = zdy.ToString();
@@ -94,7 +94,7 @@ new string[]{"strWhere",condition}       //查询条件 (注意: 不要加 where
                     this.Panel3.Visible = false;
 
                 }
-                int zdy = int.Parse(dv1[0]["count1"].ToString()) / PageSize + 1;
+                int zdy = (int.Parse(dv1[0]["count1"].ToString()) - 1) / PageSize + 1;
 
                 this.Literal6.Text = "总共&nbsp;<font color=red>" + zdy.ToString() + "</font>&nbsp;页&nbsp;当前是第&nbsp;<font color=red>" + MyPage.ToString() + "</font>&nbsp;页&nbsp;&nbsp;";
 
@@ -154,7 +154,7 @@ new string[]{"strWhere",condition}       //查询条件 (注意: 不要加 where
             DataView dv1 = DataSqlHelper.Instance.ExecuteDataView("select count(*) as count1 from HR_AskInfor,HR_AskClass where " + FindCondition, "HR_AskInfor");
             if (dv1.Count > 0)
             {
-                int zdy = int.Parse(dv1[0]["count1"].ToString()) / PageSize + 1;
+                int zdy = (int.Parse(dv1[0]["count1"].ToString()) - 1) / PageSize + 1;
                 MyPage = zdy;
                 this.GridDataBind(FindCondition, MyPage.ToString());
             }
@@ -168,7 +168,7 @@ new string[]{"strWhere",condition}       //查询条件 (注意: 不要加 where
             DataView dv1 = DataSqlHelper.Instance.ExecuteDataView("select count(*) as count1 from HR_AskInfor,HR_AskClass where " + FindCondition, "HR_AskInfor");
             if (dv1.Count > 0)
             {
-                int zdy = int.Parse(dv1[0]["count1"].ToString()) / PageSize + 1;
+                int zdy = (int.Parse(dv1[0]["count1"].ToString()) - 1) / PageSize + 1;
                 if (MyPage != zdy)
                 {
                     MyPage = MyPage + 1;
