@@ -114,7 +114,7 @@ new string[]{"strWhere",condition}       //查询条件 (注意: 不要加 where
                 Literal labzh = (Literal)this.Repeater1.Items[i].FindControl("Literal3");
                 NewUrl = "/zhidao/Ask_Detail/" + Label4.Text.ToString() + this.HRhtml;
 
-                Label8.Text = "<a href='" + NewUrl + "' target='_blank' >" + CommonService.Instance.GetSubString(Label8.Text.ToString(), 25) + "</a>";
+                Label8.Text = "<a href='" + NewUrl + "' target='_blank' >" + HttpUtility.HtmlEncode(CommonService.Instance.GetSubString(Label8.Text.ToString(), 25)) + "</a>";
                 //回答数 0
                 dv1 = DataSqlHelper.Instance.ExecuteDataView("select count(*) as count1 from HR_AnswerInfor where AskId=" + Label4.Text.ToString());
                 if (dv1.Count > 0)
