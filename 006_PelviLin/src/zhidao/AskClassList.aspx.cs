@@ -120,7 +120,7 @@ namespace PelviLin.zhidao
 
                 Literal lit6 = (Literal)Repeater1.Items[j].FindControl("Literal9");
                 url = "/zhidao/Ask_Detail/" + lit1.Text.ToString() + HRhtml;
-                lit4.Text = "<a href='" + url + "' target='_blank' >" + CommonService.Instance.GetSubString(lit4.Text.ToString(), 25) + "</a>";
+                lit4.Text = "<a href='" + url + "' target='_blank' >" + HttpUtility.HtmlEncode(CommonService.Instance.GetSubString(lit4.Text.ToString(), 25)) + "</a>";
                 DataView AnswerDv = DataSqlHelper.Instance.ExecuteDataView("select count(*) as count1 from HR_AnswerInfor where AskId=" + lit1.Text.ToString());
                 if (AnswerDv.Count > 0)
                 {
