@@ -123,7 +123,7 @@ namespace PelviLin.zhidao
                 Literal l2 = (Literal)((Repeater)Repeater1).Items[i].FindControl("Literal2");
 
                 Url = "/zhidao/Ask_Detail/" + l1.Text.ToString() + HRhtml;
-                l2.Text = "<a href='" + Url + "' target='_blank' class='a01'>" + SystemControls.SqlHelper.CommonService.Instance.GetSubString(l2.Text.ToString(), 40) + "</a>";
+                l2.Text = "<a href='" + Url + "' target='_blank' class='a01'>" + HttpUtility.HtmlEncode(SystemControls.SqlHelper.CommonService.Instance.GetSubString(l2.Text.ToString(), 40)) + "</a>";
 
                 if (ContactKey(Request.QueryString.AllKeys, "KeyWord"))
                 {
