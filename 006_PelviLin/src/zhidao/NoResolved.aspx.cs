@@ -133,7 +133,7 @@ namespace PelviLin.zhidao
 
                 Link = "/zhidao/Ask_Detail/" + lit_ID.Text.ToString() + this.HRhtml;
 
-                lit_title.Text = "<a href='" + Link + "' target='_blank' >" + SystemControls.SqlHelper.CommonService.Instance.GetSubString(lit_title.Text.ToString(), 25) + "</a>";
+                lit_title.Text = "<a href='" + Link + "' target='_blank' >" + Server.HtmlEncode(SystemControls.SqlHelper.CommonService.Instance.GetSubString(lit_title.Text.ToString(), 25)) + "</a>";
 
                 dv1 = Quatalin.SystemManage.SqlHelper.DataSqlHelper.Instance.ExecuteDataView("select count(*) as count1 from HR_AnswerInfor where AskId=" + lit_ID.Text.ToString());
 
