@@ -88,7 +88,7 @@ namespace PelviLin.zhidao
                 Literal l6 = (Literal)((Repeater)Repeater1).Items[i].FindControl("Literal3");
 
                 Url = "/zhidao/Ask_Detail/" + l1.Text.ToString() + HRhtml;
-                l3.Text = "<a href='" + Url + "' target='_blank' >" + SystemControls.SqlHelper.CommonService.Instance.GetSubString(l3.Text.ToString(), 25) + "</a>";
+                l3.Text = "<a href='" + Url + "' target='_blank' >" + HttpUtility.HtmlEncode(SystemControls.SqlHelper.CommonService.Instance.GetSubString(l3.Text.ToString(), 25)) + "</a>";
                 DataView all = Quatalin.SystemManage.SqlHelper.DataSqlHelper.Instance.ExecuteDataView("select count(*) as count1 from HR_AnswerInfor where AskId=" + l1.Text.ToString());
                 if (all.Count > 0)
                 {
