@@ -246,15 +246,15 @@ namespace PelviLin.zhidao
                 System.Data.DataView view2 = DataSqlHelper.Instance.ExecuteDataView("select *,datediff(day,getdate(),enddate) as SubDate,(select UserName from HR_CompanyUser where HR_CompanyUser.UserId=HR_AskInfor.UserId) as UserName from HR_AskInfor where AskId=" + str, "HR_AskInfor");
                 if (view2.Count > 0)
                 {
-                    this.Literal1.Text = view2[0]["AskTitle"].ToString();
-                    this.AskTitle = view2[0]["AskTitle"].ToString() + " - ";
+                    this.Literal1.Text = HttpUtility.HtmlEncode(view2[0]["AskTitle"].ToString());
+                    this.AskTitle = HttpUtility.HtmlEncode(view2[0]["AskTitle"].ToString()) + " - ";
                     if (view2[0]["IsResolved"].ToString() != "1")
                     {
                         this.Literal2.Text = "(离问题结束还有：" + view2[0]["SubDate"].ToString() + "天)";
                     }
-                    this.Literal3.Text = view2[0]["AskAdded"].ToString();
+                    this.Literal3.Text = HttpUtility.HtmlEncode(view2[0]["AskAdded"].ToString());
                     this.Literal4.Text = view2[0]["Add_Cents"].ToString();
-                    this.Literal5.Text = view2[0]["AskDetails"].ToString();
+                    this.Literal5.Text = HttpUtility.HtmlEncode(view2[0]["AskDetails"].ToString());
                     if (view2[0]["NoName"].ToString() == "1")
                     {
                         this.Literal6.Text = "匿名";
