@@ -42,8 +42,12 @@ namespace PelviLin.template.bluesky
 
 			// Only the first matching row is read. Its Website value serves as both the link text
 			// and the link target.
-			this.HyperLink1.Text=dv[0]["Website"].ToString();
-			this.HyperLink1.NavigateUrl=dv[0]["Website"].ToString();
+			string website=dv[0]["Website"].ToString();
+			this.HyperLink1.Text=System.Web.HttpUtility.HtmlEncode(website);
+			if(website.StartsWith("http://",StringComparison.OrdinalIgnoreCase)||website.StartsWith("https://",StringComparison.OrdinalIgnoreCase))
+			{
+				this.HyperLink1.NavigateUrl=website;
+			}
 
 			((JalneMex.Web.UI.WebControls.EzPanel.BasePanel)this.SystemPanel1).Dt=dv.Table;
 			((JalneMex.Web.UI.WebControls.EzPanel.BasePanel)this.SystemPanel1).Retrieve();
