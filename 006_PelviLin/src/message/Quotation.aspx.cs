@@ -227,7 +227,7 @@ namespace PelviLin.message
 				// throws.
 				string[] telephone=dv1[0]["Tel"].ToString().Split('-');
 				int i=0;
-				HyperLink1.Text=dv[0]["WareTitle"].ToString();
+				HyperLink1.Text=HttpUtility.HtmlEncode(dv[0]["WareTitle"].ToString());
 				HyperLink1.NavigateUrl= "/BuyDetail/" + dv[0]["WareId"].ToString() + HRhtml;
 				// A number stored without exactly two "-" separators leaves the three phone boxes
 				// empty.
