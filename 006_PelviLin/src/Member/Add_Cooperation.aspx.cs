@@ -168,6 +168,10 @@ namespace PelviLin.Member
             if (BaseUploadFile1.PostedFile.FileName.Trim() != "")
             {
                 string tmpResult = ImageIllegal(BaseUploadFile1.PostedFile.ContentType.ToString());
+                if (tmpResult == "0")
+                {
+                    tmpResult = ImageIllegal(MimeMapping.GetMimeMapping(BaseUploadFile1.PostedFile.FileName.Trim()));
+                }
                 if (tmpResult != "0")
                 {
                     RegisterMessageBox(tmpResult);
