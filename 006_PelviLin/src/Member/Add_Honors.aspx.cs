@@ -94,6 +94,10 @@ namespace PelviLin.Member
                 if (BaseUploadFile1.PostedFile.FileName.Trim() != "")
                 {
                     string strErrCode = ImageIllegal(BaseUploadFile1.PostedFile.ContentType.ToString());
+                    if (strErrCode == "0")
+                    {
+                        strErrCode = ImageIllegal(MimeMapping.GetMimeMapping(BaseUploadFile1.PostedFile.FileName.Trim()));
+                    }
 
                     if (strErrCode != "0")
                     {
