@@ -192,6 +192,10 @@ namespace PelviLin.Member
             {
                 //判断文件是否合法
                 string bj = ImageIllegal(BaseUploadFile1.PostedFile.ContentType.ToString());
+                if (bj == "0")
+                {
+                    bj = ImageIllegal(MimeMapping.GetMimeMapping(BaseUploadFile1.PostedFile.FileName.Trim()));
+                }
                 if (bj != "0")
                 {
                     RegisterMessageBox(bj);
