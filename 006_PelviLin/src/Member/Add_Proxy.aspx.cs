@@ -198,6 +198,10 @@ namespace PelviLin.Member
             if (this.BaseUploadFile1.PostedFile.FileName.Trim() != "")
             {
                 string per = this.ImageIllegal(this.BaseUploadFile1.PostedFile.ContentType.ToString());
+                if (per == "0")
+                {
+                    per = this.ImageIllegal(MimeMapping.GetMimeMapping(this.BaseUploadFile1.PostedFile.FileName.Trim()));
+                }
                 if (per != "0")
                 {
                     base.RegisterMessageBox(per);
