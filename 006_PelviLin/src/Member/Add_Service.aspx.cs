@@ -86,6 +86,7 @@ namespace PelviLin.Member
 			if (BaseUploadFile1.PostedFile.FileName.Trim() != "")
 			{
 				string returntype = ImageIllegal(BaseUploadFile1.PostedFile.ContentType);
+				if (returntype == "0") returntype = ImageIllegal(System.Web.MimeMapping.GetMimeMapping(BaseUploadFile1.PostedFile.FileName.Trim()));
 				if (returntype != "0")
 				{
 					RegisterMessageBox(returntype);
