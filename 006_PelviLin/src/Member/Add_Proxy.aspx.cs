@@ -160,9 +160,10 @@ namespace PelviLin.Member
                 {
                     base.ClientScript.RegisterStartupScript(base.GetType(), "qjp", "<script>Panel2Visible();</script>");
                 }
-                int nId = int.Parse(base.Request.Form["BaseListBox2"].ToString());
+                int nId;
+                bool hasId = int.TryParse(base.Request.Form["BaseListBox2"], out nId);
                 this.TwoClassBind(this.BaseListBox2, int.Parse(this.BaseListBox1.SelectedItem.Value.Trim()));
-                this.BaseListBox2.SelectItemFromValue(nId.ToString());
+                if (hasId) this.BaseListBox2.SelectItemFromValue(nId.ToString());
             }
         }
 
@@ -219,12 +220,21 @@ namespace PelviLin.Member
             }
             if (this.ContactKey(base.Request.QueryString.AllKeys, "WareId"))
             {
+                DataView ownerDv = DataSqlHelper.Instance.ExecuteDataView("select WareId from HR_WareInfor where WareId=" + int.Parse(base.Request.QueryString["WareId"].ToString()).ToString() + " and UserId=" + base.Session["FrontUserId"].ToString());
+                int ownerCount = ownerDv.Count;
+                ownerDv.Dispose();
+                if (ownerCount == 0)
+                {
+                    base.RegisterMessageBox("修改失败请重新提交");
+                    return;
+                }
                 if (this.BaseCheckBox1.Checked)
                 {
                     strImageWatermark = "1";
-                    if ((this.Label1.Text != "1") && (this.BaseLabel2.Text.Trim() != ""))
+                    if ((this.Label1.Text != "1") && (this.BaseLabel2.Text.Trim() != "") && (imagelogo == ""))
                     {
                         filepath = ConfigurationSettings.AppSettings["PhysicalAttachPath"].Trim() + @"/UploadFiles\Ware\" + this.BaseLabel2.Text.Trim();
+                        tempcutpath = ConfigurationSettings.AppSettings["PhysicalAttachPath"].Trim() + @"/UploadFiles\WareCut\" + this.BaseLabel2.Text.Trim();
                         this.ImageWater(filepath);
                         PelviLin.PririVik_Base.FrontPage.GetThumbnail(filepath, tempcutpath, 100, 100, 1);
                     }
@@ -263,6 +273,10 @@ namespace PelviLin.Member
                 {
                     strImageWatermark = "1";
                     this.ImageWater(filepath);
+                    PelviLin.PririVik_Base.FrontPage.GetThumbnail(filepath, tempcutpath, 100, 100, 1);
+                }
+                else if (imagelogo != "")
+                {
                     PelviLin.PririVik_Base.FrontPage.GetThumbnail(filepath, tempcutpath, 100, 100, 1);
                 }
                 int lastVersionNo = DataSqlHelper.Instance.GetMaxNo("WareId", this.SystemPanel1.TableName) + 1;
