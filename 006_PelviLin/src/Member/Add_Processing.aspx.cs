@@ -285,6 +285,14 @@ namespace PelviLin.Member
             #region "编辑信息"
             if (ContactKey(Request.QueryString.AllKeys, "WareId"))
             {
+                DataView ownerDv = DataSqlHelper.Instance.ExecuteDataView("select WareId from HR_WareInfor where WareId=" + int.Parse(Request.QueryString["WareId"].ToString()).ToString() + " and UserId=" + Session["FrontUserId"].ToString());
+                int ownerCount = ownerDv.Count;
+                ownerDv.Dispose();
+                if (ownerCount == 0)
+                {
+                    this.RegisterMessageBox("修改失败请重新提交");
+                    return;
+                }
                 if (BaseCheckBox1.Checked == true)
                 {
                     Proxy = "1";
