@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Net;
 using Xunit;
 
-// The site's start and logins, through the running site (issue 8).
+// The site's start and logins, through the running site.
 [Collection("site")]
 public class SiteTests
 {
@@ -36,7 +36,7 @@ public class SiteTests
 
 		b.Get("/admin/Login.aspx");
 		try { b.Post(Login("boss", "s3cret")); }
-		catch (WebException) { } // the admin shell's own view is not part of this job
+		catch (WebException) { } // only where the login leads is checked here
 		Assert.EndsWith("/admin/Index.aspx", b.Url);
 		Assert.Single(site.Query("select * from HR_SysLogin_record where user_Name=@p0", "boss").Rows);
 	}

@@ -9,7 +9,7 @@ using System.Threading;
 using System.Web.Script.Serialization;
 using Xunit;
 
-// The stand-ins in stubs/ (issue 7) at work in the running site: Ajax proxies and handler,
+// The stand-ins in stubs/ at work in the running site: Ajax proxies and handler,
 // FCKeditor postback, jmail through PririVik_Base.SendMail.
 [Collection("site")]
 public class StubsTests

@@ -7,7 +7,7 @@ using System.Threading;
 using Xunit;
 using static Browser;
 
-// The admin's member, listing, content and tool pages, through the running site (issue 15).
+// The admin's member, listing, content and tool pages, through the running site.
 [Collection("site")]
 public class AdminContentTests
 {

@@ -8,7 +8,7 @@ using System.Web.Security;
 using Xunit;
 using static Browser;
 
-// Install, the admin login and shell, and the admin/system_setting pages, through the running site (issue 14).
+// Install, the admin login and shell, and the admin/system_setting pages, through the running site.
 [Collection("site")]
 public class AdminSystemTests
 {

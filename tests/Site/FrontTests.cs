@@ -8,7 +8,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
 
-// The public lists, detail pages, enquiries and small front pages, through the running site (issue 10).
+// The public lists, detail pages, enquiries and small front pages, through the running site.
 [Collection("site")]
 public class FrontTests
 {

@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
 
-// The home page, its header, the channel homes, the ads and the front server's friendly URLs, through the running site (issue 9).
+// The home page, its header, the channel homes, the ads and the front server's friendly URLs, through the running site.
 [Collection("site")]
 public class HomeTests
 {
@@ -95,7 +95,7 @@ public class HomeTests
 		var c = new Browser(site);
 		c.Get("/Index.aspx");
 		try { c.Post(new Dictionary<string, string> { ["Header1$DropDownList1"] = "Company", ["Header1$TextBox1"] = "tel" + company, ["Header1$ImageButton1.x"] = "1", ["Header1$ImageButton1.y"] = "1" }); }
-		catch (System.Net.WebException) { } // the member site's own view is not part of this job
+		catch (System.Net.WebException) { } // only where the search leads is checked here
 		Assert.EndsWith("/u" + company + ".aspx", c.Url);
 	}
 

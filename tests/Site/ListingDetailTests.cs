@@ -1,7 +1,7 @@
 using Xunit;
 using static Browser;
 
-// The listing detail page and the job-seeker page (issue 19), through the running site.
+// The listing detail page and the job-seeker page, through the running site.
 [Collection("site")]
 public class ListingDetailTests
 {

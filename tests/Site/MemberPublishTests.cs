@@ -9,7 +9,7 @@ using System.Web;
 using Xunit;
 using static Browser;
 
-// The member's publishing pages (issue 12), through the running site.
+// The member's publishing pages, through the running site.
 [Collection("site")]
 public class MemberPublishTests
 {

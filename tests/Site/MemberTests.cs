@@ -9,7 +9,7 @@ using System.Web.Security;
 using Xunit;
 using static Browser;
 
-// Member registration, login and the member's account pages, through the running site (issue 11).
+// Member registration, login and the member's account pages, through the running site.
 [Collection("site")]
 public class MemberTests
 {

@@ -7,7 +7,7 @@ using System.Threading;
 using Xunit;
 using static Browser;
 
-// The member's mini-site (template/bluesky) through the running site (issue 16).
+// The member's mini-site (template/bluesky) through the running site.
 [Collection("site")]
 public class MiniSiteTests
 {

@@ -5,7 +5,7 @@ using System.Threading;
 using Xunit;
 using static Browser;
 
-// The question-and-answer section (zhidao), through the running site (issue 13).
+// The question-and-answer section (zhidao), through the running site.
 [Collection("site")]
 public class ZhidaoTests
 {
