@@ -10,10 +10,10 @@
 <%@ Register TagPrefix="uc" TagName="AutoNewCompany" Src="~/UserControl/AutoNewCompany.ascx" %>
 <%@ Register TagPrefix="uc" TagName="AutoNews" Src="~/UserControl/AutoNews.ascx" %>
 <%@ Register TagPrefix="uc" TagName="AutoNewWare" Src="~/UserControl/AutoNewWare.ascx" %>
-<%@ Register TagPrefix="uc" TagName="AutoShow" Src="~/Source_Code/wzdev/UserControl/AutoShow.ascx" %>
-<%@ Register TagPrefix="uc" TagName="FiendUrl" Src="~/Source_Code/wzdev/UserControl/FiendUrl.ascx" %>
+<%@ Register TagPrefix="uc" TagName="AutoShow" Src="~/UserControl/AutoShow.ascx" %>
+<%@ Register TagPrefix="uc" TagName="FiendUrl" Src="~/UserControl/FiendUrl.ascx" %>
 <%@ Register TagPrefix="uc" TagName="IRecommendProduct" Src="~/UserControl/IRecommendProduct.ascx" %>
-<%@ Register TagPrefix="uc" TagName="MuchBuy" Src="~/Source_Code/wzdev/UserControl/MuchBuy.ascx" %>
+<%@ Register TagPrefix="uc" TagName="MuchBuy" Src="~/UserControl/MuchBuy.ascx" %>
 <%@ Register TagPrefix="uc" TagName="RecommendCompany" Src="~/UserControl/RecommendCompany.ascx" %>
 <%@ Register TagPrefix="uc" TagName="WareClassControl" Src="~/UserControl/WareClassControl.ascx" %>
 <html>
