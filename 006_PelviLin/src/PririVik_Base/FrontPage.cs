@@ -139,7 +139,7 @@ namespace PelviLin.PririVik_Base
 		public DataSet GetCustomersData(string ProcedureName, string[][] Params)
 		{
 			DataSet ds = new DataSet();
-			SqlConnection connection = new SqlConnection(System.Configuration.ConfigurationManager.AppSettings.GetValues("MSqlDSN")[0].ToString());
+			SqlConnection connection = new SqlConnection(System.Configuration.ConfigurationManager.AppSettings.GetValues("MSqlDSN")[0]);
 			SqlCommand command = new SqlCommand(ProcedureName, connection);
 			command.CommandType = CommandType.StoredProcedure;
 			for (int i = 0; i < Params.Length; i++)

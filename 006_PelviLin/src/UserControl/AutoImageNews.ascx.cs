@@ -93,7 +93,7 @@ namespace PelviLin.UserControl
             string HR_html = "";
             if (m_dv.Count > 0)
             {
-                if ((string)m_dv[0]["CreateHtml"].ToString() == "1")
+                if (m_dv[0]["CreateHtml"].ToString() == "1")
                 {
                     HR_html = ".html";
                 }

@@ -152,7 +152,7 @@ namespace PelviLin.admin.news_manage
             string condition ="";
             if (ContactKey(Request.QueryString.AllKeys, "ParentId"))
             {
-                condition = " where NewsType='" + Request.QueryString["ParentId"].ToString().ToString().Replace("'", "''") + "' and State=1";
+                condition = " where NewsType='" + Request.QueryString["ParentId"].ToString().Replace("'", "''") + "' and State=1";
 
             }
             else
@@ -169,7 +169,7 @@ namespace PelviLin.admin.news_manage
             string condition = "";
             if (ContactKey(Request.QueryString.AllKeys, "ParentId"))
             {
-                condition = " where NewsType='" + Request.QueryString["ParentId"].ToString().ToString().Replace("'", "''") + "' and State=3";
+                condition = " where NewsType='" + Request.QueryString["ParentId"].ToString().Replace("'", "''") + "' and State=3";
 
             }
             else
@@ -185,7 +185,7 @@ namespace PelviLin.admin.news_manage
             string condition = "";
             if (ContactKey(Request.QueryString.AllKeys, "ParentId"))
             {
-                condition = " where NewsType='" + Request.QueryString["ParentId"].ToString().ToString().Replace("'", "''") + "' and State=4";
+                condition = " where NewsType='" + Request.QueryString["ParentId"].ToString().Replace("'", "''") + "' and State=4";
             }
             else
             {
@@ -200,7 +200,7 @@ namespace PelviLin.admin.news_manage
             string condition = "";
             if (ContactKey(Request.QueryString.AllKeys, "ParentId"))
             {
-                condition = " where NewsType='" + Request.QueryString["ParentId"].ToString().ToString().Replace("'", "''") + "' and State=2";
+                condition = " where NewsType='" + Request.QueryString["ParentId"].ToString().Replace("'", "''") + "' and State=2";
             }
             else
             {
@@ -215,7 +215,7 @@ namespace PelviLin.admin.news_manage
             string condition = "";
             if (ContactKey(Request.QueryString.AllKeys, "ParentId"))
             {
-                condition = " where NewsType='" + Request.QueryString["ParentId"].ToString().ToString().Replace("'", "''") + "' and HotNews=1";
+                condition = " where NewsType='" + Request.QueryString["ParentId"].ToString().Replace("'", "''") + "' and HotNews=1";
             }
             else
             {
@@ -230,7 +230,7 @@ namespace PelviLin.admin.news_manage
             string condition = "";
             if (ContactKey(Request.QueryString.AllKeys, "ParentId"))
             {
-                condition = " where NewsType='" + Request.QueryString["ParentId"].ToString().ToString().Replace("'", "''") + "' and IsTop>0";
+                condition = " where NewsType='" + Request.QueryString["ParentId"].ToString().Replace("'", "''") + "' and IsTop>0";
             }
             else
             {
@@ -247,7 +247,7 @@ namespace PelviLin.admin.news_manage
             string condition = "";
             if (ContactKey(Request.QueryString.AllKeys, "ParentId"))
             {
-                condition = " where NewsType='" + Request.QueryString["ParentId"].ToString().ToString().Replace("'", "''") + "'";
+                condition = " where NewsType='" + Request.QueryString["ParentId"].ToString().Replace("'", "''") + "'";
             }
             FindCondition = condition;
            

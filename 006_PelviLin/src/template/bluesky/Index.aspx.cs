@@ -109,7 +109,7 @@ namespace PelviLin.template.bluesky
             DataView m_dv = DataSqlHelper.Instance.ExecuteDataView(strSql, "HR_companyInfor");
             if (m_dv.Count > 0)
             {
-                MuliteLabel1.Text = PelviLin.template.bluesky.Page01.subStringHTML((string)m_dv[0]["ComanyIntro"].ToString(), 800, "");
+                MuliteLabel1.Text = PelviLin.template.bluesky.Page01.subStringHTML(m_dv[0]["ComanyIntro"].ToString(), 800, "");
                 if (m_dv[0]["CompanyImageName"] != System.DBNull.Value && m_dv[0]["CompanyImageName"].ToString() != "")
                 {
                     Image1.ImageUrl = "/UploadFiles/Company/" + m_dv[0]["CompanyImageName"].ToString();
