@@ -257,7 +257,7 @@ namespace SqlServerStandIn
 	// T-SQL functions that SQLite lacks, and the collation that compares text as SQL Server does here.
 	public static class Functions
 	{
-		[SqliteFunction(Name = "TSQL", FuncType = FunctionType.Collation)]
+		[SqliteFunction(Name = SqlRewriter.Collation, FuncType = FunctionType.Collation)]
 		public class TsqlCollation : SqliteFunction
 		{
 			public override int Compare(string a, string b)
