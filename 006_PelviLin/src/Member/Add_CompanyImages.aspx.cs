@@ -48,8 +48,7 @@ namespace PelviLin.Member
                     return;
                 }
 
-                string strExtension = System.IO.Path.GetExtension(BaseUploadFile1.PostedFile.FileName.Trim()).ToLowerInvariant();
-                if (Array.IndexOf(new string[] { ".jpg", ".jpeg", ".gif", ".png", ".bmp" }, strExtension) < 0)
+                if (!IsImageExtension(BaseUploadFile1.PostedFile.FileName))
                 {
                     RegisterMessageBox("只允许上传图片文件！");
                     return;

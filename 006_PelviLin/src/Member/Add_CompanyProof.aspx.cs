@@ -137,15 +137,6 @@ namespace PelviLin.Member
 		}
 
 		/// <summary>
-		/// 判断文件扩展名是否为图片
-		/// </summary>
-		private static bool IsImageExtension(string fileName)
-		{
-			string ext = System.IO.Path.GetExtension(fileName.Trim()).ToLower();
-			return ext == ".jpg" || ext == ".jpeg" || ext == ".gif" || ext == ".png" || ext == ".bmp";
-		}
-
-		/// <summary>
 		/// 数据绑定
 		/// </summary>
 		private void SelectData()

@@ -37,12 +37,6 @@ namespace PelviLin.Member
         protected Quatalin.SystemManage.Controls.SystemPanel SystemPanel1;
         protected System.Web.UI.WebControls.TextBox TextBox1;
 
-        private static bool IsImageExtension(string fileName)
-        {
-            string strExt = System.IO.Path.GetExtension(fileName.Trim()).ToLower();
-            return strExt == ".jpg" || strExt == ".jpeg" || strExt == ".gif" || strExt == ".png" || strExt == ".bmp";
-        }
-
         private void BindClassList(JalneMex.Web.UI.WebControls.EzDropDownList.BaseDropDownList dropDown)
         {
            DataView dvwMemberType = DataSqlHelper.Instance.ExecuteDataView("select * from HR_NewsClass where ParentID=2 order by ClassSort ", "HR_NewsClass");

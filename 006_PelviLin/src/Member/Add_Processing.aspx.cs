@@ -204,7 +204,7 @@ namespace PelviLin.Member
         //    自定义方法 "TwoClassBind" 结束
         //------------------------------------------------------------------------------
 
-        private static bool IsImageExtension(string fileName)
+        private new static bool IsImageExtension(string fileName)
         {
             string ext = System.IO.Path.GetExtension(fileName).ToUpperInvariant();
             if (ext == "") return false;

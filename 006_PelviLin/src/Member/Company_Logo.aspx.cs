@@ -75,25 +75,6 @@ namespace PelviLin.Member
 			if(dvn!=null){dvn.Dispose();}
 		}
 
-		private bool IsRealImage(Stream s)
-		{
-			try
-			{
-				using(System.Drawing.Image img=System.Drawing.Image.FromStream(s))
-				{
-				}
-				return true;
-			}
-			catch
-			{
-				return false;
-			}
-			finally
-			{
-				s.Position=0;
-			}
-		}
-
 		protected void SaveButton2_Click(object sender, System.EventArgs e)
 		{
 			if(BaseUploadFile1.PostedFile.FileName.Trim()!="")
@@ -105,7 +86,7 @@ namespace PelviLin.Member
 					return;
 				}	
 
-				if(!IsRealImage(BaseUploadFile1.PostedFile.InputStream))
+				if(!IsImageStream(BaseUploadFile1.PostedFile.InputStream))
 				{
 					RegisterMessageBox("您上传的文件不是有效的图片！");
 					return;

@@ -78,23 +78,7 @@ namespace PelviLin.Member
 					return;
 				}
 				//判断上传的文件内容是否为图片
-				bool isImage;
-				try
-				{
-					using(System.Drawing.Image img=System.Drawing.Image.FromStream(BaseUploadFile1.PostedFile.InputStream))
-					{
-						isImage=true;
-					}
-				}
-				catch(Exception)
-				{
-					isImage=false;
-				}
-				finally
-				{
-					BaseUploadFile1.PostedFile.InputStream.Position=0;
-				}
-				if(!isImage)
+				if(!IsImageStream(BaseUploadFile1.PostedFile.InputStream))
 				{
 					RegisterMessageBox("您上传的文件不是有效的图片！");
 					return;

@@ -213,6 +213,65 @@ namespace PelviLin.PririVik_Base
 		}
 
 		/// <summary>
+		/// 判断文件扩展名是否为图片
+		/// </summary>
+		public static bool IsImageExtension(string fileName)
+		{
+			string ext = System.IO.Path.GetExtension(fileName.Trim()).ToLower();
+			return ext == ".jpg" || ext == ".jpeg" || ext == ".gif" || ext == ".png" || ext == ".bmp";
+		}
+
+		/// <summary>
+		/// 检查上传的文件内容是否为图片
+		/// </summary>
+		public static bool IsImageStream(System.IO.Stream stream)
+		{
+			try
+			{
+				using (System.Drawing.Image image = System.Drawing.Image.FromStream(stream))
+				{
+					return true;
+				}
+			}
+			catch (ArgumentException)
+			{
+				return false;
+			}
+			finally
+			{
+				stream.Position = 0;
+			}
+		}
+
+		/// <summary>
+		/// 检查上传的文件能否作为图片读出，且扩展名与图片格式相符
+		/// </summary>
+		public static bool IsRealImage(System.Web.HttpPostedFile file)
+		{
+			string ext = System.IO.Path.GetExtension(file.FileName).ToUpperInvariant();
+			if (ext.Length == 0)
+				return false;
+			try
+			{
+				using (System.Drawing.Image img = System.Drawing.Image.FromStream(file.InputStream))
+				{
+					foreach (System.Drawing.Imaging.ImageCodecInfo codec in System.Drawing.Imaging.ImageCodecInfo.GetImageDecoders())
+					{
+						if (codec.FormatID == img.RawFormat.Guid)
+							return Array.IndexOf(codec.FilenameExtension.ToUpperInvariant().Split(';'), "*" + ext) >= 0;
+					}
+				}
+			}
+			catch (ArgumentException) { }
+			catch (System.Runtime.InteropServices.ExternalException) { }
+			finally
+			{
+				file.InputStream.Position = 0;
+			}
+			return false;
+		}
+
+		/// <summary>
 		/// 按 HR_BaseInfor 的水印设置给图片加水印
 		/// </summary>
 		public void ImageWater(string path)

@@ -216,9 +216,7 @@ namespace PelviLin.admin.Ware_manage
                     RegisterMessageBox(TempMessage);
                     return;
                 }
-                try { System.Drawing.Image.FromStream(BaseUploadFile1.PostedFile.InputStream).Dispose(); }
-                catch (ArgumentException) { RegisterMessageBox("您上传的文件不是有效的图片！"); return; }
-                BaseUploadFile1.PostedFile.InputStream.Position = 0;
+                if (!IsImageStream(BaseUploadFile1.PostedFile.InputStream)) { RegisterMessageBox("您上传的文件不是有效的图片！"); return; }
 
                 if (BaseUploadFile1.PostedFile.ContentLength > CommonService.Instance.GetUploadImageSize())
                 {

@@ -281,9 +281,7 @@ namespace PelviLin.admin.Ware_manage
                     RegisterMessageBox("您上传的图片超过规定大小，只允许上传不超过" + CommonService.Instance.GetUploadImageSize() + "字节大小的图片！");
                     return;
                 }
-                try { System.Drawing.Image.FromStream(BaseUploadFile1.PostedFile.InputStream).Dispose(); }
-                catch (ArgumentException) { RegisterMessageBox("您上传的文件不是有效的图片！"); return; }
-                BaseUploadFile1.PostedFile.InputStream.Position = 0;
+                if (!IsImageStream(BaseUploadFile1.PostedFile.InputStream)) { RegisterMessageBox("您上传的文件不是有效的图片！"); return; }
                 BaseUploadFile1.FilePath = ConfigurationSettings.AppSettings["PhysicalAttachPath"].Trim() + "/UploadFiles\\Ware\\";
 
                 fileName = BaseUploadFile1.SaveFileUseVirtualName();

@@ -184,9 +184,7 @@ namespace PelviLin.admin.Ware_manage
                     RegisterMessageBox(illegal);
                     return;
                 }
-                try { System.Drawing.Image.FromStream(BaseUploadFile1.PostedFile.InputStream).Dispose(); }
-                catch (ArgumentException) { RegisterMessageBox("您上传的文件不是有效的图片！"); return; }
-                BaseUploadFile1.PostedFile.InputStream.Position = 0;
+                if (!IsImageStream(BaseUploadFile1.PostedFile.InputStream)) { RegisterMessageBox("您上传的文件不是有效的图片！"); return; }
                 // maxSize is in bytes and is compared with the posted length.
                 int maxSize = SystemControls.SqlHelper.CommonService.Instance.GetUploadImageSize();
                 if (BaseUploadFile1.PostedFile.ContentLength > maxSize)

@@ -364,24 +364,6 @@ namespace PelviLin.admin.Ware_manage
                 }
             }
 		}
-        private static bool IsImageStream(System.IO.Stream stream)
-        {
-            try
-            {
-                using (System.Drawing.Image image = System.Drawing.Image.FromStream(stream))
-                {
-                    return true;
-                }
-            }
-            catch (ArgumentException)
-            {
-                return false;
-            }
-            finally
-            {
-                stream.Position = 0;
-            }
-        }
 		//唯一一级类别的绑定
         void OneClassBind(BaseListBox baselistbox)
         {

@@ -196,7 +196,7 @@ namespace PelviLin.admin.news_manage
 					RegisterMessageBox(fail);
 					return;
 				}
-				if(!IsImageFile(this.BaseUploadFile1.PostedFile.FileName, this.BaseUploadFile1.PostedFile.InputStream))
+				if(!IsRealImage(this.BaseUploadFile1.PostedFile))
 				{
 					RegisterMessageBox("您上传的文件不是有效的图片！");
 					return;
@@ -299,26 +299,6 @@ namespace PelviLin.admin.news_manage
 				}
 			
 			}
-		}
-
-		private bool IsImageFile(string fileName, System.IO.Stream data)
-		{
-			try
-			{
-				string ext = "*" + System.IO.Path.GetExtension(fileName.Trim()).ToUpperInvariant();
-				if (ext == "*") return false;
-				using (System.Drawing.Image img = System.Drawing.Image.FromStream(data))
-				{
-					foreach (System.Drawing.Imaging.ImageCodecInfo codec in System.Drawing.Imaging.ImageCodecInfo.GetImageDecoders())
-					{
-						if (codec.FormatID == img.RawFormat.Guid && Array.IndexOf(codec.FilenameExtension.ToUpperInvariant().Split(';'), ext) >= 0)
-							return true;
-					}
-				}
-			}
-			catch (ArgumentException) { }
-			finally { data.Position = 0; }
-			return false;
 		}
 
 		protected void SaveButton2_Click(object sender, System.EventArgs e)

@@ -176,33 +176,5 @@ namespace PelviLin.admin.other_setting
                 Response.Redirect("Manage_BrandShow.aspx");
 			}
 		}
-
-		/// <summary>
-		/// True when the file decodes as an image and its extension matches the decoded format.
-		/// </summary>
-		internal static bool IsRealImage(HttpPostedFile file)
-		{
-			string ext = System.IO.Path.GetExtension(file.FileName).ToUpperInvariant();
-			if (ext.Length == 0)
-				return false;
-			try
-			{
-				using (System.Drawing.Image img = System.Drawing.Image.FromStream(file.InputStream))
-				{
-					foreach (System.Drawing.Imaging.ImageCodecInfo codec in System.Drawing.Imaging.ImageCodecInfo.GetImageDecoders())
-					{
-						if (codec.FormatID == img.RawFormat.Guid)
-							return Array.IndexOf(codec.FilenameExtension.ToUpperInvariant().Split(';'), "*" + ext) >= 0;
-					}
-				}
-			}
-			catch (ArgumentException) { }
-			catch (System.Runtime.InteropServices.ExternalException) { }
-			finally
-			{
-				file.InputStream.Position = 0;
-			}
-			return false;
-		}
 	}
 }

@@ -100,7 +100,7 @@ namespace PelviLin.admin.other_setting
                     base.RegisterMessageBox(msg);
                     return;
                 }
-                else if (!Add_BrandShow.IsRealImage(this.BaseUploadFile1.PostedFile))
+                else if (!IsRealImage(this.BaseUploadFile1.PostedFile))
                 {
                     base.RegisterMessageBox("您上传的文件不是有效的图片！");
                     return;
