@@ -108,8 +108,11 @@ namespace BrineVik.EvleNor.Service
 								msg="选择"+node.Attributes["Description"].Value.Trim()+"！";
 								break;
 						}
-						js = js+CreateInfoMsg(msg,controlCollection.Controls[j].ClientID.Trim());
-						js=js+"}";
+						if(msg!="")
+						{
+							js = js+CreateInfoMsg(msg,controlCollection.Controls[j].ClientID.Trim());
+							js=js+"}";
+						}
 					}
 					if(node.Attributes["ValidCheck"].Value.Trim()=="Yes")
 					{
