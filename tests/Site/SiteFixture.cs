@@ -90,7 +90,7 @@ public class SiteCollection : ICollectionFixture<SiteFixture> { }
 public class Browser
 {
 	readonly SiteFixture site;
-	readonly CookieContainer cookies = new CookieContainer();
+	internal readonly CookieContainer cookies = new CookieContainer();
 	public string Html = "", Url = "";
 
 	public Browser(SiteFixture site) { this.site = site; }

@@ -14,6 +14,13 @@ namespace PelviLin.Install
     {
         protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
         {
+            int admins = 0;
+            try { admins = Quatalin.SystemManage.SqlHelper.DataSqlHelper.Instance.ExecuteDataView("select UserId from HR_SysUser", "HR_SysUser").Count; }
+            catch (Exception) { }//数据库还连不上：尚未安装
+            if ((Session["SysUserId"] == null || Session["SysUserId"].ToString() == "") && admins > 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");//安装后只有管理员可以修改
+            }
             string path = Server.MapPath("/Web.config");
             string path1 = path.Replace("Web.config", "");
             MyReadXml MyReadXml = new MyReadXml();
@@ -21,7 +28,12 @@ namespace PelviLin.Install
             MyReadXml.DocumentPath = path;
             MyDocument = MyReadXml.GetInstanceXmlDc();
             XmlNode MyNodeName1 = MyReadXml.GetXmlNode("appSettings");
-            MyNodeName1.ChildNodes[0].Attributes["value"].Value = "server=" + TextBox1.Text.Trim() + ";uid=" + TextBox3.Text.Trim() + ";pwd=" + TextBox4.Text.Trim() + ";database=" + TextBox2.Text.Trim() + "";
+            System.Text.StringBuilder dsn = new System.Text.StringBuilder();//含;或=的值加引号，不会多出别的连接项
+            System.Data.Common.DbConnectionStringBuilder.AppendKeyValuePair(dsn, "server", TextBox1.Text.Trim());
+            System.Data.Common.DbConnectionStringBuilder.AppendKeyValuePair(dsn, "uid", TextBox3.Text.Trim());
+            System.Data.Common.DbConnectionStringBuilder.AppendKeyValuePair(dsn, "pwd", TextBox4.Text.Trim());
+            System.Data.Common.DbConnectionStringBuilder.AppendKeyValuePair(dsn, "database", TextBox2.Text.Trim());
+            MyNodeName1.ChildNodes[0].Attributes["value"].Value = dsn.ToString();
             MyNodeName1.ChildNodes[1].Attributes["value"].Value = path1 + "App_Data\\";
             MyNodeName1.ChildNodes[2].Attributes["value"].Value = path1;
             MyDocument.Save(path);
