@@ -69,8 +69,9 @@ public class AdminContentTests
 
 		b.Post(F(), Target(Row(b.Html, n + "公司"), 0));
 		b.Post(F("SaveButton2", "重置"));
-		Assert.Contains("密码已重置为123456", b.Html);
-		Assert.Contains("\"value\":\"\"", new Browser(site).Send("/ajax/PelviLin.HRb2b_Base.SystemAjax.UserLoginM,PelviLin.ashx?method=MemberLogin", "[\"" + n + "\",\"123456\"]", "application/json; charset=utf-8"));
+		string pw = Regex.Match(b.Html, "密码已重置为(\\w+)").Groups[1].Value;
+		Assert.NotEqual("123456", pw);
+		Assert.Contains("\"value\":\"\"", new Browser(site).Send("/ajax/PelviLin.HRb2b_Base.SystemAjax.UserLoginM,PelviLin.ashx?method=MemberLogin", "[\"" + n + "\",\"" + pw + "\"]", "application/json; charset=utf-8"));
 	}
 
 	[Fact]
@@ -332,7 +333,8 @@ public class AdminContentTests
 		Assert.Contains("数据库备份成功", b.Html);
 		string file = Cell("select BackFileName from HR_DataBackup where Id=(select max(Id) from HR_DataBackup)");
 		Assert.StartsWith("SQLite format 3", File.ReadAllText(Path.Combine(site.Site, "App_Data", file)));
-		Assert.Contains(file, new Browser(site).Get(A + "system_tool/DataRestore.aspx"));
+		Assert.DoesNotContain(file, new Browser(site).Get(A + "system_tool/DataRestore.aspx"));
+		Assert.Contains(file, AdminSystemTests.Admin(site).Get(A + "system_tool/DataRestore.aspx"));
 		b.Post(F(), Target(Row(b.Html, file), 0));
 		Assert.StartsWith("SQLite format 3", b.Html);
 		b.Get(A + "system_tool/DataBackup.aspx");

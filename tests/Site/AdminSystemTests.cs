@@ -57,8 +57,14 @@ public class AdminSystemTests
 	public void InstallWritesTheConnectionAndFoldersThenMakesAnAdminWithEveryRight()
 	{
 		var b = new Browser(site);
+		Admin(site);
+		b.Get("/Install/Install.aspx");
+		b.Post(F("TextBox1", "127.0.0.1," + site.SqlPort, "TextBox2", "HRb2b", "TextBox3", "sa", "TextBox4", "sa", "ImageButton1.x", "1", "ImageButton1.y", "1"));
+		Assert.Contains("ErrorId=1", b.Url);
+		b = Admin(site);
 		b.Get("/Install/Install.aspx");
 		var req = (HttpWebRequest)WebRequest.Create(site.BaseUrl + "/Install/Install.aspx");
+		req.CookieContainer = b.cookies;
 		req.Method = "POST"; req.ContentType = "application/x-www-form-urlencoded"; req.AllowAutoRedirect = false;
 		byte[] body = Encoding.UTF8.GetBytes("__VIEWSTATE=" + Uri.EscapeDataString(Regex.Match(b.Html, @"name=""__VIEWSTATE""[^>]*value=""([^""]*)""").Groups[1].Value)
 			+ "&TextBox1=127.0.0.1%2C" + site.SqlPort + "&TextBox2=HRb2b&TextBox3=sa&TextBox4=sa&ImageButton1.x=1&ImageButton1.y=1");
@@ -92,8 +98,10 @@ public class AdminSystemTests
 		int id = int.Parse(Cell("select UserId from HR_SysUser where UserName=@p0", clerk));
 		Assert.Equal(Cell("select count(*) from HR_AdminRightList"), Cell("select count(*) from HR_SysAddRight where UserId=@p0", id));
 		boss.Get("/admin/system_setting/Admin_Right.aspx?UserId=" + id);
-		string box = Regex.Match(boss.Html, @"name=""([^""]*CheckBox1)""[^>]*>\s*<label[^>]*>网站基本设置").Groups[1].Value;
-		boss.Post(F(box, "", "SaveButton1", "保存权限"));
+		var revoke = F("SaveButton1", "保存权限");
+		foreach (string right in new[] { "网站基本设置", "管理员管理", "管理员权限", "会员权限设置", "支付记录", "会员友情链接", "数据恢复" })
+			revoke[Regex.Match(boss.Html, @"name=""([^""]*CheckBox1)""[^>]*>\s*<label[^>]*>" + right + "<").Groups[1].Value] = "";
+		boss.Post(revoke);
 		Assert.Equal("0", Cell("select count(*) from HR_SysAddRight where UserId=@p0 and FileName='base_setting.aspx'", id));
 
 		var b = LogIn(site, clerk, "pw1");
@@ -101,6 +109,17 @@ public class AdminSystemTests
 		Assert.DoesNotContain("网站基本设置", b.Html);
 		b.Get("/admin/system_setting/base_setting.aspx");
 		Assert.Contains("ErrorId=1", b.Url);
+		foreach (string page in new[] { "system_setting/Admin_Right.aspx?UserId=" + id, "system_setting/Manage_Pay.aspx", "other_setting/FriendUrl_ComManage.aspx", "system_tool/DataRestore.aspx" })
+			Assert.Contains("ErrorId=1", b.Get("/admin/" + page) + b.Url);
+		// a postback made from a page he may use, sent to pages he may not: refused too
+		foreach (string page in new[] { "Admin_Manage.aspx", "BackRight_Setting.aspx" })
+		{
+			b.Get("/admin/system_setting/Cents_Setting.aspx");
+			b.Html = b.Html.Replace("action=\"Cents_Setting.aspx\"", "action=\"" + page + "\"");
+			b.Post(F("BaseTextBox1", clerk + "x", "BaseTextBox2", "pw1", "SaveButton1", "保存"));
+			Assert.Contains("ErrorId=1", b.Url);
+		}
+		Assert.Empty(site.Query("select * from HR_SysUser where UserName=@p0", clerk + "x").Rows);
 		Assert.Contains("登录", b.Get("/admin/system_setting/Cents_Setting.aspx"));
 		b.Get("/admin/Index.aspx");
 		b.Post(F(), "LinkButton1");
@@ -192,12 +211,14 @@ public class AdminSystemTests
 		Assert.Contains("alert('输入密码！')", b.Html);
 		Page(b, "Admin_Manage.aspx", "BaseTextBox1", n, "BaseTextBox2", "pw1");
 		b.Post(F(), Target(Row(b.Html, ">" + n + "<"), 1));
-		Assert.Equal(FormsAuthentication.HashPasswordForStoringInConfigFile("123456{PASSWORD_SALT}", "MD5"), Cell("select Password from HR_SysUser where UserName=@p0", n));
+		string pw = Regex.Match(b.Html, "密码已重置为(\\w+)").Groups[1].Value;
+		Assert.NotEqual("123456", pw);
+		Assert.Equal(FormsAuthentication.HashPasswordForStoringInConfigFile(pw + "{PASSWORD_SALT}", "MD5"), Cell("select Password from HR_SysUser where UserName=@p0", n));
 
-		var a = LogIn(site, n, "123456");
+		var a = LogIn(site, n, pw);
 		a.Get("/admin/system_setting/Admin_PassWord.aspx");
 		Assert.Contains("旧密码不正确", a.Send(LoginM + "UpdateSysPassword", "[\"bad\",\"new123\"]", Json));
-		a.Send(LoginM + "UpdateSysPassword", "[\"123456\",\"new123\"]", Json);
+		a.Send(LoginM + "UpdateSysPassword", "[\"" + pw + "\",\"new123\"]", Json);
 		Assert.EndsWith("/admin/Index.aspx", LogIn(site, n, "new123").Url);
 
 		b.Get("/admin/system_setting/Admin_Manage.aspx");

@@ -142,6 +142,10 @@ namespace PelviLin.admin.member_manage
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (CheckRights(Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }
             if (!Page.IsPostBack)
             {
                 FindCondition = "where HR_CompanyHonors.UserId=HR_CompanyInfor.UserId";

@@ -28,7 +28,7 @@
 			置顶：<ez:BaseRadioButtonGroup ID="BaseRadioButtonGroup3" runat="server" ColumnName="IsTop" ColumnType="NumberType"><ez:BaseRadioButton ID="BaseRadioButton9" runat="server" GroupName="IsTop" ControlValue="0" Text="否" /><ez:BaseRadioButton ID="BaseRadioButton10" runat="server" GroupName="IsTop" ControlValue="1" Text="是" /></ez:BaseRadioButtonGroup><br />
 			开始日期：<ez:BaseTextBox ID="BaseTextBox1" runat="server" ColumnName="BeginDate" ColumnType="DateTimeType" /> 到期日期：<ez:BaseTextBox ID="BaseTextBox2" runat="server" ColumnName="EndDate" ColumnType="DateTimeType" /><br />
 			<q:SaveButton ID="SaveButton1" runat="server" Text="保存" OnClick="SaveButton1_Click" />
-			<q:SaveButton ID="SaveButton2" runat="server" Text="重置密码为123456" OnClick="SaveButton2_Click" />
+			<q:SaveButton ID="SaveButton2" runat="server" Text="重置密码" OnClick="SaveButton2_Click" />
 		</q:SystemPanel>
 	</form>
 </body>

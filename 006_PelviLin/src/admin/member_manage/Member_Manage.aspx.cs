@@ -289,13 +289,13 @@ namespace PelviLin.admin.member_manage
 
         protected void Page_Load(object sender, System.EventArgs e)
         {
+            if (CheckRights(this.Session["SysUserId"].ToString(), this.Request.Url.ToString()) == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }
+
             if (!this.Page.IsPostBack)
             {
-                if (CheckRights(this.Session["SysUserId"].ToString(), this.Request.Url.ToString()) == 0)
-                {
-                    Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                }
-
                 #region 数据初始化
                 FindCondition = "where HR_CompanyInfor.UserId=HR_CompanyUser.UserId";
                 if (Request.QueryString.Count == 0)
@@ -355,7 +355,8 @@ namespace PelviLin.admin.member_manage
         protected void SaveButton2_Click(object sender, EventArgs e)
         {
            int cid= int.Parse(BaseLabel4.Text);
-           string StrPwd = this.HashCryptString("123456" + "{PASSWORD_SALT}", "MD5");
+           string NewPwd = Guid.NewGuid().ToString("N").Substring(0, 8);//随机的新密码
+           string StrPwd = this.HashCryptString(NewPwd + "{PASSWORD_SALT}", "MD5");
            string StrPwdSql = "update HR_CompanyUser set Password='" + StrPwd + "' where UserId="+cid.ToString();
             DataSqlHelper.Instance.BeginTransaction();      //开始事务
             try
@@ -368,7 +369,7 @@ namespace PelviLin.admin.member_manage
                 DataSqlHelper.Instance.RollBackTransaction();    //回滚事务，更新数据
                 Response.Write(exp);
             }
-            RegisterMessageBox("修改成功，密码已重置为123456");
+            RegisterMessageBox("修改成功，密码已重置为" + NewPwd);
         }
 
         protected void SaveButton3_Click(object sender, EventArgs e)

@@ -22,6 +22,10 @@ namespace PelviLin.admin.member_manage
         /// <param name="e">事件参数</param>
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (CheckRights(Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }
             if (!Page.IsPostBack)
             {
                 // This join condition is the base filter, and search terms are appended to it as

@@ -16,12 +16,12 @@ namespace PelviLin.admin.news_manage
             this.SaveButton1.Attributes["onclick"] = "javascript:return SaveCheck();";
             this.RegisterCheckScript(this.SystemPanel1, "AddShowInfor", "/js/CheckFunction.js");
             
+            if (CheckRights(Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }
             if (!Page.IsPostBack)
             {
-                if (CheckRights(Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
-                {
-                    Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                }
                 DataView View1 = new DataView();
                 if (ContactKey(Request.QueryString.AllKeys, "ShowId"))
                 {

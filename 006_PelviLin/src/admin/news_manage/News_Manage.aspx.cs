@@ -320,13 +320,13 @@ namespace PelviLin.admin.news_manage
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (CheckRights(Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");
+
+            }
             if (!this.Page.IsPostBack)
             {
-                if (CheckRights(Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
-                {
-                    Response.Redirect("/Error/Error.aspx?ErrorId=1");
-
-                }
                 FindCondition = " where NewsId>0 ";
                 int state;
 

@@ -176,13 +176,13 @@ namespace PelviLin.admin.news_manage
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (CheckRights(Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }
+
             if (!Page.IsPostBack)
             {
-                if (CheckRights(Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
-                {
-                    Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                }
-
                 FindCondition = " where ShowId>0 ";
               
                 if (Request.QueryString.Count == 0)

@@ -84,6 +84,20 @@ namespace PelviLin.admin.other_setting
         }
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Request.QueryString.Count == 0)
+            {
+                if (CheckRights(this.Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
+                {
+                    Response.Redirect("/Error/Error.aspx?ErrorId=1");
+                }
+            }
+            else
+            {
+                if (CheckRights(this.Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+                {
+                    Response.Redirect("/Error/Error.aspx?ErrorId=1");
+                }
+            }
             if (!Page.IsPostBack)
             {
                 this.FindCondition = " where HR_AdPosition.PositionID=HR_AdManage.PositionID";
@@ -91,17 +105,9 @@ namespace PelviLin.admin.other_setting
                 if (Request.QueryString.Count == 0)
                 {
                     this.FindCondition = " where HR_AdPosition.PositionID=HR_AdManage.PositionID";
-                    if (CheckRights(this.Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
-                    {
-                        Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                    }
                 }
                 else
                 {
-                    if (CheckRights(this.Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
-                    {
-                        Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                    }
                     if (ContactKey(Request.QueryString.AllKeys, "Day"))
                     {
                         this.FindCondition = this.FindCondition + " and datediff(day,getdate(),HR_AdManage.enddate)<="

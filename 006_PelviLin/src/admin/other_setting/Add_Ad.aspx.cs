@@ -107,6 +107,10 @@ namespace PelviLin.admin.other_setting
             this.BaseDropDownList2.Attributes["onchange"] = "javascript:return GetSize(this);";
             this.TextBox1.Text = SystemService.Instance.GetUploadImageType();
             this.OneClassBind(this.BaseListBox1);
+            if (base.CheckRights(this.Session["SysUserId"].ToString(), base.Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+            {
+                base.Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }
             if (!base.Page.IsPostBack)
             {
                 SystemPanel panel = this.SystemPanel1;
@@ -117,10 +121,6 @@ namespace PelviLin.admin.other_setting
                 this.BaseListBox2.Attributes["onchange"] = "javascript:return GetClass2(this);";
                 this.BaseListBox3.Attributes["onchange"] = "javascript:return GetClass3(this);";
                 DataView dataView = new DataView();
-                if (base.CheckRights(this.Session["SysUserId"].ToString(), base.Request.Url.GetLeftPart(UriPartial.Path)) == 0)
-                {
-                    base.Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                }
                 if (base.ContactKey(base.Request.QueryString.AllKeys, "Id"))
                 {
                     int upId = int.Parse(base.Request.QueryString["Id"].ToString());

@@ -107,12 +107,12 @@ namespace PelviLin.admin.other_setting
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (this.CheckRights(this.Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }              
             if (!Page.IsPostBack)
             {              
-                if (this.CheckRights(this.Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
-                {
-                    Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                }              
                 this.SystemPanel1.CreatePrimaryKeys(new string[] { "PositionID" });
                 this.BindClassList(this.BaseDropDownList1);
                 GridDataBind();               

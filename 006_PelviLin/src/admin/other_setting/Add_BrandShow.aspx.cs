@@ -39,6 +39,10 @@ namespace PelviLin.admin.other_setting
 
 		protected void Page_Load(object sender, System.EventArgs e)
 		{
+            if (CheckRights(Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }
             // The client-side SaveCheck() must return true before the save posts back.
             SaveButton1.Attributes["onclick"] = "javascript:return SaveCheck();";
 

@@ -13,12 +13,12 @@ namespace PelviLin.admin.other_setting
         protected void Page_Load(object sender, EventArgs e)
         {
            
+            if (CheckRights(Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }
             if (!Page.IsPostBack)
             {
-                if (CheckRights(Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
-                {
-                    Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                }
                 SystemPanel1.CreatePrimaryKeys(new String[] { "FriendId" });
                 
                 DataView View1 = new DataView();

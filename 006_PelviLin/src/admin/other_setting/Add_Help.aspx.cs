@@ -31,6 +31,20 @@ namespace PelviLin.admin.other_setting
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (ContactKey(Request.QueryString.AllKeys, "Id"))
+            {
+                if (this.CheckRights(Session["SysUserId"].ToString(), this.Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+                {
+                    this.Response.Redirect("/Error/Error.aspx?ErrorId=1");
+                }
+            }
+            else
+            {
+                if (this.CheckRights(Session["SysUserId"].ToString(), this.Request.Url.ToString()) == 0)
+                {
+                    this.Response.Redirect("/Error/Error.aspx?ErrorId=1");
+                }
+            }
             if (!this.Page.IsPostBack)
             {
                 SystemPanel1.CreatePrimaryKeys(new string[] { "Id" });
@@ -39,10 +53,6 @@ namespace PelviLin.admin.other_setting
                 DataView dv = new DataView();
                 if (ContactKey(Request.QueryString.AllKeys, "Id"))
                 {
-                    if (this.CheckRights(Session["SysUserId"].ToString(), this.Request.Url.GetLeftPart(UriPartial.Path)) == 0)
-                    {
-                        this.Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                    }
                     int Id = int.Parse(Request.QueryString["Id"].ToString());
                     dv = DataSqlHelper.Instance.ExecuteDataView("select * from HR_HelpInfor where Id=" + Id.ToString());
                     if (dv.Count > 0)
@@ -54,13 +64,6 @@ namespace PelviLin.admin.other_setting
                     if (dv != null)
                     {
                         dv.Dispose();
-                    }
-                }
-                else
-                {
-                    if (this.CheckRights(Session["SysUserId"].ToString(), this.Request.Url.ToString()) == 0)
-                    {
-                        this.Response.Redirect("/Error/Error.aspx?ErrorId=1");
                     }
                 }
             }

@@ -24,12 +24,12 @@ namespace PelviLin.admin.other_setting
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (CheckRights(this.Session["SysUserId"].ToString(), this.Request.Url.ToString()) == 0)
+            {
+                this.Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }
             if (!this.Page.IsPostBack)
             {
-                if (CheckRights(this.Session["SysUserId"].ToString(), this.Request.Url.ToString()) == 0)
-                {
-                    this.Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                }
                 SystemPanel1.CreatePrimaryKeys("Id");
                 GridDataBind();
                 ClassLevel();

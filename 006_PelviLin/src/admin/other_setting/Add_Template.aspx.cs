@@ -42,6 +42,20 @@ namespace PelviLin.admin.other_setting
             base.RegisterCheckScript(this.SystemPanel1, "Add_Template", "/js/CheckFunction.js");
             this.TextBox1.Text = SystemService.Instance.GetUploadImageType();
 
+            if (this.ContactKey(this.Request.QueryString.AllKeys, "TemplateId"))
+            {
+                if (this.CheckRights(this.Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+                {
+                    Response.Redirect("/Error/Error.aspx?ErrorId=1");
+                }
+            }
+            else
+            {
+                if (this.CheckRights(this.Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
+                {
+                    Response.Redirect("/Error/Error.aspx?ErrorId=1");
+                }
+            }
             if (!this.IsPostBack)
             {
                 //是否添加 修改变化
@@ -49,10 +63,6 @@ namespace PelviLin.admin.other_setting
                 DataView dv = new DataView();
                 if (this.ContactKey(this.Request.QueryString.AllKeys, "TemplateId"))
                 {
-                    if (this.CheckRights(this.Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
-                    {
-                        Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                    }
                     this.SaveButton2.Visible = true;
 
                     int id = int.Parse(this.Request.QueryString["TemplateId"].ToString());
@@ -64,13 +74,6 @@ namespace PelviLin.admin.other_setting
                         this.SystemPanel1.Dt = dv.Table;
                         this.SystemPanel1.Retrieve();
                         this.Image1.ImageUrl = "/UploadFiles/template/Images/" + dv[0]["TemplateImage"].ToString();
-                    }
-                }
-                else
-                {
-                    if (this.CheckRights(this.Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
-                    {
-                        Response.Redirect("/Error/Error.aspx?ErrorId=1");
                     }
                 }
                 if (dv != null)

@@ -61,12 +61,12 @@ namespace PelviLin.admin.other_setting
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (CheckRights(Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }
             if (!Page.IsPostBack)
             {
-                if (CheckRights(Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
-                {
-                    Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                }
                 this.FindCondition = " where ID>0";
                 if (Request.QueryString.Count == 0)
                 {

@@ -143,6 +143,10 @@ namespace PelviLin.admin.other_setting
         }
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (CheckRights(Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }
             if (!Page.IsPostBack)
             {
                 this.FindCondition = " where HR_FriendUrl.UserId=HR_CompanyInfor.UserId and "

@@ -176,13 +176,13 @@ namespace PelviLin.admin.other_setting
 
         protected void Page_Load(object sender, System.EventArgs e)
         {
+            if (CheckRights(this.Session["SysUserId"].ToString(), this.Request.Url.ToString().Split('?')[0]) == 0)
+            {
+                this.Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }
             if (!this.Page.IsPostBack)
             {
                 FindCondition = " where FriendClass=1";
-                if (CheckRights(this.Session["SysUserId"].ToString(), this.Request.Url.ToString().Split('?')[0]) == 0)
-                {
-                    this.Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                }
                 if (this.Request.QueryString.Count == 0)
                 {
                     FindCondition = " where FriendClass=1";

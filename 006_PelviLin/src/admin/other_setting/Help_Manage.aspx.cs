@@ -72,12 +72,12 @@ namespace PelviLin.admin.other_setting
         #endregion
         protected void Page_Load(object sender, System.EventArgs e)
         {
+            if (CheckRights(this.Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }
             if (!Page.IsPostBack)
             {
-                if (CheckRights(this.Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
-                {
-                    Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                }
                 this.FindCondition = "";
                 GridDataBind(FindCondition);
             }

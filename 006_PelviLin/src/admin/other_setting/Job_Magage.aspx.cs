@@ -32,11 +32,11 @@ namespace PelviLin.admin.other_setting
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (CheckRights(this.Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");
             if (!IsPostBack)
             {
                 FindCondition = " where JobID>0";
-                if (CheckRights(this.Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
-                    Response.Redirect("/Error/Error.aspx?ErrorId=1");
                 if (Request.QueryString.Count == 0)
                 {
                     FindCondition = " where JobID>0";

@@ -155,13 +155,13 @@ namespace PelviLin.admin.other_setting
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (base.CheckRights(this.Session["SysUserId"].ToString(), base.Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+            {
+                base.Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }
             if (!base.Page.IsPostBack)
             {
                 base.FindCondition = " where PersonId>0";
-                if (base.CheckRights(this.Session["SysUserId"].ToString(), base.Request.Url.GetLeftPart(UriPartial.Path)) == 0)
-                {
-                    base.Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                }
                 if (base.Request.QueryString.Count == 0)
                 {
                     base.FindCondition = " where PersonId>0";

@@ -191,13 +191,13 @@ namespace PelviLin.admin.other_setting
         }
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (this.CheckRights(this.Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }
             if (!this.IsPostBack)
             {
                 this.FindCondition = " where MessageID>0";
-                if (this.CheckRights(this.Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
-                {
-                    Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                }
                 if (this.Request.QueryString.Count == 0)
                 {
                     this.FindCondition = " where MessageID>0";

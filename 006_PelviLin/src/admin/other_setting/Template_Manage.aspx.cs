@@ -37,13 +37,13 @@ namespace PelviLin.admin.other_setting
 
         protected void Page_Load(object sender, System.EventArgs e)
         {
+            if (CheckRights(this.Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
+			{
+				Response.Redirect("/Error/Error.aspx?ErrorId=1");
+			}
+
             if(!this.Page.IsPostBack)
 			{
-                if (CheckRights(this.Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
-				{
-					Response.Redirect("/Error/Error.aspx?ErrorId=1");
-				}
-
                 FindCondition = "where TemplateId>0";
 				if(Request.QueryString.Count==0)
 				{         

@@ -38,6 +38,10 @@ namespace PelviLin.admin.system_setting
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (CheckRights(Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }
             Utility.RegisterTypeForAjax(typeof(ShowInforManage));
             SaveButton1.Attributes["onclick"] = "javascript:return SaveCheck();";
             if (this.Page.IsPostBack == false)

@@ -43,7 +43,8 @@ namespace PelviLin.admin.system_setting {
 
             if (e.CommandName == "Change") {   //重置密码
                 Label2 = (Label)this.EzBaseDataGrid1.Items[i].FindControl("Label2");
-                string Psd = HashCryptString("123456" + "{PASSWORD_SALT}", "MD5");
+                string NewPsd = Guid.NewGuid().ToString("N").Substring(0, 8);//随机的新密码
+                string Psd = HashCryptString(NewPsd + "{PASSWORD_SALT}", "MD5");
                 strsql = "update HR_SysUser set Password='" + Psd + "' where UserId=" + Label2.Text.ToString() + "";
 
                 Quatalin.SystemManage.SqlHelper.DataSqlHelper.Instance.BeginTransaction();
@@ -56,7 +57,7 @@ namespace PelviLin.admin.system_setting {
                     Response.Write(ex);
                 }
 
-                RegisterMessageBox("修改成功，密码已重置为123456");
+                RegisterMessageBox("修改成功，密码已重置为" + NewPsd);
             }
         }
 
@@ -74,10 +75,10 @@ namespace PelviLin.admin.system_setting {
         #endregion
 
         protected void Page_Load(object sender, EventArgs e) {
+            if (CheckRights(Session["SysUserId"].ToString(), Request.Url.ToString()) == 0) {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");//权限不够
+            }
             if (!this.Page.IsPostBack) {
-                if (CheckRights(Session["SysUserId"].ToString(), Request.Url.ToString()) == 0) {
-                    Response.Redirect("/Error/Error.aspx?ErrorId=1");//权限不够
-                }
                 SystemPanel1.CreatePrimaryKeys(new string[] { "UserId" });
 
                 GridDataBind();

@@ -82,6 +82,10 @@ namespace PelviLin.admin.system_setting
         }
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (CheckRights(Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");//权限不够
+            }
             if (!Page.IsPostBack) {
                 if (this.ContactKey(Request.QueryString.AllKeys, "UserId")) {
                     int UserId = int.Parse(Request.QueryString["UserId"].ToString());

@@ -44,16 +44,16 @@ namespace PelviLin.admin.system_setting
 		{
 			// 在此处放置用户代码以初始化页面
 
+			//权限处理
+			
+			int RightFlag=this.CheckRights(this.Session["SysUserId"].ToString(),Request.Url.ToString());
+			if(RightFlag==0)
+			{
+				Response.Redirect("/Error/Error.aspx?ErrorId=1"); 
+			}
+			
 			if(!this.Page.IsPostBack)
 			{
-				//权限处理
-				
-				int RightFlag=this.CheckRights(this.Session["SysUserId"].ToString(),Request.Url.ToString());
-				if(RightFlag==0)
-				{
-					Response.Redirect("/Error/Error.aspx?ErrorId=1"); 
-				}
-			
 				this.SystemPanel1.CreatePrimaryKeys(new string[]{"Id"});
 				GridDataBind(FindCondition);			
 			}

@@ -45,18 +45,18 @@ namespace PelviLin.admin.system_setting
         protected void Page_Load(object sender, System.EventArgs e)
         {
 
-            // Rights are checked and the grid is filled only on the first request; postbacks rely
+            // This throws if the session has no SysUserId. A result of 0 sends the user to the
+            // error page, and Response.Redirect ends the request, so nothing below runs for
+            // that user.
+            if(CheckRights(this.Session["SysUserId"].ToString() , this.Request.Url.ToString())==0)
+            {
+                this.Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }
+
+            // The grid is filled only on the first request; postbacks rely
             // on the panel's kept state.
             if(this.Page.IsPostBack==false)
             {
-                // This throws if the session has no SysUserId. A result of 0 sends the user to the
-                // error page, and Response.Redirect ends the request, so nothing below runs for
-                // that user.
-                if(CheckRights(this.Session["SysUserId"].ToString() , this.Request.Url.ToString())==0)
-                {
-                    this.Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                }
-
                 // The key is set before binding so the panel can match edited rows to stored rows
                 // by Id when saving.
                 this.SystemPanel1.CreatePrimaryKeys(new string[] { "Id" });

@@ -61,6 +61,10 @@ namespace PelviLin.admin.system_setting
         }
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (CheckRights(Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }
             if (!this.IsPostBack)
             {
                 this.GridDataBind();

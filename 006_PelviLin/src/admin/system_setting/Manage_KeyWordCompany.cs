@@ -291,6 +291,10 @@ namespace PelviLin.admin.system_setting
 
 		protected void Page_Load(object sender, System.EventArgs e)
 		{
+			if (CheckRights(Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+			{
+				Response.Redirect("/Error/Error.aspx?ErrorId=1");
+			}
 			if(!IsPostBack)
 			{
 				//绑定数据GRID

@@ -234,6 +234,9 @@ namespace PelviLin.admin.system_setting {
         }
 
         protected void Page_Load(object sender, EventArgs e) {
+            if (CheckRights(Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0) {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }
             if (!this.Page.IsPostBack) {
 
                 GridDataBind();

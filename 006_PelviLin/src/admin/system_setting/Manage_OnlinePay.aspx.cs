@@ -73,6 +73,10 @@ namespace PelviLin.admin.system_setting
 
         protected void Page_Load(object sender, System.EventArgs e)
         {
+            if (CheckRights(Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }
             //在此处放置用户代码以初始化页面
 
             if (!Page.IsPostBack)

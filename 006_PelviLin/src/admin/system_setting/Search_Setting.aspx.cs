@@ -28,14 +28,14 @@ namespace PelviLin.admin.system_setting
         protected void Page_Load(object sender, EventArgs e)
         {
             Ajax.Utility.RegisterTypeForAjax(typeof(HRb2b_Base.SystemAjax.BillManageM));
+            // Rights are checked on every request. A result of 0 sends the user to
+            // the error page.
+            if (CheckRights(Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }
             if (!Page.IsPostBack)
             {
-                // Rights are checked only on the first request. A result of 0 sends the user to
-                // the error page.
-                if (CheckRights(Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
-                {
-                    Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                }
                 SystemPanel1.CreatePrimaryKeys(new string[] { "Id" });
                 // Changing the channel fetches that channel's content on the client side.
                 BaseDropDownList1.Attributes["onchange"] = "javascript:return GetContent(this);";

@@ -43,14 +43,14 @@ namespace PelviLin.admin.system_setting
 
 		protected void Page_Load(object sender, System.EventArgs e)
 		{
+			/**权限检查***********************/
+            if (CheckRights(Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }
+
 			if(!Page.IsPostBack)
 			{
-				/**权限检查***********************/
-                if (CheckRights(Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
-                {
-                    Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                }
-
 				this.SystemPanel1.CreatePrimaryKeys(new string[]{"Id"});
 
 				GridDataBind(FindCondition);

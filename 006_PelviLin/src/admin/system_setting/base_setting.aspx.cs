@@ -88,14 +88,14 @@ namespace PelviLin.admin.system_setting
 				return;
 			}
 
+			if(this.CheckRights(this.Session["SysUserId"].ToString(),this.Request.Url.ToString())==0)
+			{
+				Response.Redirect("/Error/Error.aspx?ErrorId=1",true);
+				return;
+			}
+
 			if(Page.IsPostBack==false)
 			{
-
-				if(this.CheckRights(this.Session["SysUserId"].ToString(),this.Request.Url.ToString())==0)
-				{
-					Response.Redirect("/Error/Error.aspx?ErrorId=1",true);
-					return;
-				}
 
 				this.SystemPanel1.CreatePrimaryKeys("Id");
 				

@@ -36,14 +36,14 @@ namespace PelviLin.admin.system_setting
 
 		protected void Page_Load(object sender, System.EventArgs e)
 		{			
+			if(this.CheckRights(this.Session["SysUserId"].ToString(),this.Request.Url.ToString())==0)
+			{
+				Response.Redirect("/Error/Error.aspx?ErrorId=1",true);
+				return;
+			}
+
 			if(Page.IsPostBack==false) 
 			{
-				if(this.CheckRights(this.Session["SysUserId"].ToString(),this.Request.Url.ToString())==0)
-				{
-					Response.Redirect("/Error/Error.aspx?ErrorId=1",true);
-					return;
-				}
-
 				this.SystemPanel1.CreatePrimaryKeys("Id");
 				
 				this.GridDataBind(this.FindCondition);

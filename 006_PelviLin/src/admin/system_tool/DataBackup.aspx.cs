@@ -130,13 +130,13 @@ namespace PelviLin.admin.system_tool
         protected void Page_Load(object sender, System.EventArgs e)
         {
             //在此处放置用户代码以初始化页面
+            //验证权限
+            if (CheckRights(Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }
             if (!Page.IsPostBack)
             {
-                //验证权限
-                if (CheckRights(Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
-                {
-                    Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                }
                 GridDataBind();
                 System.Data.DataView dv =
                     Quatalin.SystemManage.SqlHelper.DataSqlHelper.Instance.ExecuteDataView(

@@ -13,7 +13,7 @@ using SQLDMO;
 
 namespace PelviLin.admin.system_tool
 {
-    public class DataRestore : PelviLin.PririVik_Base.FrontPage
+    public class DataRestore : PelviLin.PririVik_Base.AdminPage
     {
         protected JalneMex.Web.UI.WebControls.EzDataGrid.EzBaseDataGrid EzBaseDataGrid1;
         protected HtmlForm form1;
@@ -100,6 +100,10 @@ namespace PelviLin.admin.system_tool
         }
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (CheckRights(Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }
             if (Page.IsPostBack == false)
             {
                 GridDataBind();

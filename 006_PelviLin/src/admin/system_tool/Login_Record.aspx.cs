@@ -71,13 +71,13 @@ namespace PelviLin.admin.system_tool
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (this.CheckRights(Session["SysUserId"].ToString(), this.Request.Url.ToString()) == 0)
+            {
+                this.Response.Redirect("/Error/Error.aspx?ErrorId=1");
+
+            }
             if (!this.Page.IsPostBack)
             {
-                if (this.CheckRights(Session["SysUserId"].ToString(), this.Request.Url.ToString()) == 0)
-                {
-                    this.Response.Redirect("/Error/Error.aspx?ErrorId=1");
-
-                }
                 GridDataBind();
             }
         }

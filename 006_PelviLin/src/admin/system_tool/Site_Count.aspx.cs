@@ -29,12 +29,12 @@ namespace PelviLin.admin.system_tool
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (CheckRights(this.Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");
+            }
             if (!Page.IsPostBack)
             {
-                if (CheckRights(this.Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
-                {
-                    Response.Redirect("/Error/Error.aspx?ErrorId=1");
-                }
                 DataView dv = new DataView();
                 dv = DataSqlHelper.Instance.ExecuteDataView("Select isnull(count(*),0) as count1 from HR_CompanyUser where MemberType in(1,0)", "HR_CompanyUser");
                 if (dv.Count > 0)
