@@ -135,6 +135,21 @@ public class FrontTests
 	}
 
 	[Fact]
+	public void NewsHeaderSearchListsTheMatchesAndTheListTakesNoConditionFromTheAddress()
+	{
+		int id = Id();
+		site.Query("insert into HR_NewsInfor (NewsId,NewsClassId,State,NewsTitle,BeginDate) values (@p0,1,3,@p1,getdate())", id, "头条" + id);
+		site.Query("insert into HR_NewsInfor (NewsId,NewsClassId,State,NewsTitle,BeginDate) values (@p0,1,3,@p1,getdate())", Id(), "别的" + id);
+		var b = new Browser(site);
+		b.Get("/news/News.aspx");
+		b.Post(Browser.F("txt1", "头条" + id, "NewsHeader1$SaveButton1", "搜索"));
+		Assert.Contains("/NewsList.aspx?Filter=", b.Url);
+		Assert.Contains("头条" + id, b.Html);
+		Assert.DoesNotContain("别的" + id, b.Html);
+		Assert.Contains("别的" + id, new Browser(site).Get("/news/NewsList.aspx?Filter=" + Uri.EscapeDataString(" and NewsId<0")));
+	}
+
+	[Fact]
 	public void CompanyListFiltersByKeyWordAndArea()
 	{
 		string name = "co" + Id();

@@ -182,6 +182,7 @@ namespace PelviLin.news
                 filter = filter + " and HR_NewsInfor.State=3";
             }
             #endregion
+            Session["NewsFilter"] = filter;//列表页从会话取条件，不从网址取SQL
             Response.Redirect("/News/NewsList.aspx?Filter=" + Server.UrlEncode(filter));//列表页
         }
 

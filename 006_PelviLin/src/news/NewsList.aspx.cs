@@ -139,7 +139,7 @@ namespace PelviLin.news
 
             if (ContactKey(Request.QueryString.AllKeys, "Filter"))
             {
-                strFilter = Request.QueryString["Filter"].ToString();
+                strFilter = Session["NewsFilter"] == null ? "" : Session["NewsFilter"].ToString();//本会话的搜索条件
                 sql = "select * from HR_NewsInfor where NewsId>0  " + strFilter + " order by BeginDate desc";
 
                 WareClassForPrice1.NewsClassID = "0";
