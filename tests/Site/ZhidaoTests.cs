@@ -142,6 +142,16 @@ public class ZhidaoTests
 		var b = new Browser(site);
 		int a = Member(b, n);
 		int ask = NewAsk(a, 1, n + "问", 0);
+		const string Reward = "select convert(varchar,Add_Cents)+' '+convert(varchar,CentsAddNum)+' '+isnull(AskAdded,'') from HR_AskInfor where AskId=@p0";
+		string before = Cell(Reward, ask);
+		var other = new Browser(site);
+		Member(other, n + "o");
+		other.Get("/zhidao/Ask_AddCents.aspx?AskId=" + ask);
+		other.Post(F("DropDownList1", "30", "Button1", "确定"));
+		other.Get("/zhidao/Ask_supplement.aspx?AskId=" + ask);
+		other.Post(F("MuliteTextBox1", n + "他人", "Button1", "提交"));
+		Assert.Contains("没有权限", other.Html);
+		Assert.Equal(before, Cell(Reward, ask));
 		b.Get("/zhidao/Ask_Detail/" + ask + ".aspx");
 		b.Post(F("Button3", "提高悬赏"));
 		Assert.Contains("OpenBanner('/zhidao/Ask_AddCents.aspx?AskId=" + ask + "')", b.Html);

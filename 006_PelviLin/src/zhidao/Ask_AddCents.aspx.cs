@@ -39,7 +39,12 @@ namespace PelviLin.zhidao
 
             }
             string ss = Request.QueryString["AskId"].ToString();
-
+            //只有提问人可以提高悬赏
+            if (Session["FrontUserId"] == null || DataSqlHelper.Instance.ExecuteDataView("select AskId from HR_AskInfor where AskId=" + int.Parse(ss) + " and UserId=" + int.Parse(Session["FrontUserId"].ToString()), "HR_AskInfor").Count == 0)
+            {
+                base.RegisterMessageBox("没有权限！");
+                return;
+            }
 
             int acount = ExecuteProcedure("dbo.HRb2b_Ask_AddCents", new string[][]{
                                       new string[]{"AskId",ss},//自增ID
