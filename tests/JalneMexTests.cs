@@ -183,6 +183,28 @@ public class JalneMexTests
 		Assert.Contains(">" + Environment.NewLine + "a&lt;b</textarea>", html.ToString());
 	}
 
+	class Grid : JalneMex.Web.UI.WebControls.EzDataGrid.MyDataGrid
+	{
+		public void Build(string layout) { ViewState["DocumentPath"] = layout; ViewState["TableName"] = "Notes"; InstanceDataGrid(); }
+	}
+
+	[Fact]
+	public void GridLayoutBuildsAMultiLineColumnThatShowsItsField()
+	{
+		string layout = Path.GetTempFileName();
+		File.WriteAllText(layout, "<DataViewConfig><Table Id=\"Notes\" PageSize=\"10\" ShowEdit=\"False\" ShowSelect=\"False\" ShowDelete=\"False\" AllowSorting=\"False\" ShowNo=\"False\"><Buttons /><Columns>"
+			+ "<Column ColumnName=\"Memo\" ColumnStyle=\"Mulite\" ColumnType=\"String\" ColumnIsShow=\"False\" ColumnCaption=\"备注\" ColumnLength=\"\" ColumnAlign=\"left\" Visible=\"True\" /></Columns></Table></DataViewConfig>");
+		Grid grid = new Grid();
+		grid.Build(layout);
+		System.Data.DataTable notes = new System.Data.DataTable();
+		notes.Columns.Add("Memo");
+		notes.Rows.Add("第一行");
+		grid.DataSource = notes.DefaultView;
+		grid.DataBind();
+		Assert.Equal("第一行", grid.Items[0].Cells[0].Text);
+		File.Delete(layout);
+	}
+
 	class Upload : MuliteUploadFile
 	{
 		public object Save() { TrackViewState(); return SaveViewState(); }

@@ -13,7 +13,7 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
     /// Grid column that passes bound cell text through ReplaceHtmlEncode and keeps its column
     /// metadata in view state.
     /// </summary>
-    public class MuliteGridColumn : System.Web.UI.WebControls.DataGridColumn, IBaseGridColumn
+    public class MuliteGridColumn : System.Web.UI.WebControls.BoundColumn, IBaseGridColumn
     {
         public MuliteGridColumn()
         {
