@@ -85,16 +85,16 @@ namespace PelviLin.Member
 				wheresql=FindCondition + " and datediff(day,CreateDate,getdate())<=" + days.ToString() + " and datediff(day,CreateDate,getdate())>=0";
 				
 			}
+			ViewState["MessageFilter"]=wheresql;
 			GridDataBind(wheresql);
 		}
 
 		/// <summary>
-		/// Paging rebinds with the base condition only, so an applied reply or age filter is lost
-		/// when the page changes.
+		/// Paging rebinds with the reply or age filter last applied, or the base condition.
 		/// </summary>
 		protected void EzBaseDataGrid1_PageNavigate(object sender, System.EventArgs e)
 		{
-			GridDataBind(FindCondition);
+			GridDataBind(ViewState["MessageFilter"]==null?FindCondition:ViewState["MessageFilter"].ToString());
 		}
 		/// <summary>
 		/// Runs after DataBind since it rewrites the bound labels and links of each row.
