@@ -98,6 +98,14 @@ public class QuatalinTests : IClassFixture<QuatalinDb>
 	}
 
 	[Fact]
+	public void LanguageIsSimpleChineseWithoutTheCookie()
+	{
+		var page = new Quatalin.SystemManage.FrontPage1();
+		typeof(Page).GetField("_request", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, new System.Web.HttpRequest("Index.aspx", "http://127.0.0.1/Index.aspx", ""));
+		Assert.Equal(Quatalin.SystemManage.Language.SimpleChinese, page.LanguageType);
+	}
+
+	[Fact]
 	public void PromiteSqlRefusesTheSiteSensitiveWords()
 	{
 		Assert.False(CommonService.Instance.PromiteSql(Panel("Name", "Drop-forged pumps, 5 pieces", "")));

@@ -89,7 +89,7 @@ namespace Quatalin.SystemManage
 		{
 			get
 			{
-				return Request.Cookies["LanguageType"]==null?(Language)Enum.Parse(typeof(Language),"Chinese"):(Language)int.Parse(Request.Cookies["LanguageType"].Value.ToString());
+				return Request.Cookies["LanguageType"]==null?(Language)Enum.Parse(typeof(Language),"SimpleChinese"):(Language)int.Parse(Request.Cookies["LanguageType"].Value.ToString());
 			}
 		}
 	}
