@@ -220,6 +220,13 @@ public class MemberTests
 		Assert.Equal("已回复", Cell("select IsReply from HR_Message where MessageID=@p0", msg));
 		Assert.Equal(from.ToString(), Cell("select UserId from HR_Message where ReplyMessageId=@p0 and ForUserId=@p1", msg, id));
 
+		for (int i = 0; i < 22; i++)
+			site.Query("insert into HR_Message (MessageID,UserId,ForUserId,MessageTitle,IsReply,CreateDate) select max(MessageID)+1,@p0,@p1,@p2,@p3,dateadd(day,@p4,getdate()) from HR_Message", from, id, i < 21 ? "已答" + i : "未答", i < 21 ? "已回复" : "未回复", i < 21 ? 0 : -1);
+		b.Get("/Member/Message_MySend.aspx");
+		b.Post(F("BaseDropDownList2", "已回复", "Button1", "查询"));
+		b.Post(F(), Regex.Match(b.Html, @"__doPostBack\((?:'|&#39;)([^'&]*next)").Groups[1].Value);
+		Assert.Contains("已答", b.Html);
+		Assert.DoesNotContain("未答", b.Html);
 		b.Get("/Member/Message_MySend.aspx");
 		b.Post(F(Check(Row(b.Html, "回复询问")), "on", "MyButton3", "删除"));
 		Assert.Empty(site.Query("select * from HR_Message where ReplyMessageId=@p0", msg).Rows);
