@@ -151,7 +151,10 @@ public class ZhidaoTests
 		other.Get("/zhidao/Ask_supplement.aspx?AskId=" + ask);
 		other.Post(F("MuliteTextBox1", n + "他人", "Button1", "提交"));
 		Assert.Contains("没有权限", other.Html);
+		other.Get("/zhidao/Ask_Detail/" + ask + ".aspx");
+		other.Post(F("Button4", "关闭问题"));
 		Assert.Equal(before, Cell(Reward, ask));
+		Assert.Equal("0", Cell("select IsResolved from HR_AskInfor where AskId=@p0", ask));
 		b.Get("/zhidao/Ask_Detail/" + ask + ".aspx");
 		b.Post(F("Button3", "提高悬赏"));
 		Assert.Contains("OpenBanner('/zhidao/Ask_AddCents.aspx?AskId=" + ask + "')", b.Html);

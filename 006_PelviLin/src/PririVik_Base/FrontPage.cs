@@ -57,6 +57,16 @@ namespace PelviLin.PririVik_Base
 			return false;
 		}
 
+		/// <summary>
+		/// 当前会员是否为该问题的提问人
+		/// </summary>
+		public bool IsAsker(string askId)
+		{
+			int id;
+			return Session["FrontUserId"] != null && int.TryParse(askId, out id)
+				&& DataSqlHelper.Instance.ExecuteDataView("select AskId from HR_AskInfor where AskId=" + id + " and UserId=" + int.Parse(Session["FrontUserId"].ToString()), "HR_AskInfor").Count > 0;
+		}
+
 		protected override void OnInit(EventArgs e)
 		{
 			base.OnInit(e);

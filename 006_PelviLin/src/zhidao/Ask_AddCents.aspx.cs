@@ -39,8 +39,7 @@ namespace PelviLin.zhidao
 
             }
             string ss = Request.QueryString["AskId"].ToString();
-            //只有提问人可以提高悬赏
-            if (Session["FrontUserId"] == null || DataSqlHelper.Instance.ExecuteDataView("select AskId from HR_AskInfor where AskId=" + int.Parse(ss) + " and UserId=" + int.Parse(Session["FrontUserId"].ToString()), "HR_AskInfor").Count == 0)
+            if (!IsAsker(ss))//只有提问人可以提高悬赏
             {
                 base.RegisterMessageBox("没有权限！");
                 return;

@@ -116,6 +116,11 @@ namespace PelviLin.zhidao
         protected void Button4_Click(object sender, EventArgs e)
         {
             string str = base.Request.QueryString["AskId"].ToString();
+            if (!base.IsAsker(str))//只有提问人可以关闭问题
+            {
+                base.RegisterMessageBox("没有权限！");
+                return;
+            }
             string[][] parameterName = new string[][] { new string[] { "AskId", str }, new string[] { "AnswerId", "0" } };
             if (base.ExecuteProcedure("dbo.PririVik_CloseAsk", parameterName) != -1)
             {
@@ -169,6 +174,11 @@ namespace PelviLin.zhidao
                 literal2 = (Literal) this.EzBaseDataGrid1.Items[itemIndex].FindControl("Literal14");
                 literal3 = (Literal) this.EzBaseDataGrid1.Items[itemIndex].FindControl("Literal17");
                 literal4 = (Literal) this.EzBaseDataGrid1.Items[itemIndex].FindControl("Literal9");
+                if (!base.IsAsker(literal2.Text))//只有提问人可以采纳答案
+                {
+                    base.RegisterMessageBox("没有权限！");
+                    return;
+                }
                 parameterName = new string[][] { new string[] { "AskId", literal2.Text.ToString() }, new string[] { "UserId", this.Session["FrontUserId"].ToString() }, new string[] { "AnswerId", literal1.Text.ToString() }, new string[] { "Add_Cents", literal3.Text.ToString() }, new string[] { "OkDate", System.DateTime.Now.ToString() }, new string[] { "UserName", literal4.Text.ToString() } };
                 if (base.ExecuteProcedure("dbo.PririVik_AskAnswer_OK", parameterName) != -1)
                 {
@@ -179,7 +189,7 @@ namespace PelviLin.zhidao
                     base.ClientScript.RegisterStartupScript(base.GetType(), "", " <script>alert('操作失败，请重新提交');window.location.href=window.location.href </script>");
                 }
             }
-            if (e.CommandName == "DeleteR")
+            if (e.CommandName == "DeleteR" && this.Session["SysUserId"] != null)//只有管理员可以删除答案
             {
                 literal1 = (Literal) this.EzBaseDataGrid1.Items[itemIndex].FindControl("Literal12");
                 parameterName = new string[][] { new string[] { "AnswerId", literal1.Text.ToString() } };

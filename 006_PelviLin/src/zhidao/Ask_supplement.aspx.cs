@@ -17,8 +17,7 @@ namespace PelviLin.zhidao
         protected void Button1_Click(object sender, EventArgs e)
         {
             string str = base.Request.QueryString["AskId"].ToString();
-            //只有提问人可以补充问题
-            if (this.Session["FrontUserId"] == null || DataSqlHelper.Instance.ExecuteDataView("select AskId from HR_AskInfor where AskId=" + int.Parse(str) + " and UserId=" + int.Parse(this.Session["FrontUserId"].ToString()), "HR_AskInfor").Count == 0)
+            if (!base.IsAsker(str))//只有提问人可以补充问题
             {
                 base.RegisterMessageBox("没有权限！");
                 return;
