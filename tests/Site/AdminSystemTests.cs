@@ -308,21 +308,23 @@ public class AdminSystemTests
 		var b = Admin(site);
 		b.Get("/admin/system_setting/image_water_setting.aspx");
 		string vs = Regex.Match(b.Html, @"name=""__VIEWSTATE""[^>]*value=""([^""]*)""").Groups[1].Value;
-		Func<string, string> post = type =>
+		Func<string, string, string> post = (type, gif) =>
 		{
 			var body = new StringBuilder();
 			foreach (var kv in F("__VIEWSTATE", vs, "ImageWaterType", "BaseRadioButton4", "BaseTextBox2", "水印", "BaseDropDownList1", "宋体", "BaseDropDownList2", "12", "BaseDropDownList3", "White", "BaseDropDownList4", "0.5", "BaseDropDownList5", "1", "SaveButton1", "保存"))
 				body.Append("--x\r\nContent-Disposition: form-data; name=\"" + kv.Key + "\"\r\n\r\n" + kv.Value + "\r\n");
-			body.Append("--x\r\nContent-Disposition: form-data; name=\"BaseUploadFile1\"; filename=\"w.gif\"\r\nContent-Type: " + type + "\r\n\r\nGIF89a\r\n--x--\r\n");
+			body.Append("--x\r\nContent-Disposition: form-data; name=\"BaseUploadFile1\"; filename=\"w.gif\"\r\nContent-Type: " + type + "\r\n\r\n" + gif + "\r\n--x--\r\n");
 			return b.Send("/admin/system_setting/image_water_setting.aspx", body.ToString(), "multipart/form-data; boundary=x");
 		};
 		try
 		{
-			Assert.Contains("格式不正确", post("text/plain"));
-			post("image/gif");
+			const string Gif = "GIF89a\x01\0\x01\0\0\0\0,\0\0\0\0\x01\0\x01\0\0\x02\x02\x44\x01\0;";
+			Assert.Contains("格式不正确", post("text/plain", Gif));
+			Assert.Contains("不是有效的图片", post("image/gif", "GIF89a"));
+			post("image/gif", Gif);
 			var row = site.Query("select ImageWaterType, ImageWaterUrl, ImageWaterPosition from HR_BaseInfor").Rows[0];
 			Assert.Equal("1|1", row[0] + "|" + row[2]);
-			Assert.Equal("GIF89a", File.ReadAllText(Path.Combine(site.Site, "Images", row[1].ToString())));
+			Assert.StartsWith("GIF89a", File.ReadAllText(Path.Combine(site.Site, "Images", row[1].ToString())));
 			Assert.Contains("src=\"/Images/" + row[1] + "\"", b.Html);
 		}
 		finally { site.Query("update HR_BaseInfor set ImageWaterType=0, ImageWaterPosition=3"); }

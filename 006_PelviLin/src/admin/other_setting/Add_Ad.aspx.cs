@@ -174,6 +174,11 @@ namespace PelviLin.admin.other_setting
                     base.RegisterMessageBox(str2);
                     return;
                 }
+                if (!IsRealImage(this.BaseUploadFile1.PostedFile))
+                {
+                    base.RegisterMessageBox("您上传的文件不是有效的图片！");
+                    return;
+                }
                 if (this.BaseUploadFile1.PostedFile.ContentLength > CommonService.Instance.GetUploadImageSize())
                 {
                     base.RegisterMessageBox("您上传的图片超过规定大小，只允许上传不超过" + CommonService.Instance.GetUploadImageSize().ToString() + "字节大小的图片！");

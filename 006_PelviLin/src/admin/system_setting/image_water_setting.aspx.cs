@@ -95,6 +95,11 @@ namespace PelviLin.admin.system_setting
 					RegisterMessageBox(imageContentType);
 					return;
 				}
+				if(!IsRealImage(this.BaseUploadFile1.PostedFile))
+				{
+					RegisterMessageBox("您上传的文件不是有效的图片！");
+					return;
+				}
 				
 				//---上传文件大小判断---
 				if (this.BaseUploadFile1.PostedFile.ContentLength > SystemControls.SqlHelper.CommonService.Instance.GetUploadImageSize())
