@@ -175,6 +175,10 @@ namespace PelviLin.admin.other_setting
 
 		protected void Page_Load(object sender, System.EventArgs e)
 		{
+            if (CheckRights(this.Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");//回发也先验证权限
+            }
             if (!Page.IsPostBack)
             {
                 SystemPanel1.CreatePrimaryKeys("Id");

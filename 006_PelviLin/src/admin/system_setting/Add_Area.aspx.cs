@@ -179,6 +179,10 @@ namespace PelviLin.admin.system_setting
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (CheckRights(Session["SysUserId"].ToString(), Request.Url.GetLeftPart(UriPartial.Path)) == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");//回发也先验证权限
+            }
             if (!this.Page.IsPostBack)
             {
                 ((SystemPanel)this.SystemPanel1).CreatePrimaryKeys(new string[] { "Id" });

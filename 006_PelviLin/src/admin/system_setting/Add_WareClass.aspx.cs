@@ -218,6 +218,10 @@ namespace PelviLin.admin.system_setting
         #endregion
 		protected void Page_Load(object sender, System.EventArgs e)
 		{
+            if (!(ContactKey(Request.QueryString.AllKeys, "ParentId") && int.Parse(Request.QueryString["ParentId"].ToString()) != 0) && CheckRights(Session["SysUserId"].ToString(), Request.Url.ToString()) == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=1");//一级栏目必须有权限，回发也先验证
+            }
             if (!Page.IsPostBack)
             {
                 // Lets the panel generate the next key itself.
