@@ -9,6 +9,8 @@ using JalneMex.Common;
 using JalneMex.Service;
 using JalneMex.Web.Service;
 using JalneMex.Web.UI.HttpHanlder;
+using JalneMex.Web.UI.WebControls.EzCheckBox;
+using JalneMex.Web.UI.WebControls.EzDataGrid;
 using JalneMex.Web.UI.WebControls.EzDateTimeControl;
 using JalneMex.Web.UI.WebControls.EzLabel;
 using JalneMex.Web.UI.WebControls.EzPanel;
@@ -203,6 +205,39 @@ public class JalneMexTests
 		grid.DataBind();
 		Assert.Equal("第一行", grid.Items[0].Cells[0].Text);
 		File.Delete(layout);
+	}
+
+	[Fact]
+	public void GridButtonsComeBackInPlaceAndAnEditedRowCanBeSavedOrLeft()
+	{
+		CommandItemCollection sent = new CommandItemCollection(), back = new CommandItemCollection();
+		foreach (CommandItemCollection items in new[] { sent, back })
+		{
+			items.Add(new ButtonCommandItem { CommandText = "编辑", CommandName = ButtonCommandName.Edit });
+			items.Add(new ButtonCommandItem { CommandText = "删除", CommandName = ButtonCommandName.Delete });
+			items.TrackViewState();
+		}
+		sent[1].CommandText = "移除";
+		back.LoadViewState(sent.SaveViewState());
+		Assert.Equal(2, back.Count);
+		Assert.Equal("移除", back[1].CommandText);
+
+		EditCommandColumn edit = new EzDataGridService().CreateEditColumn("操作", "编辑", "");
+		Assert.Equal("更新", edit.UpdateText);
+		Assert.Equal("取消", edit.CancelText);
+	}
+
+	[Fact]
+	public void ResetPanelUnchecksItsCheckBox()
+	{
+		BasePanel panel = new BasePanel();
+		BaseCheckBox box = new BaseCheckBox();
+		panel.Controls.Add(box);
+		box.ControlValue = "1";
+		box.ControlText = "1";
+		panel.Reset();
+		Assert.False(box.Checked);
+		Assert.Equal("", box.ControlText);
 	}
 
 	class Upload : MuliteUploadFile

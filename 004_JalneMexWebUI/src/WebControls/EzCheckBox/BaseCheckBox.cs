@@ -173,8 +173,11 @@ namespace JalneMex.Web.UI.WebControls.EzCheckBox
 		/// </summary>
 		public void ClearValue()
 		{
-			// Clears only the caption. Checked and the stored values stay as they are.
+			// Clears the caption, the check and the stored text; ControlValue, the value that
+			// checks the box, stays.
 			Text = "";					
+			this.Checked = false ;
+			ViewState["ControlText"] = null ;
 		}
 
 		/// <summary>

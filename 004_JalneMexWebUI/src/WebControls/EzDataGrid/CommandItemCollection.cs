@@ -248,8 +248,8 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
 		}
 
 		/// <summary>
-		/// Each saved state becomes a new ButtonCommandItem appended to the end, in saved order. A
-		/// null state leaves the list unchanged.
+		/// Each saved state goes back into the item at its saved position; a position past the end
+		/// becomes a new ButtonCommandItem appended to the end. A null state leaves the list unchanged.
 		/// </summary>
 		public void LoadViewState(object state)
 		{
@@ -260,9 +260,11 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
 				ArrayList vs = (ArrayList)stateTmp.Second;
 				for(int i=0;i<vs.Count;i++)
 				{
-					ButtonCommandItem item = new ButtonCommandItem();
+					int index = (int)indexs[i];
+					ButtonCommandItem item = index<items.Count ? (ButtonCommandItem)items[index] : new ButtonCommandItem();
 					((IStateManager)item).LoadViewState(vs[i]);
-					items.Add(item);
+					if(index>=items.Count)
+						items.Add(item);
 				}
 			}
 		}

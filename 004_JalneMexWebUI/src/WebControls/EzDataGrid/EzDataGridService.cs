@@ -145,9 +145,10 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
         /// <returns>返回生成的编辑按钮列</returns>
         public EditCommandColumn  CreateEditColumn(string headerText,string editText,string clientClickJs)
         {
-            // Only the edit text is set; Update and Cancel texts are left unset. No CommandName is
-            // needed because EditCommandColumn issues Edit, Update and Cancel itself.
+            // No CommandName is needed because EditCommandColumn issues Edit, Update and Cancel itself.
             EditCommandColumn editColumn = new EditCommandColumn();
+            editColumn.UpdateText = "更新";
+            editColumn.CancelText = "取消";
 
             editColumn.HeaderText = "<TABLE cellSpacing='0'><TBODY><TR><TD noWrap align='center'><font style='font-size:12px'><b>" + headerText + "</b></font></td></tr></table>";
 
@@ -177,6 +178,8 @@ namespace JalneMex.Web.UI.WebControls.EzDataGrid
         public EditCommandColumn CreateImageEditColumn(string headerText, string imagePath, string inforText, string clientClickJs)
         {
             EditCommandColumn editColumn = new EditCommandColumn();
+            editColumn.UpdateText = "更新";
+            editColumn.CancelText = "取消";
 
             editColumn.HeaderText = "<TABLE cellSpacing='0'><TBODY><TR><TD noWrap align='center'><font style='font-size:12px'><b>" + headerText + "</b></font></td></tr></table>";
 
