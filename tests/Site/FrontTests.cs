@@ -213,6 +213,16 @@ public class FrontTests
 		Assert.Single(row);
 		Assert.Equal(name, row[0][0]);
 		Assert.Equal("好文章", row[0][1]);
+
+		b.Get("/News/9/" + news + ".aspx");
+		Assert.Contains("第三段", b.Html);
+		b.Post(new Dictionary<string, string> { ["TextBox1"] = "9", ["Go_TO.x"] = "1", ["Go_TO.y"] = "1" });
+		Assert.Contains("/News/3/" + news + ".aspx", b.Url);
+		int longer = Id();
+		site.Query("insert into HR_NewsInfor (NewsId,NewsClassId,State,CanSay,HitNum,NewsTitle,Content) values (@p0,1,3,1,0,'长新闻',@p1)", longer, new StringBuilder().Insert(0, "段[page]", 20) + "末段");
+		Assert.Contains("末段", b.Get("/News/21/" + longer + ".aspx"));
+		b.Get("/News/" + Id() + ".aspx");
+		Assert.Contains("ErrorId=5", b.Url);
 	}
 
 	[Fact]

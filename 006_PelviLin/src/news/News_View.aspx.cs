@@ -34,6 +34,10 @@ namespace PelviLin.news
             int NewsId = int.Parse(Request.QueryString["NewsId"].ToString());
             
             DataView dv = DataSqlHelper.Instance.ExecuteDataView("select  * from HR_NewsInfor where NewsId=" + NewsId + "", "HR_NewsInfor");
+            if (dv.Count == 0)
+            {
+                Response.Redirect("/Error/Error.aspx?ErrorId=5");
+            }
             return dv[0]["NewsRight"].ToString();
         }
 
@@ -80,11 +84,11 @@ namespace PelviLin.news
                     page_go = 1;
                 }
                 if (page_go <= 0) PageIndex = 0;
-                else if (page_go >= PageCount + 1) PageIndex = PageCount;
+                else if (page_go >= PageCount + 1) PageIndex = PageCount - 1;
                 else PageIndex = page_go - 1;
                 ViewState["Page"] = page_go;
                 
-                Response.Redirect("~/News/" + page_go + "/" + NewsId + HRhtml);                
+                Response.Redirect("~/News/" + (PageIndex + 1) + "/" + NewsId + HRhtml);                
    
             }
         }
@@ -178,7 +182,7 @@ namespace PelviLin.news
                 int page = -4;
                 int pagenumber = 0;
                 int start = 0;
-                string[] str = new string[20];
+                string[] str = new string[meno.Split(new string[] { "[page]" }, StringSplitOptions.None).Length + 1];
                 do
                 {
                     page = page + 4;
@@ -196,6 +200,7 @@ namespace PelviLin.news
                 str[++pagenumber] = meno.Substring(start);
 
                 lblPageCount.Text = pagenumber.ToString();
+                pageIndex = Math.Max(1, Math.Min(pageIndex, pagenumber));
                 int pagenumid = pageIndex;
                 
 
