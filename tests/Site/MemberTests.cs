@@ -206,6 +206,12 @@ public class MemberTests
 		int msg = 900000 + next * 10;
 		site.Query("insert into HR_Message (MessageID,UserId,ForUserId,ForUserName,ForCompanyName,RealName,MessageType,MessageTitle,MessageContent,CreateDate) values (@p0,@p1,@p2,@p3,'来信公司','李四',3,'询问一下','有货吗',getdate())", msg, id, from, other);
 
+		site.Query("insert into HR_Message (MessageID,UserId,ForUserId,MessageType,MessageTitle,CreateDate) values (@p0,@p1,@p2,1,'询价来信',getdate()),(@p3,0,@p1,3,'发往已删会员',getdate())", msg + 1, id, from, msg + 2);
+		b.Get("/Member/Message_MyReceived.aspx");
+		b.Get("/Member/" + System.Web.HttpUtility.HtmlDecode(Regex.Match(b.Html, "id=\"HyperLink5\" href=\"([^\"]*)\"").Groups[1].Value));
+		Assert.Contains("询问一下", b.Html);
+		Assert.DoesNotContain("询价来信", b.Html);
+		Assert.Contains("发往已删会员", b.Get("/Member/Message_MySend.aspx"));
 		b.Get("/Member/Message_MyReceived.aspx");
 		b.Post(F(Check(Row(b.Html, "询问一下")), "on", "MyButton2", "公开"));
 		Assert.Equal("已公开", Cell("select IsOpen from HR_Message where MessageID=@p0", msg));

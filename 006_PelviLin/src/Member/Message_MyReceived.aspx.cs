@@ -191,7 +191,7 @@ namespace PelviLin.Member
                 this.HyperLink2.NavigateUrl = "Message_MyReceived.aspx";
                 this.HyperLink3.NavigateUrl = "Message_MyReceived.aspx?MessageType=1";
                 this.HyperLink4.NavigateUrl = "Message_MyReceived.aspx?MessageType=2";
-                this.HyperLink5.NavigateUrl = "Message_MyReceived.aspx?MessageType in(3,4)";
+                this.HyperLink5.NavigateUrl = "Message_MyReceived.aspx?MessageType=3";
                 if (this.ContactKey(base.Request.QueryString.AllKeys, "MessageType"))
                 {
                     this.FindCondition = " where UserId=" + this.Session["FrontUserId"].ToString() + " and MessageType=" + int.Parse(base.Request.QueryString["MessageType"].ToString()).ToString();

@@ -113,9 +113,13 @@ namespace PelviLin.Member
 				HyperLink8.NavigateUrl="Message_Reply.aspx?MessageID=" + lblMyId.Text.ToString();
 				Label lblComId=(Label)this.EzBaseDataGrid1.Items[i].FindControl("Label1");
 				// One query per grid row to find the receiver's user name for the storefront link;
-				// dv1[0] assumes that user still exists.
+				// a receiver who no longer exists gets no link.
 				DataView dv1=DataSqlHelper.Instance.ExecuteDataView("select * from HR_CompanyUser where UserId=" + lblComId.Text.ToString(),"HR_CompanyUser");
 				HyperLink hplname=(HyperLink)this.EzBaseDataGrid1.Items[i].FindControl("HyperLink8");
+				if(dv1.Count==0)
+				{
+					continue;
+				}
 				// TwoConfirm "1" links to a per-user host (user name plus TwoBack); otherwise to a
 				// site-relative path.
 				if(TwoConfirm=="1")
