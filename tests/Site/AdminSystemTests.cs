@@ -150,6 +150,11 @@ public class AdminSystemTests
 		Assert.NotEqual(sort, Cell("select ClassSort from HR_AreaInfor where Name=@p0", a));
 		b.Post(F(), Target(Row(b.Html, a), 1));
 		Assert.Empty(site.Query("select * from HR_AreaInfor where Name=@p0", a).Rows);
+		b.Post(F("SaveButton2", "返回上级"));
+		b.Post(F("SaveButton2", "返回上级"));
+		Assert.EndsWith("Add_Area.aspx?ParentId=0", b.Url);
+		b.Post(F("SaveButton2", "返回上级"));
+		Assert.EndsWith("Add_Area.aspx?ParentId=0", b.Url);
 	}
 
 	[Fact]

@@ -233,7 +233,10 @@ namespace PelviLin.admin.system_setting
             {
                 ParentId = int.Parse(Request.QueryString["ParentId"].ToString()).ToString();  
                 dv=DataSqlHelper.Instance.ExecuteDataView("select ParentId  from HR_AreaInfor where   id="+ParentId,"HR_AreaInfor");
-                Response.Redirect("Add_Area.aspx?ParentId=" + dv[0]["ParentId"].ToString());  
+                if (dv.Count > 0)
+                {
+                    Response.Redirect("Add_Area.aspx?ParentId=" + dv[0]["ParentId"].ToString());  
+                }
             }
 
         }
