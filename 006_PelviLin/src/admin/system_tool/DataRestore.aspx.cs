@@ -43,41 +43,43 @@ namespace PelviLin.admin.system_tool
                 string databaseName = database.Split('=')[4];
                 #endregion
 
-                #region 恢复数据库
-                SqlConnection conn = new SqlConnection(conStr);
-                conn.Open();
-                SqlCommand comm = new SqlCommand("SELECT spid FROM master.dbo.sysprocesses ,master.dbo.sysdatabases "+ 
-                "WHERE master.dbo.sysprocesses.dbid=master.dbo.sysdatabases.dbid "+
-                "AND master.dbo.sysdatabases.Name=@DatabaseName AND spid<>@@SPID", conn); 
-                comm.Parameters.AddWithValue("@DatabaseName", databaseName);
-
-                SqlDataReader sdr = comm.ExecuteReader(); 
-
-                System.Collections.ArrayList c = new System.Collections.ArrayList(); 
-
-                while (sdr.Read()) 
-                { 
-                    c.Add(sdr.GetInt16(0)); 
-                } 
-                sdr.Close();
-
-                for (int i = 0; i <c.Count; i++)
+                using (SqlConnection conn = new SqlConnection(conStr))
                 {
-                    SqlCommand sqlComm = new SqlCommand(string.Format("KILL {0}", c[i]), conn);
-                    sqlComm.ExecuteNonQuery();
+                    #region 恢复数据库
+                    conn.Open();
+                    SqlCommand comm = new SqlCommand("SELECT spid FROM master.dbo.sysprocesses ,master.dbo.sysdatabases "+ 
+                    "WHERE master.dbo.sysprocesses.dbid=master.dbo.sysdatabases.dbid "+
+                    "AND master.dbo.sysdatabases.Name=@DatabaseName AND spid<>@@SPID", conn); 
+                    comm.Parameters.AddWithValue("@DatabaseName", databaseName);
+
+                    SqlDataReader sdr = comm.ExecuteReader(); 
+
+                    System.Collections.ArrayList c = new System.Collections.ArrayList(); 
+
+                    while (sdr.Read()) 
+                    { 
+                        c.Add(sdr.GetInt16(0)); 
+                    } 
+                    sdr.Close();
+
+                    for (int i = 0; i <c.Count; i++)
+                    {
+                        SqlCommand sqlComm = new SqlCommand(string.Format("KILL {0}", c[i]), conn);
+                        sqlComm.ExecuteNonQuery();
+                    }
+
+                    SqlCommand sqlCmd = new SqlCommand();
+                    sqlCmd.CommandType = CommandType.Text;
+                    sqlCmd.Connection = conn;
+
+                    sqlCmd.CommandText = "restore database "+databaseName+" from disk='"+strFilename2+"'";
+                    conn.ChangeDatabase("master");
+                    sqlCmd.ExecuteNonQuery();
+                    SqlConnection.ClearAllPools();
+                    #endregion
+
+                    RegisterMessageBox(sqlCmd.CommandText.ToString().Replace("'", "\\'"));
                 }
-
-                SqlCommand sqlCmd = new SqlCommand();
-                sqlCmd.CommandType = CommandType.Text;
-                sqlCmd.Connection = conn;
-
-                sqlCmd.CommandText = "restore database "+databaseName+" from disk='"+strFilename2+"'";
-                conn.ChangeDatabase("master");
-                sqlCmd.ExecuteNonQuery();
-                SqlConnection.ClearAllPools();
-                #endregion
-
-                RegisterMessageBox(sqlCmd.CommandText.ToString().Replace("'", "\\'"));
 
             }
             GridDataBind();
